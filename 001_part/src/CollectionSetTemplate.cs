@@ -1,0 +1,68 @@
+using UnityEngine;
+
+public class CollectionSetTemplate : MonoBehaviour
+{
+    /// <summary>
+    /// The lock icon moves by this much in local X each time it is toggled.
+    /// </summary>
+    private const float LEVEL_LOCKED_X_OFFSET = 0.5f;
+
+    //Prize Set Name
+    [SerializeField]
+    TextMesh m_name_text_mesh;
+    //Prize Set Trade In Level text
+    [SerializeField]
+    TextMesh m_trade_in_rank_text_mesh;
+    [SerializeField]
+    TextMesh m_trade_in_level_text_mesh;
+    //Prize Collected/Total text
+    [SerializeField]
+    TextMesh[] m_prize_count_text_meshes;
+    //Prize Set Trade In Icon Position
+    [SerializeField]
+    GameObject m_trade_in_icon_pos;
+    [SerializeField]
+    PrizeTradeInButton[] m_prize_trade_buttons;
+    [SerializeField]
+    GameObject m_level_locked_icon;
+    [SerializeField]
+    TextMesh m_level_locked_text_mesh;
+    [SerializeField]
+    GameObject m_arrangement_parent; // Holds visible Prizes for this Prize Set
+
+    int m_level_unlocked;
+
+    public int level_unlocked
+    {
+        set
+        {
+            // The label text is rebuilt on every assignment through the localized number variable.
+            m_level_unlocked = value;
+            m_level_locked_text_mesh.text = LocalizationManager.get_instance().get_text_by_variable("$VAR_NUMBER", m_level_unlocked.ToString());
+        }
+    }
+
+    /// <summary>
+    /// Moves the icon relative to where it is, so calls must alternate on and off; two "on" calls
+    /// in a row shift it by 1.0.
+    /// </summary>
+    public void toggle_level_locked_icon(bool on)
+    {
+        Vector3 pos = m_level_locked_icon.transform.localPosition;
+
+        if (on)
+        {
+            pos.x += LEVEL_LOCKED_X_OFFSET;
+        }
+        else
+        {
+            pos.x -= LEVEL_LOCKED_X_OFFSET;
+        }
+
+        m_level_locked_icon.transform.localPosition = pos;
+    }
+
+    public void check_level_locked(int new_level)
+    {
+    }
+}

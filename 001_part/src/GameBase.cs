@@ -1,0 +1,86 @@
+using UnityEngine;
+
+public abstract class GameBase : MonoBehaviour
+{
+    /// <summary>
+    /// Raised with the old and new version so subscribers can patch saved data.
+    /// </summary>
+    public delegate void UpdateVersionDelegate(float from_version, float to_version);
+
+    public enum TimeUnits
+    {
+        /// <summary>
+        /// Units for consumable regeneration time. The online time is stored in these units; the
+        /// offline time is always stored in seconds.
+        /// </summary>
+        second = 0x0,
+        minute = 0x1,
+        hour = 0x2,
+    }
+
+    [SerializeField]
+    protected string m_game_name;
+    [SerializeField]
+    protected string m_consumable_name; // consumable name to display on HUD
+    private static TimeUnits s_online_time_unit;        // specific to generating gifts while the game is open
+    /// <summary>
+    /// Defaults to 0 until set.
+    /// </summary>
+    private static float s_online_time_per_consumable = 0; // in units specified in above
+    private static float s_offline_time_per_consumable; // in seconds
+    private static TimeUnits s_offline_time_unit;                          // System time units for offline time display
+    [SerializeField]
+    protected int m_consumable_limit;
+    [SerializeField]
+    protected int m_consumable_start;
+    private static float s_play_haven_interstitial_time;
+    public static bool m_is_quitting_to_main;
+    protected static float s_version;
+    protected Camera m_main_camera; // the camera used to render the in-game objects
+    protected float m_consumable_timer;
+    protected float m_consumable_timer_start_val;
+    protected int m_number_of_runs;
+    protected int m_scene_number;
+    protected UpdateVersionDelegate m_update_version_event;
+
+    private static GameBase s_instance;
+
+    protected GameBase()
+    {
+    }
+
+    /// <summary>
+    /// The last GameBase to wake becomes the shared instance, replacing any earlier one.
+    /// </summary>
+    private void Awake()
+    {
+        s_instance = this;
+    }
+
+    /// <summary>
+    /// Get overall game data now that scene is loaded
+    /// </summary>
+    public virtual void init(int scene_number)
+    {
+    }
+
+    public virtual void update(Player player)
+    {
+    }
+
+    /// <summary>
+    /// Compares the saved version with the current one and triggers update_version when they
+    /// differ.
+    /// </summary>
+    public void check_versioning()
+    {
+    }
+
+    public void register_update_version_delegate(UpdateVersionDelegate callback)
+    {
+    }
+
+    protected virtual void update_version(float from_version, float to_version)
+    {
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class ItemInfo : MonoBehaviour
+{
+    [SerializeField] private TextMesh m_strength_text;
+    [SerializeField] private TextMesh m_coin_increase_text;
+    [SerializeField] private TextMesh m_stability_text;
+    [SerializeField] private TextMesh m_accuracy_text;
+    [SerializeField] private TextMesh m_xp_increase_text;
+    [SerializeField] private TextMesh m_energy_regen_text;
+    
+    public void set_strength_text(int rank)
+    {
+    }
+
+    public void set_coin_increase_text(int rank)
+    {
+    }
+
+    public void set_stability_text(int rank)
+    {
+    }
+
+    public void set_accuracy_text(int rank)
+    {
+    }
+
+    public void set_xp_increase_text(int rank)
+    {
+    }
+
+    public void set_energy_regen_text(int rank)
+    {
+    }
+    
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class LinkBtn : MonoBehaviour
+{
+    public enum LinkBtnBehavior
+    {
+        RATE_US,
+        LIKE_US,
+        NONE,
+    }
+
+    private const string LIKE_US_URL = "http://social.example/pages/example-studio";
+
+    [SerializeField] private string m_identifier;
+    [SerializeField] private float m_priority;
+    [SerializeField] private int m_consumables_rewarded;
+    [SerializeField] private LinkBtnBehavior m_behavior;
+
+    private LinkBtnManager m_link_button_mgr;
+
+    public void Start()
+    {
+    }
+
+    private void go_to_URL()
+    {
+        if (m_behavior == LinkBtnBehavior.RATE_US)
+        {
+            GCAppRating gcAppRating = new GCAppRating();
+            gcAppRating.AlwaysLink = false;
+            gcAppRating.AlwaysLaunchRating = false;
+            gcAppRating.launchRateUs();
+        }
+        else
+        {
+            Application.OpenURL(LIKE_US_URL);
+        }
+    }
+
+    public void link_button_used(ref POINTER_INFO ptr)
+    {
+        if (!Utilities.is_action_pressed(ptr))
+            return;
+
+        Player.get_instance().increment_total_grabs(m_consumables_rewarded);
+
+        go_to_URL();
+
+        m_link_button_mgr.link_button_used(m_identifier);
+
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class LoadingScreen : MonoBehaviour
+{
+    private const int MAX_LINE_LENGTH = 25;
+    private const float TIME_BETWEEN_TICKS = 0.5f;  // In seconds //
+
+    [SerializeField] private string m_initial_scene_to_load;
+    [SerializeField] private string m_default_scene_to_load;
+    [SerializeField] private PackedSprite m_hint_text_box;
+    [SerializeField] private TextMesh m_hint_text_mesh;
+
+    [SerializeField] private string[] m_hint_strings;
+
+    [SerializeField] private bool m_turn_off_loading;
+
+    [SerializeField] private TextMesh m_dotdotdot;
+    [SerializeField] private string[] dot_text;
+
+    [SerializeField] private Notification m_notification_prefab;
+
+    [SerializeField] private NetworkStateManager m_network_state_manager;
+
+    private float time_count = 0.0f;
+
+    private int animation_index = 0;
+    void Start()
+    {
+        // SET RANDOM HINT TEXT //
+        int num_of_candidates = m_hint_strings.Length;
+
+        if (num_of_candidates > 0)
+        {
+            m_hint_text_mesh.text = Utilities.break_text(
+                m_hint_strings[Utilities.RANDOM_INT(0, num_of_candidates - 1)],
+                MAX_LINE_LENGTH);
+
+            // ADJUST BOX SIZE //
+            m_hint_text_box.ResizeHeight(m_hint_text_mesh.GetComponent<Renderer>().bounds.size.y);
+            m_hint_text_box.ResizeWidth(m_hint_text_mesh.GetComponent<Renderer>().bounds.size.x);
+        }
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,115 @@
+using UnityEngine;
+
+public partial class MissionCompleteScreen : MonoBehaviour
+{
+    [SerializeField] private MissionRewardsGroup m_current_rewards_group;
+    [SerializeField] private Transform m_current_rewards_center;
+
+    private const float TIME_BEFORE_MAIN_PANEL_CHECK = 1.0f;
+    private UIPanelBase m_mission_complete_panel;
+    private int m_current_experience_reward;
+    private int m_current_currency_reward;
+    private int m_current_consumables_reward;
+
+    private bool m_waiting_for_dismiss;
+    private bool m_waiting_to_display;
+
+    public System.Action m_ok_pressed_event;
+
+    public void init(GameUIManager game_ui_manager)
+    {
+    }
+
+    private void mission_complete_callback()
+    {
+        StartCoroutine(wait_for_mission_complete());
+    }
+
+    private void check_to_display_mission_complete_dialog()
+    {
+        if (m_waiting_for_dismiss)
+        {   // Main screen just went away while still waiting to dismiss //
+            m_waiting_to_display = true;
+        }
+        else if (!m_mission_complete_panel.showingPanel)
+        {   // Wait some small amount of time before we display //
+            StartCoroutine(wait_for_main_panel());
+        }
+    }
+
+    private void set_up_mission_information()
+    {
+        Player player = Player.get_instance();
+        MissionManager mission_manager = player.get_mission_manager();
+
+        m_current_experience_reward = mission_manager.get_current_mission_experience_reward();
+        m_current_currency_reward = mission_manager.get_current_mission_currency_reward();
+        m_current_consumables_reward = mission_manager.get_current_mission_consumable_reward();
+
+        Debug.Log("m_current_experience_reward: " + m_current_experience_reward);
+        Debug.Log("m_current_currency_reward: " + m_current_currency_reward);
+        Debug.Log("m_current_consumables_reward: " + m_current_consumables_reward);
+
+        refresh_rewards();
+    }
+
+    // Call to get the screen to transition onto the screen
+    public void bring_in()
+    {
+        set_up_mission_information();
+
+        SoundManagerScript.SFX_play(SoundstageScript.MISSION_COMPLETE);
+        m_mission_complete_panel.Reset();
+        m_mission_complete_panel.Go();
+        m_waiting_for_dismiss = true;
+
+        InputDelegate input_delegate = on_input;
+        Transform transform = m_current_rewards_group.gameObject.transform.Find("BG");
+        TouchStateTracker.register_button_with_input_delegate(transform.GetInstanceID(), input_delegate);
+
+        SwipeGestureRecognizer swipe_recognizer = SwipeGestureRecognizer.Instance;
+        swipe_recognizer.m_directions = SwipeGestureRecognizer.Direction.Horizontal;
+        swipe_recognizer.onGesture += swipe_gesture;
+
+        gameObject.AddComponent<SwipeGestureRecognizer>();
+    }
+
+    private void main_panel_callback()
+    {
+        if (m_waiting_to_display)
+        {
+            StartCoroutine(wait_for_main_panel());
+            m_waiting_to_display = false;
+        }
+    }
+
+    private void refresh_rewards()
+    {
+        m_current_rewards_group.refresh_from_new_data(m_current_experience_reward,
+                                                        m_current_currency_reward,
+                                                        m_current_consumables_reward);
+    }
+
+    private void return_from_pause()
+    {
+    }
+
+    public void ok_pressed_logic()
+    {
+        StartCoroutine(wait_for_dismiss());
+    }
+
+    public void on_input(ref POINTER_INFO ptr)
+    {
+        UIButtonMessage button_message = transform.root.gameObject.GetComponent<UIButtonMessage>();
+
+        if (Input.GetKeyDown("joystick button 2") || m_ok_pressed_event != null || Input.GetKeyDown("return"))
+        {
+            button_message.trigger = UIButtonMessage.Trigger.OnRelease;
+        }
+        else
+        {
+            button_message.trigger = UIButtonMessage.Trigger.OnPress;
+        }
+    }
+}

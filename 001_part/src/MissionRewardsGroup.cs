@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows one mission's experience, currency and consumable reward amounts.
+/// </summary>
+public class MissionRewardsGroup : MonoBehaviour
+{
+	[SerializeField] private TextMesh m_reward_currency_amount_text_mesh;
+	[SerializeField] private TextMesh m_reward_consumable_amount_text_mesh;
+	[SerializeField] private TextMesh m_reward_experience_amount_text_mesh;
+	
+	public void init()
+	{
+	}
+	
+	public void clear()
+	{
+	}
+	
+	/// <summary>
+	/// Writes the three amounts into their text meshes.
+	/// </summary>
+	public void represent_reward(int experience, int currency, int consumables)
+	{
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Button behavior that toggles piece display for the puzzle given by m_puzzle_id.
+/// </summary>
+public class PuzzlePiecesToggleButtonBehavior : MonoBehaviour 
+{
+	[SerializeField] private int m_puzzle_id;
+	
+	private void TogglePuzzlePieces()
+	{
+	}
+}
