@@ -222,6 +222,12 @@ public partial class BonusManager : MonoBehaviour
             // For example, an offset of (3, 4, 0) gives 25, not 5.
             m_distance_squared_from_grab_point = (grab_position - magnet_pos).sqrMagnitude;
         }
+
+        // Nearest first.
+        public int CompareTo(MagnetSortableReference other)
+        {
+            return m_distance_squared_from_grab_point.CompareTo(other.m_distance_squared_from_grab_point);
+        }
     }
 
     List<MagnetSortableReference> m_magnet_claw_tagged_items;

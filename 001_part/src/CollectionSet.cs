@@ -119,6 +119,14 @@ public partial class CollectionSet : MonoBehaviour, IEnumerable
 	{
     }
 
+    public IEnumerator GetEnumerator()
+    {
+        if (m_rarity_enumerator_instance == null)
+            m_rarity_enumerator_instance = new RarityEnumerator(this);
+        m_rarity_enumerator_instance.Reset();
+        return m_rarity_enumerator_instance;
+    }
+
     #region RarityEnumerator
     private partial class RarityEnumerator : IEnumerator
     {
@@ -126,9 +134,23 @@ public partial class CollectionSet : MonoBehaviour, IEnumerable
         private CollectionSetManager.RarityTypes m_current_rarity;
         public void Reset()
         {
+            m_current_rarity = (CollectionSetManager.RarityTypes)(-1);
         }
         public RarityEnumerator(CollectionSet set_instance)
         {
+            m_set_instance = set_instance;
+            Reset();
+        }
+        public object Current
+        {
+            get { return m_current_rarity; }
+        }
+        // Steps through the rarities in order, from VERY_COMMON to VERY_RARE.
+        public bool MoveNext()
+        {
+            if (m_current_rarity < CollectionSetManager.RarityTypes.SIZE)
+                ++m_current_rarity;
+            return m_current_rarity < CollectionSetManager.RarityTypes.SIZE;
         }
     }
 	#endregion

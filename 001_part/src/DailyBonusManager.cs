@@ -38,4 +38,9 @@ public class DailyBonusManager : MonoBehaviour {
 	public	 void give_daily_bonus(bool machine_two_unlocked)
 	{
 	}
+
+	public void hide_panel()
+	{
+		m_daily_bonus_screen.SetActive(false);
+	}
 }

@@ -18,6 +18,16 @@ public class LinkBtn : MonoBehaviour
 
     private LinkBtnManager m_link_button_mgr;
 
+    public LinkBtnBehavior Behavior
+    {
+        get { return m_behavior; }
+    }
+
+    public int Consumables
+    {
+        get { return m_consumables_rewarded; }
+    }
+
     public void Start()
     {
     }

@@ -24,8 +24,12 @@ public class LoadingScreen : MonoBehaviour
     private float time_count = 0.0f;
 
     private int animation_index = 0;
+    private static bool s_has_started = false;
+
     void Start()
     {
+        Notification.create_instance(m_notification_prefab);
+
         // SET RANDOM HINT TEXT //
         int num_of_candidates = m_hint_strings.Length;
 
@@ -43,5 +47,24 @@ public class LoadingScreen : MonoBehaviour
 
     void Update()
     {
+        time_count += Time.deltaTime;
+        if (time_count < TIME_BETWEEN_TICKS)
+            return;
+        time_count -= TIME_BETWEEN_TICKS;
+
+        if (animation_index < dot_text.Length)
+        {
+            m_dotdotdot.text = dot_text[animation_index++];
+            return;
+        }
+
+        // DOTS DONE: LOAD THE SCENE THE MENU CHOSE, ELSE THE FIRST OR DEFAULT ONE //
+        string scene = PlayerPrefs.GetString(TEXT_CONSTANTS.SCENE_TO_LOAD, "");
+        PlayerPrefs.DeleteKey(TEXT_CONSTANTS.SCENE_TO_LOAD);
+        if (scene.Length == 0)
+            scene = s_has_started ? m_default_scene_to_load : m_initial_scene_to_load;
+        s_has_started = true;
+        enabled = false;
+        Application.LoadLevel(scene);
     }
 }

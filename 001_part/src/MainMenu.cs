@@ -419,6 +419,7 @@ public partial class MainMenu : MonoBehaviour
 
     private void set_scene_to_load(string scene)
     {
+        PlayerPrefs.SetString(TEXT_CONSTANTS.SCENE_TO_LOAD, scene);
     }
 
     private void load_loading_screen()
@@ -452,6 +453,12 @@ public partial class MainMenu : MonoBehaviour
 
         player.set_consumables(TEXT_CONSTANTS.DEFAULT_FIRST_TIME_MACHINE_PLAYS);
         player.setConsumablesInbox(0);
+    }
+
+    // THE FIRST LOG-ON'S PRIZE: A COIN GIFT //
+    private static void home_unlock_prize()
+    {
+        Player.get_instance().add_currency(TEXT_CONSTANTS.HOME_UNLOCK_PRIZE_CURRENCY, false);
     }
 
     private static void process_days_since_first_log_on()

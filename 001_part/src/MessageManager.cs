@@ -133,6 +133,12 @@ public partial class MessageManager : MonoBehaviour
         StartCoroutine(process_message(message_type, message_text));
     }
 
+    // Shows the message of that type; filled by the messages job //
+    private System.Collections.IEnumerator process_message(MessageManager.MessageTypes message_type, string message_text)
+    {
+        yield break;
+    }
+
     // Increment to indicate a message is already playing
     public void inc_message_counter()
     {

@@ -99,6 +99,43 @@ public partial class MissionCompleteScreen : MonoBehaviour
         StartCoroutine(wait_for_dismiss());
     }
 
+    private System.Collections.IEnumerator wait_for_mission_complete()
+    {
+        yield return new WaitForSeconds(TIME_BEFORE_MAIN_PANEL_CHECK);
+
+        check_to_display_mission_complete_dialog();
+    }
+
+    private System.Collections.IEnumerator wait_for_main_panel()
+    {
+        yield return new WaitForSeconds(TIME_BEFORE_MAIN_PANEL_CHECK);
+
+        bring_in();
+    }
+
+    private System.Collections.IEnumerator wait_for_dismiss()
+    {
+        if (!m_waiting_for_dismiss)
+            yield break;
+
+        SwipeGestureRecognizer.Instance.onGesture -= swipe_gesture;
+        m_mission_complete_panel.Go("inactive");
+
+        while (m_mission_complete_panel.showingPanel)
+            yield return null;
+
+        m_waiting_for_dismiss = false;
+
+        if (m_ok_pressed_event != null)
+            m_ok_pressed_event();
+    }
+
+    // A swipe dismisses the screen as OK does //
+    private void swipe_gesture(ref POINTER_INFO ptr)
+    {
+        ok_pressed_logic();
+    }
+
     public void on_input(ref POINTER_INFO ptr)
     {
         UIButtonMessage button_message = transform.root.gameObject.GetComponent<UIButtonMessage>();

@@ -67,4 +67,42 @@ public partial class MissionHUD : MonoBehaviour
     public void reset_bar(float bar_value)
     {
     }
+
+    private void initial_text_setup()
+    {
+        MissionManager mission_manager = Player.get_instance().get_mission_manager();
+
+        set_text(mission_manager.mission_description(),
+                mission_manager.mission_progress_description(),
+                false);
+    }
+
+    // Shrinks the old text away, swaps in the new one and grows it back //
+    private System.Collections.IEnumerator animate_new_mission_text(string new_mission_text, string new_progress_text)
+    {
+        Transform text_transform = m_mission_text_mesh.transform;
+        Vector3 base_scale = text_transform.localScale;
+        float time = 0.0f;
+
+        while (time < m_animation_scale_transition_duration)
+        {
+            time += Time.deltaTime;
+            text_transform.localScale = base_scale * (1.0f - Mathf.Clamp01(time / m_animation_scale_transition_duration));
+            yield return null;
+        }
+
+        m_mission_text_mesh.text = new_mission_text;
+        m_progress_text_mesh.text = new_progress_text;
+
+        time = 0.0f;
+        while (time < m_animation_total_duration - m_animation_scale_transition_duration)
+        {
+            time += Time.deltaTime;
+            text_transform.localScale = base_scale * Mathf.Clamp01(time / m_animation_scale_transition_duration);
+            yield return null;
+        }
+
+        text_transform.localScale = base_scale;
+        m_animate_new_mission_text_coroutine_lock = false;
+    }
 }

@@ -23,4 +23,10 @@ public class MissionRewardsGroup : MonoBehaviour
 	public void represent_reward(int experience, int currency, int consumables)
 	{
 	}
+	
+	public void refresh_from_new_data(int experience, int currency, int consumables)
+	{
+		clear();
+		represent_reward(experience, currency, consumables);
+	}
 }

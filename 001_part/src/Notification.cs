@@ -208,6 +208,26 @@ public partial class Notification : MonoBehaviour {
 	private void clear_local_notifications() {
 	}
 	
+	private int PlayerPrefsGetInt(string key, int default_value) {
+		return PlayerPrefs.GetInt(key, default_value);
+	}
+	
+	private string PlayerPrefsGetString(string key) {
+		return PlayerPrefs.GetString(key, "");
+	}
+	
+	private void PlayerPrefsSetInt(string key, int value) {
+		PlayerPrefs.SetInt(key, value);
+	}
+	
+	private void PlayerPrefsSetString(string key, string value) {
+		PlayerPrefs.SetString(key, value);
+	}
+	
+	private void PlayerPrefsDeleteKey(string key) {
+		PlayerPrefs.DeleteKey(key);
+	}
+	
 	/// <summary>
 	/// The array is sized lazily to the number of game modes; scene must be below that number.
 	/// </summary>

@@ -1,5 +1,9 @@
 public class ShopItemUnlocked : UIStateToggleBtn
 {
+    public enum UnlockTypes
+    {
+    }
+
     /// <summary>
     /// Icons are drawn at render_depth.
     /// </summary>

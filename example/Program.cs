@@ -1,0 +1,99 @@
+// The host: plays Unity's part. Loads the "Loading" scene, runs frames, then reads commands from
+// standard input and prints the screen after each one.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+
+public static class Program
+{
+    public const float FRAME = 1f / 30f;
+
+    public static void Main()
+    {
+        Scenes.register();
+        Engine.load_level("Loading");
+        Engine.run(0.1f);
+        print_screen();
+        string line;
+        while (!Engine.quit_requested && (line = Console.ReadLine()) != null)
+        {
+            if (line.Trim().Length == 0) continue;
+            Console.WriteLine("> " + line);
+            run_command(line);
+            print_screen();
+        }
+        Engine.quit();
+    }
+
+    /// <summary>One command: wait, pause, resume, quit, or a tap: object, method, arguments.</summary>
+    public static void run_command(string line)
+    {
+        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        switch (words[0])
+        {
+            case "wait": Engine.run(float.Parse(words[1], CultureInfo.InvariantCulture)); return;
+            case "pause": Engine.pause(true); Engine.tick(FRAME); return;
+            case "resume": Engine.pause(false); Engine.tick(FRAME); return;
+            case "quit": Engine.quit_requested = true; return;
+        }
+        if (words.Length < 2) { Console.WriteLine("usage: <object> <method> [arguments…]"); return; }
+        string[] args = new string[words.Length - 2];
+        Array.Copy(words, 2, args, 0, args.Length);
+        if (!tap(words[0], words[1], args)) Console.WriteLine("no " + words[0] + "." + words[1] + " here");
+        Engine.tick(FRAME);
+    }
+
+    /// <summary>Calls the method by name on the named object's components, arguments converted to its parameters.</summary>
+    public static bool tap(string object_name, string method, params string[] args)
+    {
+        GameObject go = GameObject.Find(object_name);
+        if (go == null) return false;
+        foreach (Component c in go.GetComponents<Component>())
+            for (Type t = c.GetType(); t != null; t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (m.Name != method || m.GetParameters().Length != args.Length) continue;
+                    ParameterInfo[] ps = m.GetParameters();
+                    object[] values = new object[ps.Length];
+                    for (int i = 0; i < ps.Length; ++i) values[i] = convert(args[i], ps[i].ParameterType);
+                    try
+                    {
+                        object result = m.Invoke(m.IsStatic ? null : c, values);
+                        if (result is System.Collections.IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
+                    }
+                    catch (TargetInvocationException e) { Engine.errors.Add(e.InnerException); Debug.LogError(e.InnerException); }
+                    return true;
+                }
+        return false;
+    }
+
+    private static object convert(string text, Type type)
+    {
+        if (type.IsByRef) type = type.GetElementType();
+        if (type == typeof(string)) return text;
+        if (type.IsEnum) return Enum.Parse(type, text);
+        if (type == typeof(bool)) return bool.Parse(text);
+        if (type == typeof(Vector3))
+        {
+            string[] p = text.Split(',');
+            return new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture));
+        }
+        return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>The scene's name and every active text mesh: object path and text.</summary>
+    public static void print_screen()
+    {
+        Console.WriteLine("[" + Application.loadedLevelName + "]");
+        foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType<TextMesh>())
+            if (!string.IsNullOrEmpty(text.text))
+                Console.WriteLine("  " + path(text.transform) + ": " + text.text.Replace("\n", " / "));
+    }
+
+    public static string path(Transform t)
+    {
+        return t.parent == null ? t.name : path(t.parent) + "/" + t.name;
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for EZ GUI's ITween: plays a named transition on its object; once it has run
+// (duration seconds), the object is left active or not as ObjectSetActive says.
+using System.Collections;
+using UnityEngine;
+
+public class ITween : MonoBehaviour
+{
+    public float duration = 0.5f;
+    public bool ObjectSetActive = true;
+    public bool CacheValues;
+
+    private string m_transition;
+
+    public void GoA(string transition)
+    {
+        StartTransition(transition);
+    }
+
+    public void StartTransition(string transition)
+    {
+        m_transition = transition;
+        StopAllCoroutines();
+        StartCoroutine(run_transition());
+    }
+
+    private IEnumerator run_transition()
+    {
+        yield return new WaitForSeconds(duration);
+        m_transition = null;
+        gameObject.SetActive(ObjectSetActive);
+    }
+}

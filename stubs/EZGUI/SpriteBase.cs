@@ -1,0 +1,43 @@
+// Stand-in for EZ GUI's SpriteBase: a sprite's size, colour and visibility (hiding turns its Renderer off).
+using UnityEngine;
+
+public class SpriteBase : MonoBehaviour
+{
+    public float width;
+    public float height;
+    public Color color = Color.white;
+
+    private bool m_hidden;
+
+    public void SetSize(float w, float h)
+    {
+        width = w;
+        height = h;
+    }
+
+    public void SetColor(Color c)
+    {
+        color = c;
+    }
+
+    public void Hide(bool hide)
+    {
+        m_hidden = hide;
+        Renderer sprite_renderer = GetComponent<Renderer>();
+        if (sprite_renderer != null)
+            sprite_renderer.enabled = !hide;
+    }
+
+    public bool IsHidden()
+    {
+        return m_hidden;
+    }
+
+    protected virtual void OnEnable()
+    {
+    }
+
+    public virtual void OnDestroy()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Prime31's StoreKitTransaction: a finished purchase.
+public class StoreKitTransaction
+{
+    public string productIdentifier;
+    public string transactionIdentifier;
+    public string base64EncodedTransactionReceipt;
+    public int quantity;
+}
