@@ -20,6 +20,7 @@ public static class Scenes
         Engine.register_scene(MAIN_MENU, build_main_menu);
         Engine.register_scene(ARCADE, () => build_machine(0));
         Engine.register_scene(SPACE, () => build_machine(1));
+        add_store_catalogue();
     }
 
     private static void build_loading()
@@ -46,6 +47,7 @@ public static class Scenes
             "m_play_space_button", button(root.transform, "play_space_button"),
             "m_loading_scene", LOADING, "m_scene_one", ARCADE, "m_scene_two", SPACE,
             "m_default_grab_regen_max", 10, "m_min_swipe_distance", 50f, "m_quit_timeout_value", 2f);
+        add_services(root.GetComponent<MainMenu>());
         root.SetActive(true);
     }
 
@@ -54,6 +56,73 @@ public static class Scenes
         GameObject root = inactive("GameClawz");
         set(root.AddComponent<GameClawz>());
         root.SetActive(true);
+        add_iap_shop();
+    }
+
+    // ---- in-app purchases and platform services ----
+    private static readonly string[] IAP_PACKS = { "Grabs150", "Grabs350", "Grabs1000", "Coins2000", "Coins5000" };
+
+    /// <summary>The store's catalogue: what its products cost.</summary>
+    private static void add_store_catalogue()
+    {
+        StoreKitBinding.reset();
+        string[] ids = { "grabs_25", "grabs_150", "grabs_350", "grabs_1000", "coins_500", "coins_2000", "coins_5000" };
+        float[] prices = { 0.99f, 4.99f, 9.99f, 19.99f, 0.99f, 2.99f, 5.99f };
+        for (int i = 0; i < ids.Length; ++i)
+            StoreKitBinding.add_product(new StoreKitProduct { productIdentifier = ids[i], title = ids[i], price = prices[i],
+                currencySymbol = "$", currencyCode = "USD", formattedPrice = "$" + prices[i].ToString("0.00") });
+    }
+
+    /// <summary>The main menu's service prefabs and the space machine popup shown again when a purchase fails.</summary>
+    private static void add_services(MainMenu menu)
+    {
+        GameObject iab = Engine.prefab("IAB");
+        iab.AddComponent<IAPGeneric>();
+        Type mapping_type = typeof(ScalabilityManager).GetNestedType("DeviceMappings", BindingFlags.NonPublic);
+        Array mappings = Array.CreateInstance(mapping_type, 2);
+        for (int i = 0; i < 2; ++i)
+        {
+            object mapping = Activator.CreateInstance(mapping_type, true);
+            mapping_type.GetField("iphone_gen").SetValue(mapping, i == 0 ? iPhoneGeneration.iPhone4 : iPhoneGeneration.iPhone5);
+            mapping_type.GetField("device_category").SetValue(mapping, i == 0 ? ScalabilityManager.DeviceCategories.DEVICE_LOW : ScalabilityManager.DeviceCategories.DEVICE_HIGH);
+            mappings.SetValue(mapping, i);
+        }
+        set(iab.AddComponent<ScalabilityManager>(), "m_device_mappings", mappings, "m_editor_device_category", ScalabilityManager.DeviceCategories.DEVICE_MEDIUM);
+        GameObject kontagent = Engine.prefab("Kontagent");
+        kontagent.AddComponent<Kontagent>();
+        GameObject flurry = Engine.prefab("Flurry");
+        flurry.AddComponent<Flurry>();
+        set(menu, "m_iab_prefab", iab, "m_kontagent_prefab", kontagent, "m_flurry_prefab", flurry, "m_tapjoy_prefab", Engine.prefab("Tapjoy"),
+            "m_interstitial_prefab", Engine.prefab("Interstitial").AddComponent<InterstitialManager>(), "m_crosspromo_prefab", Engine.prefab("Crosspromo"));
+
+        GameObject popup = (GameObject)field(typeof(MainMenu), "m_space_machine_purchase_popup").GetValue(menu);
+        popup.SetActive(false);
+        set(popup.AddComponent<UISettings>(), "m_ui_depth", DepthManager.DepthValues.POPUP);
+        iap_text(popup.transform, "Text", "UNLOCK THE SPACE MACHINE");
+    }
+
+    /// <summary>The shop's packs: each with its buy button, cost text and savings text.</summary>
+    private static void add_iap_shop()
+    {
+        GameObject shop = inactive("IAPShop");
+        foreach (string pack in IAP_PACKS)
+        {
+            Transform item = child(shop.transform, pack).transform;
+            Transform buy = child(item, "Buy").transform;
+            button(buy, "ItemButton");
+            iap_text(child(buy, "Cost").transform, "CostText", "");
+            iap_text(child(item, "Savings").transform, "SavingsText", "");
+        }
+        set(shop.AddComponent<InAppProductsInfo>(), "m_long_string_length", 11, "m_longest_string_length", 13,
+            "m_long_str_character_size", 0.8f, "m_longest_str_character_size", 0.6f);
+        shop.SetActive(true);
+    }
+
+    private static void iap_text(Transform parent, string name, string text)
+    {
+        GameObject go = child(parent, name);
+        go.AddComponent<TextMesh>().text = text;
+        go.AddComponent<MeshRenderer>();
     }
 
     // ---- building blocks ----

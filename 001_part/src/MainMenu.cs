@@ -102,6 +102,11 @@ public partial class MainMenu : MonoBehaviour
         m_pending_grab_regeneration = new int[2];
         m_space_machine_unlocked = false;
         m_previous_product_id = "";
+
+        // SERVICES: STARTED ONCE, THEN KEPT ACROSS SCENES //
+        if (FindObjectOfType<IAPGeneric>() == null)
+            foreach (UnityEngine.Object service in new UnityEngine.Object[] { m_iab_prefab, m_kontagent_prefab, m_flurry_prefab, m_tapjoy_prefab, m_interstitial_prefab, m_crosspromo_prefab })
+                DontDestroyOnLoad(Instantiate(service));
     }
 
     void Start()
@@ -491,11 +496,21 @@ public partial class MainMenu : MonoBehaviour
     private void remove_purchase_event_handlers()
     {
         GCProductManager.purchaseFinishedEvent -= purchase_complete_validation;
+        IAPGeneric.receiptValidationEvent -= purchase_complete_validation;
+        IAPGeneric.purchaseFailedEvent -= purchase_failed;
     }
 
     private void add_purchase_event_handlers()
     {
+        remove_purchase_event_handlers();   // NEVER TWICE: INIT RUNS AGAIN ON RESUME //
         GCProductManager.purchaseFinishedEvent += purchase_complete_validation;
+        IAPGeneric.receiptValidationEvent += purchase_complete_validation;
+        IAPGeneric.purchaseFailedEvent += purchase_failed;
+    }
+
+    private void OnDestroy()
+    {
+        remove_purchase_event_handlers();
     }
 
     private void reset_after_pause(bool pause)

@@ -13,5 +13,6 @@ public class UISettings : MonoBehaviour
     /// </summary>
     private void Start()
     {
+        DepthManager.apply(gameObject, m_ui_depth);
     }
 }

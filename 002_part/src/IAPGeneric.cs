@@ -181,6 +181,7 @@ public class IAPGeneric : MonoBehaviour
     /// <param name="productId">Product identifier.</param>
 	public static void purchaseProduct(string productId)
     {
+		StoreKitBinding.purchaseProduct(productId, 1);
 	}
 
 	/// <summary>
@@ -188,6 +189,7 @@ public class IAPGeneric : MonoBehaviour
 	/// </summary>
 	public static void restoreTransactions()
 	{
+		StoreKitBinding.restoreCompletedTransactions();
 	}
 
 	#endregion

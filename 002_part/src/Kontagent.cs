@@ -58,6 +58,12 @@ public class Kontagent : MonoBehaviour
 	
 	void Start()
 	{
+		// Nobody set a device identifier before Awake: use the device's own
+		if(s_device_id == null)
+		{
+			set_device_identifier(SystemInfo.deviceUniqueIdentifier);
+			start_kontagent();
+		}
 	}
 	
 	void OnApplicationPause(bool paused)
@@ -85,10 +91,13 @@ public class Kontagent : MonoBehaviour
 
 	void start_kontagent()
 	{
+		if(s_device_id != null)
+			KontagentNative.startSession(s_device_id);
 	}
 
 	void stop_kontagent()
 	{
+		KontagentNative.stopSession();
 	}
 
 	#endregion

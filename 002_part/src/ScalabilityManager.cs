@@ -59,6 +59,14 @@ public class ScalabilityManager : MonoBehaviour
 
 	public void Awake()
 	{
+		s_instance = this;
+		m_current_device_category = m_editor_device_category;
+
+		foreach(DeviceMappings mapping in m_device_mappings)
+		{
+			if(mapping.iphone_gen == iPhone.generation)
+				m_current_device_category = mapping.device_category;
+		}
     }
 
     #endregion
