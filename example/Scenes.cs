@@ -41,12 +41,95 @@ public static class Scenes
         Transform text = root.transform;
         foreach (string part in "IntroBlackScreen/black/CandLogo/Text/Text".Split('/')) text = child(text, part).transform;
         text.gameObject.AddComponent<MeshRenderer>();
-        set(root.AddComponent<MainMenu>(),
+        object[] fields = {
             "m_play_arcade_button", button(root.transform, "play_arcade_button"),
             "m_play_space_button", button(root.transform, "play_space_button"),
             "m_loading_scene", LOADING, "m_scene_one", ARCADE, "m_scene_two", SPACE,
-            "m_default_grab_regen_max", 10, "m_min_swipe_distance", 50f, "m_quit_timeout_value", 2f);
+            "m_default_grab_regen_max", 10, "m_min_swipe_distance", 50f, "m_quit_timeout_value", 2f };
+        set(root.AddComponent<MainMenu>(), add_main_menu(root, fields));
         root.SetActive(true);
+    }
+
+    /// <summary>The main menu's panels, popups, daily bonus and puzzle texts: its fields added to the given ones.</summary>
+    private static object[] add_main_menu(GameObject root, object[] fields)
+    {
+        Transform t = root.transform;
+        GameObject black = t.Find("IntroBlackScreen").gameObject;
+        black.AddComponent<UIPanel>();
+        black.AddComponent<UIRenderer>();
+        foreach (string play in new[] { "play_arcade_button", "play_space_button" }) t.Find(play).gameObject.AddComponent<AutoSpriteControlBase>();
+        UIPanel arcade = child(t, "arcade_panel").AddComponent<UIPanel>();
+        UIPanel space = child(t, "space_panel").AddComponent<UIPanel>();
+        arcade.th = PanelShowHideType.Pos_slidetop;
+        arcade.tp = PanelShowHideType.Neg_slidebottom;
+        space.gameObject.SetActive(false);
+        GameObject locked = child(space.transform, "space_locked_objects");
+        label(locked.transform, "locked_text", "SPACE MACHINE LOCKED");
+        GameObject popup = child(t, "space_machine_purchase_popup");
+        label(popup.transform, "popup_text", "UNLOCK THE SPACE MACHINE?");
+        popup.SetActive(false);
+        GameObject exit = child(t, "darkened_exit_screen");
+        label(exit.transform, "exit_text", "GOODBYE!");
+        exit.SetActive(false);
+
+        GameObject screen = child(t, "daily_bonus_screen");
+        screen.SetActive(false);
+        DailyBonusManager daily = set(child(t, "DailyBonus").AddComponent<DailyBonusManager>(),
+            "m_daily_bonus_screen", screen, "m_daily_bonus_text_mesh", label(screen.transform, "daily_bonus_text", ""),
+            "m_icon_coins", child(screen.transform, "icon_coins").AddComponent<PackedSprite>(),
+            "m_icon_grabs", child(screen.transform, "icon_grabs").AddComponent<PackedSprite>(),
+            "m_icon_xp", child(screen.transform, "icon_xp").AddComponent<PackedSprite>(),
+            "m_daily_bonus_items", new[] { bonus(DailyBonusManager.DailyBonusType.Coins, 50), bonus(DailyBonusManager.DailyBonusType.Grabs, 5), bonus(DailyBonusManager.DailyBonusType.Experience, 100) },
+            "m_secondary_repeating_items", new[] { bonus(DailyBonusManager.DailyBonusType.Grabs, 10), bonus(DailyBonusManager.DailyBonusType.Coins, 100) });
+
+        Type puzzle = typeof(MainMenu).GetNestedType("PuzzleDescription", BindingFlags.NonPublic);
+        Array puzzles = Array.CreateInstance(puzzle, 2);
+        for (int i = 0; i < 2; ++i)
+        {
+            object d = Activator.CreateInstance(puzzle);
+            puzzle.GetField("m_puzzle_pieces_collected_text_mesh").SetValue(d, label((i == 0 ? arcade : space).transform, "puzzle_pieces_text", ""));
+            puzzle.GetField("m_scene_id").SetValue(d, i);
+            puzzle.GetField("m_puzzle_id").SetValue(d, i);
+            puzzle.GetField("m_total_pieces").SetValue(d, 9);
+            puzzles.SetValue(d, i);
+        }
+
+        object[] more = {
+            "m_initial_black_screen", black, "m_arcade_panel", arcade, "m_space_panel", space,
+            "m_current_grabs_text_mesh_arcade", label(arcade.transform, "current_grabs_text_mesh_arcade", ""),
+            "m_current_grabs_text_mesh_space", label(space.transform, "current_grabs_text_mesh_space", ""),
+            "m_switch_to_space_button", control(arcade.transform, "switch_to_space_button"),
+            "m_switch_to_arcade_button", control(space.transform, "switch_to_arcade_button"),
+            "m_space_locked_objects", locked, "m_space_unlocked_objects", child(space.transform, "space_unlocked_objects"),
+            "m_space_machine_purchase_popup", popup, "m_darkened_exit_screen", exit,
+            "m_daily_bonus_manager", daily, "m_puzzle_descriptions", puzzles };
+        object[] all = new object[fields.Length + more.Length];
+        fields.CopyTo(all, 0);
+        more.CopyTo(all, fields.Length);
+        return all;
+    }
+
+    private static TextMesh label(Transform parent, string name, string text)
+    {
+        TextMesh mesh = child(parent, name).AddComponent<TextMesh>();
+        mesh.text = text;
+        return mesh;
+    }
+
+    /// <summary>A button that takes pointer input (an EZ GUI control).</summary>
+    private static GameObject control(Transform parent, string name)
+    {
+        GameObject go = button(parent, name);
+        go.AddComponent<AutoSpriteControlBase>();
+        return go;
+    }
+
+    private static DailyBonusItem bonus(DailyBonusManager.DailyBonusType type, int amount)
+    {
+        DailyBonusItem item = new DailyBonusItem();
+        field(typeof(DailyBonusItem), "m_amount").SetValue(item, amount);
+        field(typeof(DailyBonusItem), "m_bonus_type").SetValue(item, type);
+        return item;
     }
 
     private static void build_machine(int scene)

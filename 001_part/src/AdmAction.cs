@@ -6,6 +6,7 @@ using UnityEngine;
 public class AdmAction
 {
     public static readonly AdmAction MINIGAME_FLICK = new AdmAction("MINIGAME_FLICK");
+    public static readonly AdmAction MAIN_MENU = new AdmAction("MAIN_MENU");
 
     private string m_category;
 

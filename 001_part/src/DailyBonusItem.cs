@@ -12,4 +12,7 @@ public class DailyBonusItem
 		
 	[SerializeField]
 	DailyBonusManager.DailyBonusType m_bonus_type;
+
+	public int get_amount() { return m_amount; }
+	public DailyBonusManager.DailyBonusType get_bonus_type() { return m_bonus_type; }
 }

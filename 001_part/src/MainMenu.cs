@@ -132,15 +132,26 @@ public partial class MainMenu : MonoBehaviour
         {
             init(true);
         }
+
+        m_arcade_panel.AddTransitionDelegate(m_panel_transition_delegate);
+        m_space_panel.AddTransitionDelegate(m_panel_transition_delegate);
+        register_all_buttons_with_swipe_delegate();
+        begin_panel_transition();
     }
 
     private void init(bool check_regen_grabs)
     {
+        int days_since_first_log_on = Player.get_instance().get_days_since_first_log_on();
+
         // FIRST-TIME LOGIN? //
         if (Player.get_instance().get_first_time_login())
             process_first_log_on();
         else   // SINE FIRST LOGIN //
             process_days_since_first_log_on();
+
+        // A NEW DAY'S LOG-ON: DAILY BONUS //
+        if (Player.get_instance().get_days_since_first_log_on() != days_since_first_log_on)
+            m_daily_bonus_manager.init(Player.get_instance().get_days_in_a_row());
 
         SwipeGestureRecognizer swipe = SwipeGestureRecognizer.Instance;
         swipe.m_directions = SwipeGestureRecognizer.Direction.Horizontal;
@@ -158,6 +169,8 @@ public partial class MainMenu : MonoBehaviour
 
         add_purchase_event_handlers();
 
+        set_space_machine_lock(!Player.get_instance().get_has_unlocked_space(), false);
+
         setup_regen_text();
 
         if (check_regen_grabs)
@@ -171,6 +184,8 @@ public partial class MainMenu : MonoBehaviour
 
     private void OnApplicationPause(bool pause)
     {
+        reset_after_pause(pause);
+
         if (!pause)
         {
             if (!m_loading_started) // If loading isn't started and we're trying to come back then init
@@ -223,6 +238,21 @@ public partial class MainMenu : MonoBehaviour
 
     private void complete_panel_transition(UIPanelBase ui_panel_base, EZTransition ez_transition)
     {
+        if (!ui_panel_base.showingPanel)
+            return;
+
+        uint machine_panel = (ui_panel_base == m_space_panel) ? SPACE_SCENE_ID : ARCADE_SCENE_ID;
+
+        if (machine_panel != m_current_machine_panel)
+        {
+            m_current_machine_panel = machine_panel;
+            log_viewed_machine_event(machine_panel == SPACE_SCENE_ID ? "SPACE" : "ARCADE");
+        }
+
+        update_regen_max_text();
+
+        if (m_initial_black_screen.activeSelf)
+            dismiss_black_screen();
     }
 
     private void dismiss_black_screen()
@@ -314,11 +344,15 @@ public partial class MainMenu : MonoBehaviour
 
     public void dismiss_space_machine_purchase_popup()
     {
+        m_space_machine_purchase_popup.SetActive(false);
+        begin_panel_transition();
     }
 
     public void try_purchase_second_machine()
     {
-        purchase_complete("iOS_long_sdmc1");
+        // BILLING ANSWERS THROUGH THE PURCHASE EVENTS: FINISHED -> GRANTED, FAILED -> POPUP AGAIN //
+        m_space_machine_purchase_popup.SetActive(false);
+        GCProductManager.purchaseProduct(TEXT_CONSTANTS.SECOND_MACHINE_PRODUCT_ID);
     }
 
     public void purchase_complete(string item_id)
@@ -448,6 +482,8 @@ public partial class MainMenu : MonoBehaviour
 
         DateTime current_date = DateTime.Now.AddHours(BUFFER_HOURS);
         player.set_start_time(current_date.ToString("MM/dd/yyyy HH:mm:ss"));
+        player.set_claw_cooldown(player.get_start_time());  // NOTHING REGENERATED BEFORE THE FIRST LOG-ON //
+        player.set_claw_cooldown_space(player.get_start_time());
         TapjoyPlugin.actionComplete(ResourceLoader.load<TextAsset>("titletext/first_time_user").text);
         home_unlock_prize();
 
@@ -463,6 +499,25 @@ public partial class MainMenu : MonoBehaviour
 
     private static void process_days_since_first_log_on()
     {
+        Player player = Player.get_instance();
+
+        // WHOLE DAYS SINCE THE FIRST LOG-ON; A NEW ONE CONTINUES OR RESTARTS THE DAYS IN A ROW //
+        TimeSpan time_since_start = DateTime.Now.AddHours(BUFFER_HOURS).Subtract(DateTime.Parse(player.get_start_time()));
+        int days = (int)(time_since_start.TotalSeconds / SECONDS_PER_DAY);
+        int last_days = player.get_days_since_first_log_on();
+
+        if (days <= last_days)
+            return;
+
+        player.set_days_in_a_row(days == last_days + 1 ? player.get_days_in_a_row() + 1 : 1);
+        player.set_days_since_first_log_on(days);
+    }
+
+    public void collect_daily_bonus()
+    {
+        m_daily_bonus_manager.give_daily_bonus(m_space_machine_unlocked);
+        m_daily_bonus_manager.hide_panel();
+        calculate_and_display_grabs();
     }
 
     public void ask_to_quit()
@@ -485,17 +540,28 @@ public partial class MainMenu : MonoBehaviour
                 quit_game();
 #endif
             }
+
+            // DARKEN, THEN QUIT //
+            m_darkened_exit_screen.SetActive(true);
+            Invoke("quit_game", m_quit_timeout_value);
         }
     }
 
     private void remove_purchase_event_handlers()
     {
         GCProductManager.purchaseFinishedEvent -= purchase_complete_validation;
+        GCProductManager.purchaseFailedEvent -= purchase_failed;
+    }
+
+    private void OnDestroy()
+    {
+        remove_purchase_event_handlers();
     }
 
     private void add_purchase_event_handlers()
     {
         GCProductManager.purchaseFinishedEvent += purchase_complete_validation;
+        GCProductManager.purchaseFailedEvent += purchase_failed;
     }
 
     private void reset_after_pause(bool pause)
@@ -503,6 +569,7 @@ public partial class MainMenu : MonoBehaviour
         if (pause)
         {
             remove_purchase_event_handlers();
+            SwipeGestureRecognizer.Instance.onGesture -= swipe_input_handler;  // init adds it again on return
         }
         else if (Player.get_instance().get_consumables() == 0)
         {
@@ -533,11 +600,10 @@ public partial class MainMenu : MonoBehaviour
 
         // Get server time and store day //
         DateTime time_now = DateTime.Now.AddHours(BUFFER_HOURS);
-        string formatted_date = time_now.ToString(@"d");
 
         // GET PLAYER CLAW COOLDOWN TIMES AND CALCULATE GRABS EARNED DURING THAT TIME //
         DateTime modified_time = DateTime.Parse(player.get_claw_cooldown());
-        TimeSpan time_difference = DateTime.Parse(formatted_date).Subtract(modified_time);
+        TimeSpan time_difference = time_now.Subtract(modified_time);
 
         int num_of_hours = ((player.get_energy_regen_rank() + 1) * (int)time_difference.TotalHours);
 
@@ -576,7 +642,7 @@ public partial class MainMenu : MonoBehaviour
 
         // FOR SPACE //
         DateTime modified_time_space = DateTime.Parse(player.get_claw_cooldown_space());
-        TimeSpan time_difference_space = DateTime.Parse(formatted_date).Subtract(modified_time_space);
+        TimeSpan time_difference_space = time_now.Subtract(modified_time_space);
 
         int num_of_hours_space = ((player.get_energy_regen_rank_space() + 1) *
                                                                         (int)time_difference_space.TotalHours);
@@ -634,7 +700,7 @@ public partial class MainMenu : MonoBehaviour
         // HAS PLAYER ADDED NEW MACHINE //
         if (!player.has_new_machine_been_added())
         {
-            player.set_total_grabs(arcade_grabs, space_grabs);
+            player.set_total_grabs(m_current_grabs[0], m_current_grabs[1]);
             player.SaveToDisk();
         }
         else
@@ -689,10 +755,20 @@ public partial class MainMenu : MonoBehaviour
 
     void register_all_buttons_with_swipe_delegate()
     {
+        // A SWIPE THAT STARTS ON A BUTTON STILL SWITCHES THE PANELS //
+        foreach (AutoSpriteControlBase button in GetComponentsInChildren<AutoSpriteControlBase>(true))
+            button.AddInputDelegate(button_swipe_input_handler);
+    }
+
+    void button_swipe_input_handler(ref POINTER_INFO ptr)
+    {
+        if (ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE_OFF && Mathf.Abs(ptr.devicePos.x - ptr.origPos.x) >= m_min_swipe_distance)
+            swipe_input_handler(ref ptr);
     }
 
     private void log_viewed_machine_event(string event_name)
     {
+        AdmAction.MAIN_MENU.EVENT_CALL("VIEWED_MACHINE", event_name);
     }
 
     private void hide_banner_ads()

@@ -244,4 +244,21 @@ public class Player
     #endregion
 
     public MissionManager get_mission_manager() { return m_mission_manager; }
+
+    #region daily bonus and experience
+    private const string DAYS_SINCE_FIRST_LOG_ON_KEY = "player_days_since_first_log_on";
+    private const string DAYS_IN_A_ROW_KEY = "player_days_in_a_row";
+    private const string EXPERIENCE_KEY = "player_experience";
+
+    /// <summary>
+    /// Whole days from the first log-on to the latest one, and the days in a row of log-ons ending there.
+    /// </summary>
+    public int get_days_since_first_log_on() { return PlayerPrefs.GetInt(DAYS_SINCE_FIRST_LOG_ON_KEY, 0); }
+    public void set_days_since_first_log_on(int days) { PlayerPrefs.SetInt(DAYS_SINCE_FIRST_LOG_ON_KEY, days); }
+    public int get_days_in_a_row() { return PlayerPrefs.GetInt(DAYS_IN_A_ROW_KEY, 0); }
+    public void set_days_in_a_row(int days) { PlayerPrefs.SetInt(DAYS_IN_A_ROW_KEY, days); }
+
+    public float get_experience() { return PlayerPrefs.GetFloat(EXPERIENCE_KEY, 0f); }
+    public void add_experience(float amount) { PlayerPrefs.SetFloat(EXPERIENCE_KEY, get_experience() + amount); }
+    #endregion
 }
