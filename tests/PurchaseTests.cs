@@ -20,7 +20,7 @@ public class PurchaseTests
         to_the_menu();
         int grabs = Player.get_instance().get_total_grabs()[(int)MACHINE_TYPE.ARCADE];
         Play.tap("StoreKit", "purchaseProduct", "grabs_150");
-        Assert.Equal("UNLOCK THE SPACE MACHINE", Play.text("MainMenu/space_machine_purchase_popup/Text"));
+        Assert.Equal("UNLOCK THE SPACE MACHINE?", Play.text("MainMenu/space_machine_purchase_popup/popup_text"));
         Assert.Equal(grabs, Player.get_instance().get_total_grabs()[(int)MACHINE_TYPE.ARCADE]);
 
         Play.load(Scenes.ARCADE);
@@ -47,7 +47,7 @@ public class PurchaseTests
             Assert.Equal(ScalabilityManager.DeviceCategories.DEVICE_LOW,
                 Play.field<ScalabilityManager.DeviceCategories>(UnityEngine.Object.FindObjectOfType<ScalabilityManager>(), "m_current_device_category"));
             Assert.Equal((int)DepthManager.DepthValues.POPUP,
-                GameObject.Find("MainMenu/space_machine_purchase_popup/Text").GetComponent<Renderer>().sortingOrder);
+                GameObject.Find("MainMenu/space_machine_purchase_popup/popup_text").GetComponent<Renderer>().sortingOrder);
 
             Program.run_command("pause");
             Program.run_command("resume");

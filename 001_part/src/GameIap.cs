@@ -15,6 +15,15 @@ public static class GameIap
             return;
         }
 
+        // GRANTED ONLY WHEN BILLING CONFIRMS IT PAID; ELSE THE MENU SHOWS THE FAILURE //
+        MainMenu main_menu = Object.FindObjectOfType<MainMenu>();
+        if (!GCProductManager.is_paid(product_id))
+        {
+            if (main_menu != null)
+                main_menu.purchase_failed(product_id);
+            return;
+        }
+
         Player player = Player.get_instance();
 
         if (info.UnitType == InAppPurchaseInfo.UNIT_TYPE.MACHINE)
@@ -22,7 +31,6 @@ public static class GameIap
             bool first_time_unlocked = !player.get_has_unlocked_space();
             player.set_has_unlocked_space(true);
 
-            MainMenu main_menu = Object.FindObjectOfType<MainMenu>();
             if (main_menu != null)
                 main_menu.set_space_machine_lock(false, first_time_unlocked);
         }

@@ -9,6 +9,12 @@ public static class GCProductManager
     public static event Action<StoreKitTransaction> purchaseFinishedEvent;
     public static event Action<string> purchaseFailedEvent;
 
+    /// <summary>Whether billing confirms the product paid (only a test marks it).</summary>
+    public static bool is_paid(string product_id)
+    {
+        return StoreKitBinding.s_paid.Contains(product_id);
+    }
+
     public static void purchaseProduct(string product_id)
     {
         if (!StoreKitBinding.s_paid.Contains(product_id))
