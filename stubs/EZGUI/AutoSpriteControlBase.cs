@@ -17,11 +17,6 @@ public class AutoSpriteControlBase : SpriteBase
         m_input_delegate += del;
     }
 
-    public void RemoveInputDelegate(EZInputDelegate del)
-    {
-        m_input_delegate -= del;
-    }
-
     public virtual void OnInput(ref POINTER_INFO ptr)
     {
         if (!controlIsEnabled)

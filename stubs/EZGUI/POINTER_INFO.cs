@@ -16,7 +16,6 @@ public struct POINTER_INFO
     }
 
     public INPUT_EVENT evt;
-    public int id;
     public Vector3 devicePos;
     public Vector3 origPos;
     public Vector3 inputDelta;

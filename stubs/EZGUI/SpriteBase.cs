@@ -7,14 +7,6 @@ public class SpriteBase : MonoBehaviour
     public float height;
     public Color color = Color.white;
 
-    private bool m_hidden;
-
-    public void SetSize(float w, float h)
-    {
-        width = w;
-        height = h;
-    }
-
     public void SetColor(Color c)
     {
         color = c;
@@ -22,15 +14,9 @@ public class SpriteBase : MonoBehaviour
 
     public void Hide(bool hide)
     {
-        m_hidden = hide;
         Renderer sprite_renderer = GetComponent<Renderer>();
         if (sprite_renderer != null)
             sprite_renderer.enabled = !hide;
-    }
-
-    public bool IsHidden()
-    {
-        return m_hidden;
     }
 
     protected virtual void OnEnable()

@@ -1,6 +1,5 @@
 // Stand-in for EZ GUI's UIPanelBase: a panel that comes in (Go) and goes out (Go("inactive")),
 // switching its GameObject and UIRenderer alpha and then calling its transition delegates.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIPanelBase : MonoBehaviour
@@ -10,17 +9,10 @@ public class UIPanelBase : MonoBehaviour
     public bool showingPanel;
 
     private TransitionCompleteDelegate m_transition_delegates;
-    private List<TransitionCompleteDelegate> m_temp_transition_delegates = new List<TransitionCompleteDelegate>();
 
     public void AddTransitionDelegate(TransitionCompleteDelegate del)
     {
         m_transition_delegates += del;
-    }
-
-    /// <summary>Called once, when the next transition completes.</summary>
-    public void AddTempTransitionDelegate(TransitionCompleteDelegate del)
-    {
-        m_temp_transition_delegates.Add(del);
     }
 
     public void Go()
@@ -43,13 +35,8 @@ public class UIPanelBase : MonoBehaviour
         if (!show)
             gameObject.SetActive(false);
 
-        EZTransition transition = new EZTransition(show ? "Bring In Forward" : "Dismiss Forward");
-        TransitionCompleteDelegate[] temp = m_temp_transition_delegates.ToArray();
-        m_temp_transition_delegates.Clear();
-        foreach (TransitionCompleteDelegate del in temp)
-            del(this, transition);
         if (m_transition_delegates != null)
-            m_transition_delegates(this, transition);
+            m_transition_delegates(this, new EZTransition(show ? "Bring In Forward" : "Dismiss Forward"));
     }
 
     /// <summary>Stops a pending delayed transition.</summary>

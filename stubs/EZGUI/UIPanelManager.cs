@@ -1,4 +1,4 @@
-// Stand-in for EZ GUI's UIPanelManager: keeps one current panel among its children.
+// Stand-in for EZ GUI's UIPanelManager: keeps one current panel; bringing one in takes the previous out.
 using UnityEngine;
 
 public class UIPanelManager : MonoBehaviour
@@ -8,17 +8,6 @@ public class UIPanelManager : MonoBehaviour
     public UIPanelBase CurrentPanel
     {
         get { return curPanel; }
-    }
-
-    public void BringIn(string panel_name)
-    {
-        foreach (UIPanelBase panel in GetComponentsInChildren<UIPanelBase>(true))
-            if (panel.name == panel_name)
-            {
-                BringIn(panel, MENU_DIRECTION.Auto);
-                return;
-            }
-        Debug.LogWarning("UIPanelManager: no panel named " + panel_name);
     }
 
     public void BringIn(UIPanelBase panel)
@@ -32,11 +21,6 @@ public class UIPanelManager : MonoBehaviour
             curPanel.Go("inactive");
         curPanel = panel;
         panel.Go();
-    }
-
-    public void Dismiss()
-    {
-        Dismiss(MENU_DIRECTION.Auto);
     }
 
     public virtual void Dismiss(MENU_DIRECTION dir)

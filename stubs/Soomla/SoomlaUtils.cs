@@ -1,13 +1,7 @@
-// Stand-in for the Soomla SDK's SoomlaUtils: its log calls are printed.
-using UnityEngine;
-
+// Stand-in for the Soomla SDK: the namespace the game names (no member of it is called).
 namespace Soomla
 {
     public static class SoomlaUtils
     {
-        public static void LogDebug(string tag, string message)
-        {
-            Debug.Log(tag + ": " + message);
-        }
     }
 }
