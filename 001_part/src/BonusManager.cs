@@ -241,4 +241,6 @@ public partial class BonusManager : MonoBehaviour
     public void Awake()
     {
     }
+
+    public int get_current_energy() { return m_current_energy; }
 }

@@ -83,4 +83,11 @@ public abstract class GameBase : MonoBehaviour
     protected virtual void update_version(float from_version, float to_version)
     {
     }
+
+    public static float get_version() { return s_version; }
+
+    /// <summary>
+    /// Seconds left until the next play comes back.
+    /// </summary>
+    public float get_consumable_timer() { return m_consumable_timer; }
 }

@@ -12,10 +12,35 @@ public class GameClawz : GameBase
     public Player m_player;
     public ReportManager m_report_mgr;
 
+    private GameUIManager m_game_ui_mgr;
+
     private void Start()
     {
         s_game = this;
         m_player = Player.get_instance();
         m_report_mgr = new ReportManager();
+        m_game_ui_mgr = FindObjectOfType<GameUIManager>();
+        m_game_ui_mgr.init(this, m_player, FindObjectOfType<LevelManager>(), FindObjectOfType<PuzzleManager>(), quit_to_main);
+        m_game_ui_mgr.load_instance_data(m_scene_number);
+    }
+
+    private void Update()
+    {
+        m_game_ui_mgr.update(m_player, FindObjectOfType<BonusManager>(), this, null);
+    }
+
+    private void OnApplicationPause(bool paused)
+    {
+        if (paused)
+            m_game_ui_mgr.show_out_of_consumables_screen_after_pause();
+        else
+            m_game_ui_mgr.return_from_pause();
+    }
+
+    public void quit_to_main()
+    {
+        m_game_ui_mgr.save_instance_data(m_scene_number);
+        m_player.SaveToDisk();
+        Application.LoadLevel("MainMenu");
     }
 }

@@ -41,8 +41,53 @@ public class LevelUpHUD : MonoBehaviour
         m_number_of_wait_to_waits_waiting = 0;
     }
 
+    /// <summary>
+    /// new_value is the fill for cur_level; 1 or more fills the bar, levels up and starts the next
+    /// level's bar from empty. Waits for a level-up still playing.
+    /// </summary>
     public void update_progress_bar_yielding(float new_value, LevelManager level_mgr, int cur_level)
     {
+        StartCoroutine(update_progress_bar_coroutine(new_value, level_mgr, cur_level));
+    }
+
+    private IEnumerator update_progress_bar_coroutine(float new_value, LevelManager level_mgr, int cur_level)
+    {
+        while (m_progress_bar_waiting_to_level)
+            yield return null;
+
+        m_level_icon_text_mesh.text = cur_level.ToString();
+        if (new_value < 1f)
+        {
+            update_progress_bar(new_value);
+            yield break;
+        }
+
+        m_progress_bar_waiting_to_level = true;
+        update_progress_bar(1f);
+        for (int i = 0; i < m_progress_bar.Length; ++i)
+            while (m_progress_bar[i].value < 1f)
+                yield return null;
+
+        ++m_number_of_wait_to_waits_waiting;
+        set_up_level_up(level_mgr, cur_level);
+        if (m_level_using_panel)
+            initiate_level_up_transform();
+
+        while (m_number_of_wait_to_waits_waiting > 0)
+            yield return null;
+
+        m_level_icon_text_mesh.text = (cur_level + 1).ToString();
+        for (int i = 0; i < m_progress_bar.Length; ++i)
+            m_progress_bar[i].gameObject.GetComponent<SimpleProgressBarAnimation>().animate(1f, 0f, 1f / m_xp_bar_reset_time);
+
+        yield return new WaitForSeconds(m_xp_bar_reset_time);
+        m_progress_bar_waiting_to_level = false;
+    }
+
+    // Sent by iTween once the new level icon has scaled in
+    private void level_up()
+    {
+        initiate_level_up_transform();
     }
 
     private void set_up_level_up(LevelManager level_mgr, int cur_level)
@@ -103,7 +148,16 @@ public class LevelUpHUD : MonoBehaviour
         yield break;
     }
 
+    /// <summary>
+    /// Readies the level icon sprite to scale in from nothing.
+    /// </summary>
     private void set_up_sprite(PackedSprite sprite)
     {
+        if (sprite == null)
+            sprite = m_level_icon.GetComponent<PackedSprite>();
+
+        m_level_icon_sprite = sprite;
+        m_next_sprite = sprite;
+        sprite.transform.localScale = Vector3.zero;
     }
 }

@@ -244,4 +244,6 @@ public class Player
     #endregion
 
     public MissionManager get_mission_manager() { return m_mission_manager; }
+
+    public int get_currency() { return m_currency; }
 }

@@ -285,8 +285,8 @@ namespace UnityEngine
         public void StopCoroutine(string method) { m_coroutines.ForEach(c => { if (c.m_method_name == method) c.m_done = true; }); }
         public void StopAllCoroutines() { m_coroutines.ForEach(c => c.m_done = true); }
 
-        public void Invoke(string method, float delay) { StartCoroutine(Engine.invoke_later(this, method, delay, -1f)); }
-        public void InvokeRepeating(string method, float delay, float rate) { StartCoroutine(Engine.invoke_later(this, method, delay, rate)); }
+        public void Invoke(string method, float delay) { StartCoroutine(Engine.invoke_later(this, method, delay, -1f)).m_invoke = method; }
+        public void InvokeRepeating(string method, float delay, float rate) { StartCoroutine(Engine.invoke_later(this, method, delay, rate)).m_invoke = method; }
         public void CancelInvoke() { m_coroutines.ForEach(c => { if (c.m_invoke != null) c.m_done = true; }); }
         public void CancelInvoke(string method) { m_coroutines.ForEach(c => { if (c.m_invoke == method) c.m_done = true; }); }
         public bool IsInvoking(string method) { return m_coroutines.Exists(c => c.m_invoke == method && !c.m_done); }

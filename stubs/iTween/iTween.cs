@@ -1,5 +1,6 @@
 // Stand-in for iTween: moves or scales an object linearly over "time" seconds (after "delay"),
-// then sends "oncomplete" (with "oncompleteparams") to "oncompletetarget" or the object itself.
+// then sends "oncomplete" (with "oncompleteparams") to "oncompletetarget" or the object itself;
+// "looptype" "pingPong" goes back and forth until stopped.
 using System.Collections;
 using UnityEngine;
 
@@ -85,6 +86,14 @@ public class iTween : MonoBehaviour
 
         if (ratio < 1f)
             return;
+
+        if (m_args.ContainsKey("looptype") && (string)m_args["looptype"] == "pingPong")
+        {
+            m_to = m_from;
+            m_from = value;
+            m_elapsed = m_delay;
+            return;
+        }
 
         Destroy(this);
         if (m_args.ContainsKey("oncomplete"))
