@@ -7,16 +7,9 @@ public partial class GameUIManager : UIPanelManager
 {
     private const string ADS_DISABLED_KEY = "gui_ads_disabled";
     private const string SHOP_PANEL_KEY = "gui_shop_panel_";
-    private const string MOPUB_AD_UNIT_ID = "hud_banner";
-    private const string INTERSTITIAL_PLACEMENT = "level_interstitial";
-    private const string MORE_GAMES_PLACEMENT = "more_games";
-    private const string COIN_SPIN_ANIMATION = "spin";
     private const float TIME_BEFORE_INTERSTITIAL = 2f;
     private const float TIME_BETWEEN_INTERSTITIALS = 180f;
     private const float HELP_MESSAGE_TIME = 4f;
-    private const float PULSATE_SCALE = 1.3f;
-    private const float PULSATE_TIME = 0.5f;
-    private const int NUMBER_OF_PULSES = 3;
     private const int NUMBER_OF_BLINKS = 3;
     private const float BLINK_TIME = 0.2f;
 
@@ -32,9 +25,9 @@ public partial class GameUIManager : UIPanelManager
 
     public class PulsatingTextCoroutineDataSet
     {
-        public float m_scale;           // largest scale, relative to the text's own
-        public float m_pulse_time;      // seconds for one pulse
-        public int m_number_of_pulses;  // used when no delegate ends the pulse
+        public float m_scale = 1.3f;        // largest scale, relative to the text's own
+        public float m_pulse_time = 0.5f;   // seconds for one pulse
+        public int m_number_of_pulses = 3;  // used when no delegate ends the pulse
     }
 
     [SerializeField] private MainSubHUDManager m_main_sub_hud_manager;
@@ -84,21 +77,16 @@ public partial class GameUIManager : UIPanelManager
     private bool m_ads_enabled;
     private bool m_ads_disabled;
     private bool m_banner_created;
-    private float m_last_interstitial_time;
+    private float m_last_interstitial_time = -TIME_BETWEEN_INTERSTITIALS;
     private bool m_show_out_of_consumables_on_return;
     private bool m_no_internet_message_showing;
-    private int m_last_consumables;
+    private int m_last_consumables = -1;
     private ShopItemUnlocked.UnlockTypes m_shop_panel_to_go_to;
 
     private void Awake()
     {
         m_panel_change_delegates = new Dictionary<PanelChange, Action>();
         m_pulsate_data_set = new PulsatingTextCoroutineDataSet();
-        m_pulsate_data_set.m_scale = PULSATE_SCALE;
-        m_pulsate_data_set.m_pulse_time = PULSATE_TIME;
-        m_pulsate_data_set.m_number_of_pulses = NUMBER_OF_PULSES;
-        m_last_interstitial_time = -TIME_BETWEEN_INTERSTITIALS;
-        m_last_consumables = -1;
     }
 
     /// <summary>
@@ -309,7 +297,7 @@ public partial class GameUIManager : UIPanelManager
 
     public void set_coin_sprite_animating(bool animating)
     {
-        m_coin_sprite.SetAnimation(animating ? COIN_SPIN_ANIMATION : "");
+        m_coin_sprite.SetAnimation(animating ? "spin" : "");
     }
 
     /// <summary>
@@ -425,7 +413,7 @@ public partial class GameUIManager : UIPanelManager
     private void enable_mopub_ads()
     {
         if (!m_banner_created)
-            MoPub.createBanner(MOPUB_AD_UNIT_ID);
+            MoPub.createBanner("hud_banner");
 
         m_banner_created = true;
         MoPub.showBanner(true);
@@ -561,7 +549,7 @@ public partial class GameUIManager : UIPanelManager
         if (!AdSpawner.ForceAdInterval && Time.time - m_last_interstitial_time < TIME_BETWEEN_INTERSTITIALS)
             return;
 
-        PlayHavenManager.ContentRequest(INTERSTITIAL_PLACEMENT, interstitial_successful, null);
+        PlayHavenManager.ContentRequest("level_interstitial", interstitial_successful, null);
     }
 
     private void interstitial_successful()
@@ -584,7 +572,7 @@ public partial class GameUIManager : UIPanelManager
 
         // Off until the content closes, so it is asked for once
         m_playhaven_button.controlIsEnabled = false;
-        PlayHavenManager.ContentRequest(MORE_GAMES_PLACEMENT, null, end_playhaven);
+        PlayHavenManager.ContentRequest("more_games", null, end_playhaven);
     }
 
     public void end_playhaven()
@@ -627,7 +615,7 @@ public partial class GameUIManager : UIPanelManager
         {
             set_options_panel_active(false);
         }
-        else if (curPanel != m_panels[(int)PanelChange.MAIN_PANEL])
+        else if (!m_consider_main_panel_active)
         {
             BringIn(m_panels[(int)PanelChange.MAIN_PANEL], MENU_DIRECTION.Backwards);
         }
