@@ -77,6 +77,8 @@ public static class Program
         if (type == typeof(string)) return text;
         if (type.IsEnum) return Enum.Parse(type, text);
         if (type == typeof(bool)) return bool.Parse(text);
+        // A scene reference is given by the object's name
+        if (typeof(Component).IsAssignableFrom(type)) return GameObject.Find(text)?.GetComponent(type);
         if (type == typeof(Vector3))
         {
             string[] p = text.Split(',');

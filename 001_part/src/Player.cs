@@ -261,4 +261,5 @@ public class Player
     public float get_experience() { return PlayerPrefs.GetFloat(EXPERIENCE_KEY, 0f); }
     public void add_experience(float amount) { PlayerPrefs.SetFloat(EXPERIENCE_KEY, get_experience() + amount); }
     #endregion
+    public int get_currency() { return m_currency; }
 }
