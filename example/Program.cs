@@ -54,10 +54,13 @@ public static class Program
             for (Type t = c.GetType(); t != null; t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (m.Name != method || m.GetParameters().Length != args.Length) continue;
                     ParameterInfo[] ps = m.GetParameters();
+                    // A button's `ref POINTER_INFO` after the given arguments gets a tap.
+                    bool tap_info = ps.Length == args.Length + 1 && ps[args.Length].ParameterType == typeof(POINTER_INFO).MakeByRefType();
+                    if (m.Name != method || (ps.Length != args.Length && !tap_info)) continue;
                     object[] values = new object[ps.Length];
-                    for (int i = 0; i < ps.Length; ++i) values[i] = convert(args[i], ps[i].ParameterType);
+                    for (int i = 0; i < args.Length; ++i) values[i] = convert(args[i], ps[i].ParameterType);
+                    if (tap_info) values[args.Length] = new POINTER_INFO();
                     try
                     {
                         object result = m.Invoke(m.IsStatic ? null : c, values);

@@ -53,7 +53,86 @@ public static class Scenes
     {
         GameObject root = inactive("GameClawz");
         set(root.AddComponent<GameClawz>());
+        add_collection(add_bonuses());
         root.SetActive(true);
+    }
+
+    /// <summary>The bonus manager with a generic trade-in reward, a bomb and a body near where it is sent.</summary>
+    private static BonusItem add_bonuses()
+    {
+        GameObject go = inactive("BonusManager");
+        GameObject tradein = child(go.transform, "tradein_bonuses");
+        Type tier = typeof(BonusItemWithGenericReward).GetNestedType("BonusRewardTier", BindingFlags.NonPublic);
+        Array tiers = Array.CreateInstance(tier, 3);
+        tiers.SetValue(make(tier, "m_currency_amount", 50, "m_consumable_amount", 5), 0);
+        tiers.SetValue(make(tier, "m_currency_amount", 100, "m_xp_amount", 20f, "m_energy_amount", 5), 1);
+        tiers.SetValue(make(tier, "m_max_energy_amount", 5, "m_max_consumable_amount", 1, "m_affected_by_double_bonus", false), 2);
+        BonusItem reward = set(child(tradein.transform, "GenericReward").AddComponent<BonusItemWithGenericReward>(), "m_reward_tiers", tiers);
+        GameObject bomb = child(go.transform, "Bomb");
+        bomb.transform.position = new Vector3(-2, 0, 0);
+        set(bomb.AddComponent<BonusBomb>(), "m_time_until_explosion", 3f, "m_time_bomb_travels", 1f,
+            "m_explosion_force", 5f, "m_explosion_radius", 2f, "m_explosion_lift", 0.5f);
+        GameObject ball = new GameObject("Ball", typeof(Rigidbody), typeof(SphereCollider));
+        ball.transform.position = new Vector3(2.5f, 0, 0);
+        set(go.AddComponent<BonusManager>(), "m_tradein_bonus_parent", tradein,
+            "m_starting_energy", 10, "m_max_energy", 20, "m_x2_money_and_xp_duration", 30f);
+        go.SetActive(true);
+        return reward;
+    }
+
+    /// <summary>Two collection sets of five prizes (one a rarity), the prizes screen and the interface that starts it.</summary>
+    private static void add_collection(BonusItem bonus)
+    {
+        GameObject template = Engine.prefab("CollectionSetTemplate");
+        TextMesh[] counts = new TextMesh[5];
+        PrizeTradeInButton[] buttons = new PrizeTradeInButton[5];
+        for (int i = 0; i < 5; ++i)
+        {
+            counts[i] = child(template.transform, "count" + i).AddComponent<TextMesh>();
+            buttons[i] = set(child(template.transform, "prize" + i).AddComponent<PrizeTradeInButton>(), "m_prize_rarity", (CollectionSetManager.RarityTypes)i);
+        }
+        GameObject trade_button = child(template.transform, "trade_button");
+        trade_button.AddComponent<AutoSpriteControlBase>();
+        set(template.AddComponent<CollectionSetTemplate>(), "m_prize_count_text_meshes", counts, "m_prize_trade_buttons", buttons, "m_trade_in_icon_pos", trade_button);
+
+        GameObject screen_go = inactive("PrizesScreen");
+        screen_go.AddComponent<UIPanel>();
+        GameObject confirm = child(screen_go.transform, "sell_confirmation");
+        confirm.AddComponent<UIPanel>();
+        child(confirm.transform, "ok_button").AddComponent<AutoSpriteControlBase>();
+        GameObject tier_text = Engine.prefab("tier_count_text");
+        tier_text.AddComponent<TextMesh>();
+        PrizesScreen screen = set(screen_go.AddComponent<PrizesScreen>(), "m_collection_set_template", template,
+            "m_sell_collection_confirmation_panel", confirm.GetComponent<UIPanel>(),
+            "m_sell_collection_confirm_text", child(confirm.transform, "confirm_text").AddComponent<TextMesh>(),
+            "m_tier_count_text_prefab", tier_text.GetComponent<TextMesh>(), "m_level_locked_prefab", Engine.prefab("level_locked"),
+            "m_scroll_locations", new[] { 0f, 4.3f }, "m_back_button_appears_scroll_position", 2f);
+
+        GameObject mgr = inactive("CollectionSetManager");
+        string[][] sets = { new[] { "TOYS", "TOIS", "Ball", "Duck", "Robot", "Yo-yo", "Crown" },
+                            new[] { "GADGETS", "", "Watch", "Radio", "Camera", "Phone", "Rocket" } };
+        foreach (string[] names in sets)
+        {
+            GameObject set_go = child(mgr.transform, names[0]);
+            for (int r = 0; r < 5; ++r)
+                set(child(set_go.transform, names[r + 2]).AddComponent<Prize>(), "m_rarity", (CollectionSetManager.RarityTypes)r, "m_name", names[r + 2]);
+            set(set_go.AddComponent<CollectionSet>(), "m_name", names[0], "m_fix_name", names[1], "m_associated_bonus", bonus);
+        }
+        set(mgr.AddComponent<CollectionSetManager>(), "m_prizes_screen", screen, "m_trade_in_ranks", new[] {
+            new CollectionSetManager.TradeInRank { m_rank_name = "BRONZE", m_num_trade_in_tiers = 2, m_roll_delta = 0.1f },
+            new CollectionSetManager.TradeInRank { m_rank_name = "SILVER", m_num_trade_in_tiers = 3, m_roll_delta = 0.1f },
+            new CollectionSetManager.TradeInRank { m_rank_name = "GOLD", m_num_trade_in_tiers = 5, m_roll_delta = 0.1f } });
+
+        GameObject gui = inactive("GameUIManager");
+        set(gui.AddComponent<GameUIManager>(), "m_prizes_screen", screen);
+        foreach (GameObject go in new[] { screen_go, mgr, gui }) go.SetActive(true);
+    }
+
+    private static object make(Type type, params object[] fields)
+    {
+        object made = Activator.CreateInstance(type, true);
+        for (int i = 0; i < fields.Length; i += 2) type.GetField((string)fields[i]).SetValue(made, fields[i + 1]);
+        return made;
     }
 
     // ---- building blocks ----

@@ -44,6 +44,15 @@ public class BonusItemWithGenericReward : BonusItem {
 		public BonusRewardTier(){}
 		public BonusRewardTier( BonusRewardTier rhs )
 		{
+			m_currency_amount = rhs.m_currency_amount;
+			m_consumable_amount = rhs.m_consumable_amount;
+			m_xp_amount = rhs.m_xp_amount;
+			m_energy_amount = rhs.m_energy_amount;
+			m_max_energy_amount = rhs.m_max_energy_amount;
+			m_max_consumable_amount = rhs.m_max_consumable_amount;
+			m_spawn_item_type = rhs.m_spawn_item_type;
+			m_affected_by_double_bonus = rhs.m_affected_by_double_bonus;
+			m_unlocks_shop_item = rhs.m_unlocks_shop_item;
 		}
 		
 		// Reward Types
@@ -82,6 +91,19 @@ public class BonusItemWithGenericReward : BonusItem {
 	/// Not serialized; it is filled at runtime by setup_reward_types.
 	/// </summary>
 	private RewardTypes[] m_reward_types = null;
+
+	/// <summary>
+	/// Message shown for each reward type, indexed by RewardTypes.
+	/// </summary>
+	private static readonly MessageManager.MessageTypes[] s_reward_messages = {
+		MessageManager.MessageTypes.MSG_EXTRA_COINS,
+		MessageManager.MessageTypes.MSG_EXTRA_GRABS,
+		MessageManager.MessageTypes.MSG_EXTRA_XP,
+		MessageManager.MessageTypes.MSG_NEW_MACHINE_ITEM_AVAILABLE,
+		MessageManager.MessageTypes.MSG_ENERGY_MAX_INCREASE,
+		MessageManager.MessageTypes.MSG_EXTRA_GRABS,
+		MessageManager.MessageTypes.MSG_PUZZLE_PIECE_COLLECTED,
+		MessageManager.MessageTypes.MSG_BONUS_ENERGY };
 #endregion
 
 //==============================================================================
@@ -90,6 +112,18 @@ public class BonusItemWithGenericReward : BonusItem {
 #region Public_Methods
 	public void setup_reward_types()
 	{
+		m_reward_types = new RewardTypes[m_reward_tiers.Length];
+		for (int i = 0; i < m_reward_tiers.Length; ++i)
+		{
+			BonusRewardTier tier = m_reward_tiers[i];
+			m_reward_types[i] = tier.m_currency_amount > 0 ? RewardTypes.REWARD_CURRENCY :
+								tier.m_consumable_amount > 0 ? RewardTypes.REWARD_CONSUMABLE :
+								tier.m_xp_amount > 0.0f ? RewardTypes.REWARD_EXPERIENCE :
+								tier.m_unlocks_shop_item ? RewardTypes.REWARD_SHOP_ITEM_UNLOCK :
+								tier.m_max_energy_amount > 0 ? RewardTypes.REWARD_MAX_ENERGY :
+								tier.m_max_consumable_amount > 0 ? RewardTypes.REWARD_MAX_CONSUMABLE :
+								tier.m_energy_amount > 0 ? RewardTypes.REWARD_ENERGY : RewardTypes.REWARD_NONE;
+		}
 	}
 	
 	/// <summary>
@@ -97,6 +131,19 @@ public class BonusItemWithGenericReward : BonusItem {
 	/// </summary>
 	public void display_bonus_message(int trade_in_tier)
 	{
+		BonusRewardTier reward = get_reward(trade_in_tier);
+		string text = "";
+		if (reward.m_currency_amount > 0) text += "+" + reward.m_currency_amount + " COINS\n";
+		if (reward.m_consumable_amount > 0) text += "+" + reward.m_consumable_amount + " PLAYS\n";
+		if (reward.m_xp_amount > 0.0f) text += "+" + reward.m_xp_amount + " XP\n";
+		if (reward.m_energy_amount > 0) text += "+" + reward.m_energy_amount + " ENERGY\n";
+		if (reward.m_max_energy_amount > 0) text += "+" + reward.m_max_energy_amount + " MAX ENERGY\n";
+		if (reward.m_max_consumable_amount > 0) text += "+" + reward.m_max_consumable_amount + " MAX PLAYS\n";
+		if (reward.m_unlocks_shop_item) text += "NEW SHOP ITEM\n";
+
+		RewardTypes type = m_reward_types[Mathf.Min(trade_in_tier, m_reward_types.Length - 1)];
+		MessageManager.display_message_static(type == RewardTypes.REWARD_NONE ? MessageManager.MessageTypes.MSG_COLLECTION_BONUS :
+																				s_reward_messages[(int)type], text.Trim());
 	}
 	
 	/// <summary>
@@ -104,6 +151,40 @@ public class BonusItemWithGenericReward : BonusItem {
 	/// </summary>
 	public override void activate_bonus (int trade_in_tier)
 	{
+		BonusRewardTier reward = get_reward(trade_in_tier);
+		Player player = Player.get_instance();
+		BonusManager bonus_mgr = BonusManager.get_instance();
+
+		player.add_currency(reward.m_currency_amount, false);
+		if (reward.m_consumable_amount > 0)
+			player.increment_total_grabs(reward.m_consumable_amount);
+		player.add_experience(reward.m_xp_amount);
+		player.increment_backstock_rank(reward.m_max_consumable_amount);
+		bonus_mgr.add_max_energy(reward.m_max_energy_amount);
+		bonus_mgr.add_energy(reward.m_energy_amount);
+		bonus_mgr.on_bonus_used(BonusManager.BonusTypes.BONUS_GENERIC_REWARDS);
+
+		display_bonus_message(trade_in_tier);
 	}
 #endregion
+
+	/// <summary>
+	/// A copy of the tier (tiers past the last use the last one), doubled while a double bonus runs.
+	/// </summary>
+	private BonusRewardTier get_reward(int trade_in_tier)
+	{
+		BonusRewardTier reward = new BonusRewardTier(m_reward_tiers[Mathf.Min(trade_in_tier, m_reward_tiers.Length - 1)]);
+
+		if (reward.m_affected_by_double_bonus && BonusManager.get_instance().is_double_bonus_active())
+		{
+			reward.m_currency_amount *= 2;
+			reward.m_consumable_amount *= 2;
+			reward.m_xp_amount *= 2.0f;
+			reward.m_energy_amount *= 2;
+			reward.m_max_energy_amount *= 2;
+			reward.m_max_consumable_amount *= 2;
+		}
+
+		return reward;
+	}
 }

@@ -240,5 +240,65 @@ public partial class BonusManager : MonoBehaviour
     
     public void Awake()
     {
+        s_instance = this;
+        m_player = Player.get_instance();
+        m_current_energy = m_starting_energy;
+        m_bomb_in_scene = GetComponentInChildren<BonusBomb>();
+        m_tradein_bonuses = m_tradein_bonus_parent.GetComponentsInChildren<BonusItem>(true);
+        foreach (BonusItem bonus in m_tradein_bonuses)
+        {
+            if (bonus is BonusItemWithGenericReward)
+                ((BonusItemWithGenericReward)bonus).setup_reward_types();
+        }
+    }
+
+    private void Update()
+    {
+        if (m_x2_money_and_xp_active && (m_x2_money_and_xp_timer -= Time.deltaTime) <= 0.0f)
+            m_x2_money_and_xp_active = false;
+
+        if (m_bomb_in_scene != null)
+            m_bomb_in_scene.update();
+    }
+
+    public static BonusManager get_instance()
+    {
+        return s_instance;
+    }
+
+    public int get_current_energy() { return m_current_energy; }
+    public int get_max_energy() { return m_max_energy; }
+
+    // Energy never goes past the maximum.
+    public void add_energy(int amount)
+    {
+        m_current_energy = Mathf.Min(m_current_energy + amount, m_max_energy);
+    }
+
+    public void add_max_energy(int amount)
+    {
+        m_max_energy += amount;
+    }
+
+    public void activate_x2_money_and_xp()
+    {
+        m_x2_money_and_xp_active = true;
+        m_x2_money_and_xp_timer = m_x2_money_and_xp_duration;
+    }
+
+    public bool is_double_bonus_active()
+    {
+        return m_x2_money_and_xp_active;
+    }
+
+    public void register_bonus_used_handler(BonusCallback cb)
+    {
+        m_bonus_used += cb;
+    }
+
+    public void on_bonus_used(BonusTypes bonus_type)
+    {
+        if (m_bonus_used != null)
+            m_bonus_used(bonus_type);
     }
 }

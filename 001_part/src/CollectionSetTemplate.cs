@@ -62,7 +62,22 @@ public class CollectionSetTemplate : MonoBehaviour
         m_level_locked_icon.transform.localPosition = pos;
     }
 
+    // The lock shows below the set's level; it is toggled only when that changes.
     public void check_level_locked(int new_level)
     {
+        bool locked = new_level < m_level_unlocked;
+
+        if (locked != m_level_locked_icon.activeSelf)
+            toggle_level_locked_icon(locked);
+
+        m_level_locked_icon.SetActive(locked);
+        m_level_locked_text_mesh.gameObject.SetActive(locked);
     }
+
+    public TextMesh get_name_text_mesh() { return m_name_text_mesh; }
+    public TextMesh get_trade_in_rank_text_mesh() { return m_trade_in_rank_text_mesh; }
+    public TextMesh get_trade_in_level_text_mesh() { return m_trade_in_level_text_mesh; }
+    public TextMesh[] get_prize_count_text_meshes() { return m_prize_count_text_meshes; }
+    public GameObject get_trade_in_icon_pos() { return m_trade_in_icon_pos; }
+    public PrizeTradeInButton[] get_prize_trade_buttons() { return m_prize_trade_buttons; }
 }

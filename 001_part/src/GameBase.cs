@@ -83,4 +83,9 @@ public abstract class GameBase : MonoBehaviour
     protected virtual void update_version(float from_version, float to_version)
     {
     }
+
+    public int get_scene_number()
+    {
+        return m_scene_number;
+    }
 }

@@ -12,10 +12,30 @@ public class GameClawz : GameBase
     public Player m_player;
     public ReportManager m_report_mgr;
 
+    private BonusManager m_bonus_mgr;
+    private CollectionSetManager m_collection_set_mgr;
+    private GameUIManager m_game_ui_mgr;
+
     private void Start()
     {
         s_game = this;
         m_player = Player.get_instance();
         m_report_mgr = new ReportManager();
+        m_bonus_mgr = FindObjectOfType<BonusManager>();
+        m_collection_set_mgr = FindObjectOfType<CollectionSetManager>();
+        m_collection_set_mgr.init(FindObjectOfType<Spawner>(), this);
+        m_game_ui_mgr = FindObjectOfType<GameUIManager>();
+        m_game_ui_mgr.init(this, m_player, null, null, null);
+        m_collection_set_mgr.post_init();
+    }
+
+    private void Update()
+    {
+        m_game_ui_mgr.update(m_player, m_bonus_mgr, this, null);
+    }
+
+    private void OnApplicationQuit()
+    {
+        m_collection_set_mgr.save_instance_data(m_scene_number);
     }
 }

@@ -12,6 +12,8 @@ public partial class GameUIManager : UIPanelManager
     {
     }
 
+    [SerializeField] private PrizesScreen m_prizes_screen;
+
     private void Awake()
     {
     }
@@ -22,6 +24,7 @@ public partial class GameUIManager : UIPanelManager
     /// </summary>
     public void init(GameBase game, Player player, LevelManager level_manager, PuzzleManager puzzle_manager, Action quit_to_main_action)
     {
+        m_prizes_screen.init(this, puzzle_manager, player);
     }
 
     private void initialize_hud_offer_wall_button(Transform button_transform)
@@ -34,6 +37,7 @@ public partial class GameUIManager : UIPanelManager
 
     public void update(Player player, BonusManager bonus_mgr, GameBase game, JoystickManager joystick_manager)
     {
+        m_prizes_screen.update();
     }
 
     /// <summary>

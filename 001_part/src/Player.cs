@@ -244,4 +244,28 @@ public class Player
     #endregion
 
     public MissionManager get_mission_manager() { return m_mission_manager; }
+
+    private const string EXPERIENCE_KEY = "player_experience";
+
+    public int get_currency() { return m_currency; }
+
+    /// <summary>
+    /// Level of the machine in use.
+    /// </summary>
+    public int get_current_level() { return m_using_premium_machines ? m_space_level : m_arcade_level; }
+
+    // Experience is kept in the prefs as it is gained.
+    public float get_experience() { return PlayerPrefs.GetFloat(EXPERIENCE_KEY, 0.0f); }
+    public void add_experience(float amount) { PlayerPrefs.SetFloat(EXPERIENCE_KEY, get_experience() + amount); }
+
+    /// <summary>
+    /// Raises the backstock rank (the cap on plays regenerated offline) of the machine in use.
+    /// </summary>
+    public void increment_backstock_rank(int amount)
+    {
+        if (m_using_premium_machines)
+            m_backstock_rank_space += amount;
+        else
+            m_backstock_rank += amount;
+    }
 }

@@ -28,13 +28,18 @@ public class Prize : MonoBehaviour
 
     public void register_num_collected_changed_handler(IntValueChangedHandler handler)
     {
-
+        m_num_collected_changed += handler;
     }
+
+    public CollectionSetManager.RarityTypes get_rarity() { return m_rarity; }
+    public int get_num_collected() { return m_num_collected; }
 
     public void increment_num_collected(int increment_number)
     {
         //increment number of collected by specified amount
         m_num_collected += increment_number;
+        if (m_num_collected_changed != null)
+            m_num_collected_changed(m_num_collected);
 
         //pop TapJoy notifications if there are any occurrences of one
         if (TapJoyManager.get_instance())
@@ -52,18 +57,36 @@ public class Prize : MonoBehaviour
             new_val = 0;
 
         m_num_collected = new_val;
+        if (m_num_collected_changed != null)
+            m_num_collected_changed(m_num_collected);
     }
 
     #region save and load functions
     // prize
+    // a count saved under the prize's older, corrupted name moves to its name
     public void patch_instance_data(int scene_number)
 	{
+        string old_key = get_key(scene_number, m_corrupted_name_fix);
+        if (m_corrupted_name_fix.Length == 0 || !PlayerPrefs.HasKey(old_key))
+            return;
+
+        PlayerPrefs.SetInt(get_key(scene_number, m_name), PlayerPrefs.GetInt(old_key));
+        PlayerPrefs.DeleteKey(old_key);
     }
 	public void load_instance_data(int scene_number)
 	{
+        m_num_collected = PlayerPrefs.GetInt(get_key(scene_number, m_name), 0);
+        if (m_num_collected_changed != null)
+            m_num_collected_changed(m_num_collected);
     }
 	public void save_instance_data(int scene_number)
     {
+        PlayerPrefs.SetInt(get_key(scene_number, m_name), m_num_collected);
 	}
+
+    private string get_key(int scene_number, string prize_name)
+    {
+        return "prize_" + scene_number + "_" + m_parent_collection.get_identifier() + "_" + prize_name;
+    }
 	#endregion
 }

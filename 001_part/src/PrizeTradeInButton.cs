@@ -17,9 +17,13 @@ public class PrizeTradeInButton : MonoBehaviour
 	/// </summary>
 	public void init(int collection_set_id, Action<int, int> button_pressed_handler)
 	{
+		m_collection_set_id = collection_set_id;
+		m_button_pressed_delegate = button_pressed_handler;
 	}
 	
 	public void button_pressed_event(ref POINTER_INFO ptr) 
 	{
+		if (Utilities.is_action_pressed(ptr))
+			m_button_pressed_delegate(m_collection_set_id, (int)m_prize_rarity);
 	}
 }
