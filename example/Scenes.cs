@@ -53,7 +53,10 @@ public static class Scenes
     {
         GameObject root = inactive("GameClawz");
         set(root.AddComponent<GameClawz>());
-        add_collection(add_bonuses());
+        PrizesScreen prizes_screen = add_collection(add_bonuses());
+        GameObject gui = inactive("GameUIManager");
+        set(gui.AddComponent<GameUIManager>(), "m_prizes_screen", prizes_screen);
+        gui.SetActive(true);
         root.SetActive(true);
     }
 
@@ -80,8 +83,8 @@ public static class Scenes
         return reward;
     }
 
-    /// <summary>Two collection sets of five prizes (one a rarity), the prizes screen and the interface that starts it.</summary>
-    private static void add_collection(BonusItem bonus)
+    /// <summary>Two collection sets of five prizes (one a rarity) and the prizes screen.</summary>
+    private static PrizesScreen add_collection(BonusItem bonus)
     {
         GameObject template = Engine.prefab("CollectionSetTemplate");
         TextMesh[] counts = new TextMesh[5];
@@ -122,10 +125,9 @@ public static class Scenes
             new CollectionSetManager.TradeInRank { m_rank_name = "BRONZE", m_num_trade_in_tiers = 2, m_roll_delta = 0.1f },
             new CollectionSetManager.TradeInRank { m_rank_name = "SILVER", m_num_trade_in_tiers = 3, m_roll_delta = 0.1f },
             new CollectionSetManager.TradeInRank { m_rank_name = "GOLD", m_num_trade_in_tiers = 5, m_roll_delta = 0.1f } });
-
-        GameObject gui = inactive("GameUIManager");
-        set(gui.AddComponent<GameUIManager>(), "m_prizes_screen", screen);
-        foreach (GameObject go in new[] { screen_go, mgr, gui }) go.SetActive(true);
+        screen_go.SetActive(true);
+        mgr.SetActive(true);
+        return screen;
     }
 
     private static object make(Type type, params object[] fields)
