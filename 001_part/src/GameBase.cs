@@ -90,4 +90,8 @@ public abstract class GameBase : MonoBehaviour
     /// Seconds left until the next play comes back.
     /// </summary>
     public float get_consumable_timer() { return m_consumable_timer; }
+    public int get_scene_number()
+    {
+        return m_scene_number;
+    }
 }

@@ -262,4 +262,19 @@ public class Player
     public void add_experience(float amount) { PlayerPrefs.SetFloat(EXPERIENCE_KEY, get_experience() + amount); }
     #endregion
     public int get_currency() { return m_currency; }
+    /// <summary>
+    /// Level of the machine in use.
+    /// </summary>
+    public int get_current_level() { return m_using_premium_machines ? m_space_level : m_arcade_level; }
+
+    /// <summary>
+    /// Raises the backstock rank (the cap on plays regenerated offline) of the machine in use.
+    /// </summary>
+    public void increment_backstock_rank(int amount)
+    {
+        if (m_using_premium_machines)
+            m_backstock_rank_space += amount;
+        else
+            m_backstock_rank += amount;
+    }
 }
