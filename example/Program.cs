@@ -54,10 +54,12 @@ public static class Program
             for (Type t = c.GetType(); t != null; t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (m.Name != method || m.GetParameters().Length != args.Length) continue;
                     ParameterInfo[] ps = m.GetParameters();
+                    // a method taking a last `ref POINTER_INFO` not given gets a tap, as Engine.send does
+                    bool tap_ptr = ps.Length == args.Length + 1 && ps[args.Length].ParameterType == typeof(POINTER_INFO).MakeByRefType();
+                    if (m.Name != method || (ps.Length != args.Length && !tap_ptr)) continue;
                     object[] values = new object[ps.Length];
-                    for (int i = 0; i < ps.Length; ++i) values[i] = convert(args[i], ps[i].ParameterType);
+                    for (int i = 0; i < ps.Length; ++i) values[i] = i < args.Length ? convert(args[i], ps[i].ParameterType) : new POINTER_INFO();
                     try
                     {
                         object result = m.Invoke(m.IsStatic ? null : c, values);

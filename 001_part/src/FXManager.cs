@@ -80,16 +80,41 @@ public class FXManager : MonoBehaviour {
 //==============================================================================
 	public void Awake()
 	{
+		s_instance = this;
 	}
 
 //------------------------------------------------------------------------------
 	public void init()
 	{
+		// In FXTypes order
+		GameObject[] fx_objects = { m_puzzle_fx, m_level_fx, m_coin_collected_fx, m_item_collected_fx, m_special_item_fx,
+									m_explosion_fx, m_heavy_pickup_fx, m_very_heavy_pickup_fx };
+		int count = (int)FXTypes.NUM_FX_TYPES;
+		m_fx_array = new ParticleEmitter[count];
+		m_default_min_emission = new float[count];
+		m_default_max_emission = new float[count];
+		m_time_to_live = new float[count];
+		m_uses_time_to_live = new bool[count];
+		for (int i = 0; i < count; ++i)
+		{
+			m_fx_array[i] = fx_objects[i].GetComponent<ParticleEmitter>();
+			m_default_min_emission[i] = m_fx_array[i].minEmission;
+			m_default_max_emission[i] = m_fx_array[i].maxEmission;
+			m_fx_array[i].emit = false;
+		}
 	}
 
 //------------------------------------------------------------------------------
 	public void update()
 	{
+		for (int i = 0; i < m_fx_array.Length; ++i)
+		{
+			if (!m_uses_time_to_live[i])
+				continue;
+			m_time_to_live[i] -= Time.deltaTime;
+			if (m_time_to_live[i] <= 0.0f)
+				enable_fx((FXTypes)i, false);
+		}
 	}
 
 //==============================================================================
@@ -105,6 +130,8 @@ public class FXManager : MonoBehaviour {
 /// <param name="override_max_emission">Override max emission.</param>
 	public void activate_fx(FXTypes fx_type, float time_to_live = 0.0f, float override_min_emission = 0.0f, float override_max_emission = 0.0f)
 	{
+		bool is_collection = fx_type == FXTypes.FX_COIN_COLLECTED || fx_type == FXTypes.FX_ITEM_COLLECTED;
+		activate_fx(fx_type, (is_collection ? m_item_collected_position : m_center_position).position, time_to_live, override_min_emission, override_max_emission);
 	}
 	
 /// <summary>
@@ -116,7 +143,10 @@ public class FXManager : MonoBehaviour {
 /// <param name="override_min_emission">Override min emission.</param>
 /// <param name="override_max_emission">Override max emission.</param>
 	public void activate_fx(FXTypes fx_type, Vector3 position, float time_to_live = 0.0f, float override_min_emission = 0.0f, float override_max_emission = 0.0f)
-	{}
+	{
+		m_fx_array[(int)fx_type].transform.position = position;
+		enable_fx(fx_type, true, time_to_live, override_min_emission, override_max_emission);
+	}
 	
 /// <summary>
 /// Clones and activates the fx.
@@ -126,6 +156,11 @@ public class FXManager : MonoBehaviour {
 /// <param name="position">Position.</param>
 	public void clone_and_activate_fx(FXTypes fx_type, Vector3 position)
 	{
+		ParticleEmitter fx = m_fx_array[(int)fx_type];
+		GameObject fx_obj_clone = Instantiate(fx.gameObject, position, fx.transform.rotation) as GameObject;
+		enable_fx_clone(fx_obj_clone);
+		// Gone once its last particles are
+		Destroy(fx_obj_clone, fx.maxEnergy);
 	}
 
 /// <summary>
@@ -135,6 +170,9 @@ public class FXManager : MonoBehaviour {
 /// <param name="attach_to_object">Attach to object.</param>
 	public void activate_fx(FXTypes fx_type, Transform attach_to_object)
 	{
+		// Lives one frame past each call, so it stops when the object stops calling
+		m_fx_array[(int)fx_type].transform.position = attach_to_object.position;
+		enable_fx(fx_type, true, Time.deltaTime * 2.0f);
 	}
 
 //==============================================================================
@@ -143,6 +181,13 @@ public class FXManager : MonoBehaviour {
 
 	private void enable_fx(FXTypes fx_type, bool on_off = true, float override_time_to_live = 0.0f, float override_min_emission = 0.0f, float override_max_emission = 0.0f)
 	{
+		int i = (int)fx_type;
+		ParticleEmitter fx = m_fx_array[i];
+		fx.emit = on_off;
+		fx.minEmission = override_min_emission > 0.0f ? override_min_emission : m_default_min_emission[i];
+		fx.maxEmission = override_max_emission > 0.0f ? override_max_emission : m_default_max_emission[i];
+		m_uses_time_to_live[i] = on_off && override_time_to_live > 0.0f;
+		m_time_to_live[i] = override_time_to_live;
 	}
 	
 	/// <summary>
@@ -150,5 +195,6 @@ public class FXManager : MonoBehaviour {
 	/// </summary>
 	private void enable_fx_clone(GameObject fx_obj_clone, bool on_off = true)
 	{
+		fx_obj_clone.GetComponent<ParticleEmitter>().emit = on_off;
 	}
 }

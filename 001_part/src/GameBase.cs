@@ -45,8 +45,12 @@ public abstract class GameBase : MonoBehaviour
 
     private static GameBase s_instance;
 
+    private const string VERSION_KEY = "game_version";
+    private const float CURRENT_VERSION = 1.0f;
+
     protected GameBase()
     {
+        s_version = CURRENT_VERSION;
     }
 
     /// <summary>
@@ -62,10 +66,29 @@ public abstract class GameBase : MonoBehaviour
     /// </summary>
     public virtual void init(int scene_number)
     {
+        Player player = Player.get_instance();
+        m_scene_number = scene_number;
+        m_is_quitting_to_main = false;
+        m_main_camera = Camera.main;
+        s_online_time_per_consumable = scene_number == (int)MACHINE_TYPE.SPACE ? player.get_claw_cooldown_upgrade_space() : player.get_claw_cooldown_upgrade();
+        // seconds, minutes or hours to seconds //
+        m_consumable_timer_start_val = s_online_time_per_consumable * Mathf.Pow(60, (int)s_online_time_unit);
+        m_consumable_timer = m_consumable_timer_start_val;
+        Notification.set_regen_rate((int)m_consumable_timer_start_val, scene_number);
     }
 
+    /// <summary>
+    /// Counts down the online timer; each time it runs out the player gets a play, up to the limit.
+    /// </summary>
     public virtual void update(Player player)
     {
+        m_consumable_timer -= Time.deltaTime;
+        if (m_consumable_timer > 0)
+            return;
+
+        m_consumable_timer = m_consumable_timer_start_val;
+        if (player.get_consumables() < m_consumable_limit)
+            player.increment_total_grabs(1);
     }
 
     /// <summary>
@@ -74,13 +97,23 @@ public abstract class GameBase : MonoBehaviour
     /// </summary>
     public void check_versioning()
     {
+        float saved_version = PlayerPrefs.GetFloat(VERSION_KEY, 0);
+        if (saved_version == s_version)
+            return;
+
+        update_version(saved_version, s_version);
+        if (m_update_version_event != null)
+            m_update_version_event(saved_version, s_version);
     }
 
     public void register_update_version_delegate(UpdateVersionDelegate callback)
     {
+        m_update_version_event += callback;
     }
 
     protected virtual void update_version(float from_version, float to_version)
     {
+        Debug.Log("Updating saved data from version " + from_version + " to " + to_version);
+        PlayerPrefs.SetFloat(VERSION_KEY, to_version);
     }
 }

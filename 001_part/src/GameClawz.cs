@@ -12,10 +12,73 @@ public class GameClawz : GameBase
     public Player m_player;
     public ReportManager m_report_mgr;
 
+    [SerializeField] private MACHINE_TYPE m_machine;
+    [SerializeField] private string m_loading_scene;
+
+    private MessageManager m_message_mgr;
+    private FXManager m_fx_mgr;
+    private LinkBtnManager m_link_btn_mgr;
+    private GameUIManager m_game_ui_mgr;
+    private BonusManager m_bonus_mgr;
+    private JoystickManager m_joystick_mgr;
+
     private void Start()
     {
         s_game = this;
         m_player = Player.get_instance();
         m_report_mgr = new ReportManager();
+        init((int)m_machine);
+    }
+
+    /// <summary>
+    /// Finds the scene's managers and starts them in order; the version check comes last so that
+    /// every manager has registered its patch.
+    /// </summary>
+    public override void init(int scene_number)
+    {
+        base.init(scene_number);
+        m_player.set_using_premium_machines(scene_number == (int)MACHINE_TYPE.SPACE);
+        m_bonus_mgr = FindObjectOfType<BonusManager>();
+        m_joystick_mgr = FindObjectOfType<JoystickManager>();
+
+        m_message_mgr = FindObjectOfType<MessageManager>();
+        m_message_mgr.init();
+        m_fx_mgr = FindObjectOfType<FXManager>();
+        m_fx_mgr.init();
+        m_link_btn_mgr = FindObjectOfType<LinkBtnManager>();
+        m_link_btn_mgr.load_instance_data();
+        m_link_btn_mgr.init(m_player);
+        m_link_btn_mgr.check_for_new_priority();
+        m_game_ui_mgr = FindObjectOfType<GameUIManager>();
+        m_game_ui_mgr.init(this, m_player, FindObjectOfType<LevelManager>(), FindObjectOfType<PuzzleManager>(), quit_to_main);
+
+        check_versioning();
+    }
+
+    private void Update()
+    {
+        update(m_player);
+        m_fx_mgr.update();
+        m_game_ui_mgr.update(m_player, m_bonus_mgr, this, m_joystick_mgr);
+    }
+
+    public void quit_to_main()
+    {
+        m_is_quitting_to_main = true;
+        m_link_btn_mgr.quit_to_main();
+        save();
+        Application.LoadLevel(m_loading_scene);
+    }
+
+    private void OnApplicationQuit()
+    {
+        save();
+    }
+
+    private void save()
+    {
+        m_link_btn_mgr.save_instance_data();
+        m_game_ui_mgr.save_instance_data(m_scene_number);
+        m_player.SaveToDisk();
     }
 }

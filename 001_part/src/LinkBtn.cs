@@ -28,8 +28,19 @@ public class LinkBtn : MonoBehaviour
         get { return m_consumables_rewarded; }
     }
 
+    public string Identifier
+    {
+        get { return m_identifier; }
+    }
+
+    public float Priority
+    {
+        get { return m_priority; }
+    }
+
     public void Start()
     {
+        m_link_button_mgr = FindObjectOfType<LinkBtnManager>();
     }
 
     private void go_to_URL()

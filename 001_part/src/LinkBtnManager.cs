@@ -28,6 +28,13 @@ public class LinkBtnManager : MonoBehaviour
 
     private void Awake()
     {
+        s_instance = this;
+        m_link_button_descriptions = new LinkButtonDescriptions[m_link_buttons.Length];
+        for (int i = 0; i < m_link_buttons.Length; ++i)
+        {
+            m_link_button_descriptions[i] = new LinkButtonDescriptions();
+            m_link_button_descriptions[i].identifier = m_link_buttons[i].Identifier;
+        }
     }
 
     public void init(Player player)
@@ -80,8 +87,20 @@ public class LinkBtnManager : MonoBehaviour
         }
     }
 
+    // Of the enabled buttons only the one of highest priority is shown //
     public void check_for_new_priority()
     {
+        m_top_priority_button = null;
+        for (int i = 0; i < m_link_buttons.Length; ++i)
+        {
+            if (m_link_button_descriptions[i].status == LinkBtnStatus.ENABLED
+                && (m_top_priority_button == null || m_link_buttons[i].Priority > m_top_priority_button.Priority))
+                m_top_priority_button = m_link_buttons[i];
+            m_link_buttons[i].gameObject.SetActive(false);
+        }
+
+        if (m_can_show_link_buttons && m_top_priority_button != null)
+            m_top_priority_button.gameObject.SetActive(true);
     }
 
     private void set_can_show_link_buttons(bool show)
@@ -164,6 +183,11 @@ public class LinkBtnManager : MonoBehaviour
 
 
             m_link_button_descriptions[0].status = LinkBtnStatus.USED;
+            if (m_link_buttons[0].Behavior == LinkBtn.LinkBtnBehavior.RATE_US)
+                player.SetRateUsButtonUsed();
+            else
+                player.SetLikeUsButtonUsed();
+            player.SaveToDisk();
         }
 
     }

@@ -64,6 +64,7 @@ public partial class MessageManager : MonoBehaviour
     [SerializeField] private Transform m_center_rotated_message_location;
     [SerializeField] private MessageItem[] m_display_messages;
     [SerializeField] private float m_iphone_size_increase_factor;
+    [SerializeField] private UIPanelBase m_main_panel;     // Messages that may not pop up outside main are skipped while it is away //
 
     private MessageItem[] m_messages;
     private Transform[] m_positions;
@@ -136,7 +137,18 @@ public partial class MessageManager : MonoBehaviour
     // Shows the message of that type; filled by the messages job //
     private System.Collections.IEnumerator process_message(MessageManager.MessageTypes message_type, string message_text)
     {
-        yield break;
+        foreach (MessageItem item in m_messages)
+        {
+            if (item.get_message_type() != message_type)
+                continue;
+            if (!item.can_pop_up_outside_main() && !m_main_panel.showingPanel)
+                yield break;
+
+            inc_message_counter();
+            yield return item.display(m_positions, message_text);
+            dec_message_counter();
+            yield break;
+        }
     }
 
     // Increment to indicate a message is already playing

@@ -98,7 +98,18 @@ public partial class Notification : MonoBehaviour {
 		if (s_instance == null) {
 			GameObject notification_go = Instantiate(prefab.gameObject) as GameObject;
 			s_instance = notification_go.GetComponent<Notification>();
+			DontDestroyOnLoad(notification_go);
 		}
+	}
+	
+	/// <summary>
+	/// Waits for the first machine scene's game, whose player receives the rewards.
+	/// </summary>
+	private System.Collections.IEnumerator Start() {
+		while (GameClawz.s_game == null) {
+			yield return null;
+		}
+		init();
 	}
 		
 	/// <summary>
@@ -206,6 +217,14 @@ public partial class Notification : MonoBehaviour {
 	}
 	
 	private void clear_local_notifications() {
+		CPNotifications.CancelAllLocalNotifications();
+		int notifications_count = PlayerPrefsGetInt(PREF_NOTIFICATIONS_COUNT, 0);
+		for (int i = 0; i < notifications_count; ++i) {
+			foreach (string prefs_key in PlayerPrefsGetString(PREF_NOTIFICATION_PARAMS + i).Split(char.Parse(","))) {
+				PlayerPrefsDeleteKey(PREF_NOTIFICATION_PARAMS + i + prefs_key);
+			}
+		}
+		PlayerPrefsDeleteKey(PREF_NOTIFICATIONS_COUNT);
 	}
 	
 	private int PlayerPrefsGetInt(string key, int default_value) {
@@ -349,6 +368,9 @@ public partial class Notification : MonoBehaviour {
 			PlayerPrefsSetString(PREF_NOTIFICATION_PARAMS + notifications_count + PARAM_REWARD_GIVEN, notification_info.reward_given.ToString());
 			PlayerPrefsSetInt(PREF_NOTIFICATION_PARAMS + notifications_count + PARAM_REWARD_TYPE, notification_info.reward_amount);
 			PlayerPrefsSetString(PREF_NOTIFICATION_PARAMS + notifications_count + PARAM_FIRE_DATE, notification_info.notification_time.ToString());
+			// The key suffixes to delete once handled; the leading empty one is this list's own key.
+			PlayerPrefsSetString(PREF_NOTIFICATION_PARAMS + notifications_count, String.Join(",", "", PARAM_EVENT_NAME, PARAM_PARAMETER_NAME,
+								PARAM_SENT_VALUE, PARAM_SUCCESS_VALUE, PARAM_REWARD_GIVEN, PARAM_REWARD_TYPE, PARAM_FIRE_DATE));
 			
 			notifications_count++;
 			

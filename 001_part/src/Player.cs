@@ -244,4 +244,7 @@ public class Player
     #endregion
 
     public MissionManager get_mission_manager() { return m_mission_manager; }
+
+    public void SetLikeUsButtonUsed() { m_like_us_button_used = true; }
+    public void SetRateUsButtonUsed() { m_rate_us_button_used = true; }
 }

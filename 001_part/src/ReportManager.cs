@@ -1,4 +1,5 @@
-using UnityEngine;
+using System.Collections.Generic;
+using FlurryV4UnityBridge;
 
 /// <summary>
 /// Sends the game's milestone events to analytics; the host prints them.
@@ -7,6 +8,6 @@ public class ReportManager
 {
     public void log_milestone_event(string event_name, string parameter_name, string sent_value, string success_value)
     {
-        Debug.Log("[Analytics] milestone " + event_name + " " + parameter_name + " sent=" + sent_value + " success=" + success_value);
+        FlurryAnalytics.LogEvent(event_name, new Dictionary<string, string> { { parameter_name, success_value }, { "sent", sent_value } });
     }
 }
