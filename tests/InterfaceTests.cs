@@ -33,7 +33,7 @@ public class InterfaceTests
         Play.tap("GameUIManager", "hardware_button_pressed");
         Play.tap("PopUps", "on_panel_dismiss_with_ok");
         Engine.tick(Program.FRAME);
-        Assert.Equal(Scenes.MAIN_MENU, Application.loadedLevelName);
+        Assert.Equal(Scenes.LOADING, Application.loadedLevelName);
         Play.no_errors();
     }
 

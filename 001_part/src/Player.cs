@@ -277,4 +277,6 @@ public class Player
         else
             m_backstock_rank += amount;
     }
+    public void SetLikeUsButtonUsed() { m_like_us_button_used = true; }
+    public void SetRateUsButtonUsed() { m_rate_us_button_used = true; }
 }
