@@ -54,6 +54,83 @@ public static class Scenes
         GameObject root = inactive("GameClawz");
         set(root.AddComponent<GameClawz>());
         root.SetActive(true);
+        GameObject ui = inactive("GameUIManager");
+        ui.AddComponent<GameUIManager>();
+        add_missions(ui.transform);
+        ui.SetActive(true);
+        add_achievements();
+    }
+
+    // ---- missions, achievements, case studies ----
+    /// <summary>The mission HUD, info screen and complete screen, under the interface manager.</summary>
+    private static void add_missions(Transform ui)
+    {
+        GameObject collection = inactive("CollectionSetManager");
+        collection.AddComponent<CollectionSetManager>();
+        collection.SetActive(true);
+        MissionCompleteScreen complete = child(ui, "MissionCompleteScreen").AddComponent<MissionCompleteScreen>();
+        set(complete, "m_current_rewards_group", rewards_group(panel(complete.transform)));
+        MissionInfoScreen info = child(ui, "MissionInfoScreen").AddComponent<MissionInfoScreen>();
+        Transform info_panel = panel(info.transform);
+        set(info, "m_rewards_group", rewards_group(info_panel), "m_progress_bar", progress_bar(info_panel), "m_progress_update_speed", 1f,
+            "m_mission_text_mesh", child(info_panel, "mission_text").AddComponent<TextMesh>(),
+            "m_progress_text_mesh", child(info_panel, "progress_text").AddComponent<TextMesh>());
+        MissionHUD hud = child(ui, "MissionHUD").AddComponent<MissionHUD>();
+        set(hud, "m_progress_bar", progress_bar(hud.transform), "m_progress_update_speed", 1f);
+    }
+
+    private static Transform panel(Transform parent)
+    {
+        GameObject go = child(parent, "panel");
+        go.AddComponent<UIPanel>();
+        go.SetActive(false);
+        return go.transform;
+    }
+
+    private static MissionRewardsGroup rewards_group(Transform parent)
+    {
+        GameObject go = child(parent, "rewards");
+        child(go.transform, "BG");
+        return set(go.AddComponent<MissionRewardsGroup>());
+    }
+
+    private static UIProgressBar progress_bar(Transform parent)
+    {
+        GameObject go = child(parent, "progress_bar");
+        go.AddComponent<SimpleProgressBarAnimation>();
+        return go.AddComponent<UIProgressBar>();
+    }
+
+    /// <summary>The achievements (kept across scenes by AchievementSystem) and the A/B case studies.</summary>
+    private static void add_achievements()
+    {
+        GameObject root = inactive("AchievementSystem");
+        root.AddComponent<AchievementSystem>();
+        achievement<ItemCollectionAchievement>(root, "collect_prizes", 5, "Win 5 prizes", "Won 5 prizes!", "m_item_type", ItemBase.ItemType.IT_PRIZE);
+        achievement<UsePowerAchievement>(root, "use_bombs", 3, "Use 3 bombs", "Used 3 bombs!", "m_bonus_type", BonusManager.BonusTypes.BONUS_BOMB);
+        achievement<MissionCompleteAchievement>(root, "complete_missions", 2, "Complete 2 missions", "Completed 2 missions!");
+        achievement<PlayerLevelUpAchievement>(root, "level_up", 5, "Gain 5 levels", "Gained 5 levels!");
+        achievement<BuyShopItemAchievement>(root, "shopper", 3, "Buy 3 shop items", "Bought 3 shop items!");
+        achievement<PuzzleCompletionAchievement>(root, "first_puzzle", 1, "Complete the first puzzle", "Completed the first puzzle!", "m_puzzle_index", 0);
+        root.SetActive(true);
+
+        GameObject studies = inactive("CaseStudyManager");
+        studies.AddComponent<CaseStudyManagerPrizeClaw>();
+        GameObject study = child(studies.transform, "first_session");
+        set(study.AddComponent<CaseStudyPrizeClawFirstSession>(), "m_case_study_name", "first_session", "m_metrics_key", "ab_first_session",
+            "m_player_pref_key", "ab_first_session_case", "m_affected_platforms", new[] { Platform.IPHONE, Platform.ANDROID },
+            "m_affects_amazon", true, "m_first_session_grabs_definition", 20);
+        for (int i = 0; i < 2; ++i)
+            set(child(study.transform, "case_" + i).AddComponent<Case>(), "m_metrics_value", i == 0 ? "A" : "B", "m_playerpref_id", i, "m_proc_chance", 50);
+        studies.SetActive(true);
+    }
+
+    private static void achievement<T>(GameObject root, string name, int target, string locked, string unlocked, params object[] fields) where T : CounterAchievement
+    {
+        GameObject go = child(root.transform, name);
+        go.AddComponent<TextMesh>().text = locked;
+        set(set(go.AddComponent<T>(), fields), "m_name", name, "m_game_circle_id", "ach_" + name, "m_target_progress", target,
+            "m_locked_description", locked, "m_unlocked_description", unlocked);
     }
 
     // ---- building blocks ----

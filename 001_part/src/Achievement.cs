@@ -34,5 +34,6 @@ public abstract class Achievement : MonoBehaviour {
 	public abstract void on_application_quit();
 	
 	protected void load_completed_icon(){
+		GetComponent<TextMesh>().text = m_unlocked_description;
     }
 }

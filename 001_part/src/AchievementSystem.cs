@@ -36,17 +36,35 @@ public class AchievementSystem : MonoBehaviour  {
 	// ===========================================================
 	public void init()
 	{
+		m_achievements = GetComponentsInChildren<Achievement>( true );
+
+		// init is protected: reached by message, as Unity sends it.
+		foreach( Achievement achievement in m_achievements )
+			achievement.SendMessage( "init" );
+
+		load_instance_data();
     }
 	
 	public void save_instance_data( string key_prefix = null )
 	{
+		foreach( Achievement achievement in m_achievements )
+			achievement.save_instance_data( key_prefix );
 	}
 
 	public void quit_to_main()
 	{
+		save_instance_data();
 	}
 
 	public void load_instance_data( string key_prefix = null )
 	{
+		foreach( Achievement achievement in m_achievements )
+			achievement.load_instance_data( key_prefix );
+	}
+
+	void OnApplicationQuit()
+	{
+		foreach( Achievement achievement in m_achievements )
+			achievement.on_application_quit();
 	}
 }

@@ -241,4 +241,15 @@ public partial class BonusManager : MonoBehaviour
     public void Awake()
     {
     }
+
+    public void register_bonus_used_handler(BonusCallback cb)
+    {
+        m_bonus_used += cb;
+    }
+
+    public void on_bonus_used(BonusTypes bonus_type)
+    {
+        if (m_bonus_used != null)
+            m_bonus_used(bonus_type);
+    }
 }

@@ -51,15 +51,50 @@ public class CaseStudy : MonoBehaviour {
 // ===========================================================
 
 	public void init(){
+		m_all_cases = new List<Case>( GetComponentsInChildren<Case>( true ) );
+
+		// Amazon devices run the Android build; the study's own flag decides for them.
+		Platform platform = ( Application.platform == RuntimePlatform.IPhonePlayer ) ? Platform.IPHONE : Platform.ANDROID;
+		bool affected = SystemInfo.deviceModel.StartsWith( "Amazon" ) ? m_affects_amazon :
+							System.Array.IndexOf( m_affected_platforms, platform ) >= 0;
+		if( !affected )
+			return;
+
+		int saved_id = PlayerPrefs.GetInt( m_player_pref_key, -1 );
+		m_my_case = m_all_cases.Find( c => c.m_playerpref_id == saved_id );
+		m_loaded_profile_case = ( m_my_case != null );
+
+		if( !m_loaded_profile_case )
+			generate_new_profile_case();
+
+		patch_code();
+		send_event();
 	}
 	
 // ===========================================================
 // --- Private Methods --------------------------------------
 // ===========================================================
 	void send_event(){
+		if( on_new_ab_case_event != null )
+			on_new_ab_case_event( m_metrics_key, m_my_case.m_metrics_value );
 	}
 	
+	// Each case's m_proc_chance is its share of the roll.
 	void generate_new_profile_case(){
+		int total_chance = 0;
+		foreach( Case a_case in m_all_cases )
+			total_chance += a_case.m_proc_chance;
+
+		int roll = Random.Range( 0, total_chance );
+		foreach( Case a_case in m_all_cases ) {
+			m_my_case = a_case;
+			roll -= a_case.m_proc_chance;
+			if( roll < 0 )
+				break;
+		}
+
+		PlayerPrefs.SetInt( m_player_pref_key, m_my_case.m_playerpref_id );
+		PlayerPrefs.Save();
 	}
 	
 	public virtual void patch_code(){

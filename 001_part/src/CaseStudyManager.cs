@@ -45,9 +45,16 @@ public abstract class CaseStudyManager : MonoBehaviour {
 // --- Public Methods --------------------------------------
 // ===========================================================
 	protected virtual void init(){
+		load_case_study_manager();
 	}
 	
 	protected void load_case_study_manager()
 	{
+		m_all_case_studies = GetComponentsInChildren<CaseStudy>( true );
+
+		foreach( CaseStudy case_study in m_all_case_studies )
+			case_study.init();
+
+		m_loaded_case_study_manager = true;
 	}
 }

@@ -47,6 +47,11 @@ public class CollectionSetManager : MonoBehaviour {
 	static CollectionSetManager s_instance;
 
 	/// <summary>
+	/// Raised with the item type and amount when prizes are collected.
+	/// </summary>
+	public static event System.Action<ItemBase.ItemType, int> s_item_collected_event;
+
+	/// <summary>
 	/// Static, so it is shared by every instance and lives across scene loads.
 	/// </summary>
 	static int[] m_prize_percent_chance = null;
@@ -68,6 +73,9 @@ public class CollectionSetManager : MonoBehaviour {
 	
 	public void increment_prize(int collection_id, RarityTypes prize_rarity, int amount)
 	{
+		Player.get_instance().get_mission_manager().increment_progress(amount);
+		if (s_item_collected_event != null)
+			s_item_collected_event(ItemBase.ItemType.IT_PRIZE, amount);
 	}
 	
 	#region save and load functions

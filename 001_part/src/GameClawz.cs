@@ -17,5 +17,7 @@ public class GameClawz : GameBase
         s_game = this;
         m_player = Player.get_instance();
         m_report_mgr = new ReportManager();
+        FindObjectOfType<AchievementSystem>().init();
+        FindObjectOfType<GameUIManager>().initialize_mission_screens();
     }
 }

@@ -30,6 +30,12 @@ public partial class GameUIManager : UIPanelManager
 
     public void initialize_mission_screens()
     {
+        MissionCompleteScreen mission_complete_screen = GetComponentsInChildren<MissionCompleteScreen>(true)[0];
+        MissionInfoScreen mission_info_screen = GetComponentsInChildren<MissionInfoScreen>(true)[0];
+
+        mission_complete_screen.init(this);
+        mission_info_screen.init(mission_complete_screen);
+        GetComponentsInChildren<MissionHUD>(true)[0].init(mission_info_screen);
     }
 
     public void update(Player player, BonusManager bonus_mgr, GameBase game, JoystickManager joystick_manager)

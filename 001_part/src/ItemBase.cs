@@ -8,6 +8,7 @@ public class ItemBase : MonoBehaviour
     public enum ItemType
     {
         IT_NONE = -1,
+        IT_PRIZE,
     }
 
     public enum ItemWeight

@@ -25,6 +25,11 @@ public class LevelUpHUD : MonoBehaviour
     // Track how many wait to wait there are
     private int m_number_of_wait_to_waits_waiting;
 
+    /// <summary>
+    /// Raised when the bar fills and a level is gained.
+    /// </summary>
+    public static event System.Action s_level_up_event;
+
     public void init(float initial_progress_bar_value, int player_level, LevelManager level_manager)
     {
         m_progress_bar_target_value = new float[m_progress_bar.Length];
@@ -56,6 +61,9 @@ public class LevelUpHUD : MonoBehaviour
                             iTween.Hash("scale", Vector3.one, "time", m_level_icon_transition_time,
                                         "oncompletetarget", gameObject, "oncomplete", "level_up"));
         }
+
+        if (s_level_up_event != null)
+            s_level_up_event();
     }
 
     private void update_progress_bar(float new_value)

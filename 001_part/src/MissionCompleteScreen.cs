@@ -18,6 +18,12 @@ public partial class MissionCompleteScreen : MonoBehaviour
 
     public void init(GameUIManager game_ui_manager)
     {
+        MissionManager mission_manager = Player.get_instance().get_mission_manager();
+
+        m_mission_complete_panel = GetComponentsInChildren<UIPanelBase>(true)[0];
+        m_current_rewards_group.init();
+        mission_manager.m_oncomplete_event += mission_complete_callback;
+        m_ok_pressed_event += mission_manager.start_next_mission;
     }
 
     private void mission_complete_callback()
@@ -90,8 +96,16 @@ public partial class MissionCompleteScreen : MonoBehaviour
                                                         m_current_consumables_reward);
     }
 
+    // A dialog held back shows once the game is back //
     private void return_from_pause()
     {
+        main_panel_callback();
+    }
+
+    private void OnApplicationPause(bool paused)
+    {
+        if (!paused)
+            return_from_pause();
     }
 
     public void ok_pressed_logic()
@@ -128,6 +142,9 @@ public partial class MissionCompleteScreen : MonoBehaviour
 
         if (m_ok_pressed_event != null)
             m_ok_pressed_event();
+
+        // The main panel is back: a mission completed meanwhile shows now //
+        main_panel_callback();
     }
 
     // A swipe dismisses the screen as OK does //

@@ -46,30 +46,66 @@ public class MissionInfoScreen : MonoBehaviour
 	#region Functions
 		public void init(MissionCompleteScreen mission_complete_screen)
 		{
+			m_mission_info_panel = GetComponentsInChildren<UIPanelBase>(true)[0];
+			m_rewards_group.init();
+			clear_reward();
+			Player.get_instance().get_mission_manager().m_onprogress_event += mission_updated;
+			// After a mission complete screen the next mission is shown //
+			mission_complete_screen.m_ok_pressed_event += check_wait_for_main_panel_and_bring_in;
+			mission_updated();
 		}
 		
 		private void clear_reward()
 		{
+			m_current_experience_reward = 0;
+			m_current_currency_reward = 0;
+			m_current_consumables_reward = 0;
+			m_rewards_group.clear();
 		}
 		
 		public void on_bring_in()
 		{
+			mission_updated();
+			
+			if (m_on_mission_info_bring_in != null)
+				m_on_mission_info_bring_in();
 		}
 		
 		public void on_dismiss()
 		{		
+			m_mission_info_panel.Go("inactive");
 		}
 		
 		private void mission_updated()
 		{
+			MissionManager mission_manager = Player.get_instance().get_mission_manager();
+			
+			m_mission_text_mesh.text = mission_manager.mission_description();
+			m_progress_text_mesh.text = mission_manager.mission_progress_description();
+			m_progress_bar.GetComponent<SimpleProgressBarAnimation>().animate(m_progress_bar.value, mission_manager.mission_progress_ratio(), m_progress_update_speed);
+			refresh_reward();
 		}
 		
 		private void refresh_reward()
 		{
+			MissionManager mission_manager = Player.get_instance().get_mission_manager();
+			int experience = mission_manager.get_current_mission_experience_reward();
+			int currency = mission_manager.get_current_mission_currency_reward();
+			int consumables = mission_manager.get_current_mission_consumable_reward();
+			
+			if (experience == m_current_experience_reward && currency == m_current_currency_reward && consumables == m_current_consumables_reward)
+				return;
+			
+			m_current_experience_reward = experience;
+			m_current_currency_reward = currency;
+			m_current_consumables_reward = consumables;
+			m_rewards_group.refresh_from_new_data(experience, currency, consumables);
 		}
 		
 		public void bring_in()
 		{
+			m_mission_info_panel.Go();
+			on_bring_in();
 		}
 		
 		/// <summary>
@@ -77,14 +113,22 @@ public class MissionInfoScreen : MonoBehaviour
 		/// </summary>
 		public void check_wait_for_main_panel_and_bring_in()
 		{
+			UIPanelBase main_panel = transform.parent.GetComponent<GameUIManager>().CurrentPanel;
+			
+			if (main_panel == null || main_panel.showingPanel)
+				bring_in();
+			else
+				main_panel.AddTempTransitionDelegate(delegate { bring_in_callback(); });
 		}
 		
 		private void bring_in_callback()
 		{
+			bring_in();
 		}
 		
 		private void bring_in(ref POINTER_INFO ptr)
 		{
+			bring_in();
 		}
 	#endregion
 }

@@ -11,10 +11,14 @@ public class MissionRewardsGroup : MonoBehaviour
 	
 	public void init()
 	{
+		clear();
 	}
 	
 	public void clear()
 	{
+		m_reward_currency_amount_text_mesh.text = "";
+		m_reward_consumable_amount_text_mesh.text = "";
+		m_reward_experience_amount_text_mesh.text = "";
 	}
 	
 	/// <summary>
@@ -22,6 +26,9 @@ public class MissionRewardsGroup : MonoBehaviour
 	/// </summary>
 	public void represent_reward(int experience, int currency, int consumables)
 	{
+		m_reward_experience_amount_text_mesh.text = experience.ToString();
+		m_reward_currency_amount_text_mesh.text = currency.ToString();
+		m_reward_consumable_amount_text_mesh.text = consumables.ToString();
 	}
 	
 	public void refresh_from_new_data(int experience, int currency, int consumables)

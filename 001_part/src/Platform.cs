@@ -1,3 +1,5 @@
 public enum Platform
 {
+    IPHONE,
+    ANDROID,
 }

@@ -244,4 +244,12 @@ public class Player
     #endregion
 
     public MissionManager get_mission_manager() { return m_mission_manager; }
+
+    private const string EXPERIENCE_KEY = "player_experience";
+
+    public int get_currency() { return m_currency; }
+
+    // Experience is kept in the prefs as it is gained.
+    public float get_experience() { return PlayerPrefs.GetFloat(EXPERIENCE_KEY, 0.0f); }
+    public void add_experience(float amount) { PlayerPrefs.SetFloat(EXPERIENCE_KEY, get_experience() + amount); }
 }

@@ -85,6 +85,11 @@ public class ShopItem : MonoBehaviour
 	/// </summary>
 	private bool m_locked_icon_fade_coroutine_running;
 
+	/// <summary>
+	/// Raised when an item is bought.
+	/// </summary>
+	public static event System.Action s_item_purchased_event;
+
     public void init(bool unlocked, LevelManager level_manager)
     {
 	}

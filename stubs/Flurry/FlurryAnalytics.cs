@@ -1,4 +1,5 @@
-// Stand-in for the Flurry (FlurryV4UnityBridge) analytics plug-in: session calls are printed.
+// Stand-in for the Flurry (FlurryV4UnityBridge) analytics plug-in: session calls and events are printed.
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace FlurryV4UnityBridge
@@ -28,6 +29,14 @@ namespace FlurryV4UnityBridge
         public static void OnEndSession()
         {
             Debug.Log("Flurry: end session");
+        }
+
+        public static void LogEvent(string event_name, Dictionary<string, string> parameters)
+        {
+            string text = "Flurry: event " + event_name;
+            foreach (KeyValuePair<string, string> parameter in parameters)
+                text += " " + parameter.Key + "=" + parameter.Value;
+            Debug.Log(text);
         }
     }
 }
