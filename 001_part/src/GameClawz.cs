@@ -56,6 +56,7 @@ public class GameClawz : GameBase
         m_game_ui_mgr.init(this, m_player, FindObjectOfType<LevelManager>(), FindObjectOfType<PuzzleManager>(), quit_to_main);
         m_game_ui_mgr.load_instance_data(m_scene_number);
         m_collection_set_mgr.post_init();
+        FindObjectOfType<AchievementSystem>().init();
 
         check_versioning();
     }
@@ -79,6 +80,7 @@ public class GameClawz : GameBase
     {
         m_is_quitting_to_main = true;
         m_link_btn_mgr.quit_to_main();
+        FindObjectOfType<AchievementSystem>().quit_to_main();
         save();
         Application.LoadLevel(m_loading_scene);
     }
