@@ -22,6 +22,7 @@ public partial class GameUIManager : UIPanelManager
     /// </summary>
     public void init(GameBase game, Player player, LevelManager level_manager, PuzzleManager puzzle_manager, Action quit_to_main_action)
     {
+        FindObjectOfType<PuzzleScreen>().init(puzzle_manager);
     }
 
     private void initialize_hud_offer_wall_button(Transform button_transform)

@@ -244,4 +244,13 @@ public class Player
     #endregion
 
     public MissionManager get_mission_manager() { return m_mission_manager; }
+
+    #region shop
+    private const string SHOP_ITEM_UNLOCKED_KEY = "player_shop_item_unlocked_";
+
+    public int get_currency() { return m_currency; }
+
+    public bool is_shop_item_unlocked(string item_name) { return get_bool(SHOP_ITEM_UNLOCKED_KEY + item_name, false); }
+    public void set_shop_item_unlocked(string item_name, bool unlocked) { set_bool(SHOP_ITEM_UNLOCKED_KEY + item_name, unlocked); }
+    #endregion
 }

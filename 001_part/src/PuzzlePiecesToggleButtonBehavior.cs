@@ -9,5 +9,6 @@ public class PuzzlePiecesToggleButtonBehavior : MonoBehaviour
 	
 	private void TogglePuzzlePieces()
 	{
+		FindObjectOfType<PuzzleManager>().toggle_puzzle_pieces(m_puzzle_id);
 	}
 }

@@ -28,14 +28,22 @@ public class PuzzleScreen : MonoBehaviour
 	
 	public void init(PuzzleManager puzzle_manager)
 	{		
+		m_puzzle_mgr = puzzle_manager;
+		foreach (AutoSpriteControlBase control in GetComponentsInChildren<AutoSpriteControlBase>(true))
+			control.AddInputDelegate(on_input);
+		update();
 	}
 	
 	public void on_input(ref POINTER_INFO ptr)
 	{
-
+		bool released = ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE || ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE_OFF;
+		if (released && (ptr.devicePos - ptr.origPos).magnitude < DRAG_THRESHOLD)
+			ptr.evt = POINTER_INFO.INPUT_EVENT.TAP;
 	}
 	
 	public void update()
 	{
+		for (int i = 0; i < m_times_puzzle_completed_text_meshes.Length; ++i)
+			m_times_puzzle_completed_text_meshes[i].text = m_puzzle_mgr.get_times_puzzle_completed(i).ToString();
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -29,19 +30,74 @@ public class ShopArrows : MonoBehaviour
 	/// </summary>
 	private bool m_scroll_to_position_lerped_locked;
 		
+	private const float SCROLL_LERP_SPEED = 8.0f;
+		
 	private void Start()
 	{
+		begin_time_stamp = Time.time;
 	}
 	
     private void Update()
     {
+		time_since_began = Time.time - begin_time_stamp;
+		float blinks_duration = m_num_blink_times * m_arrow_blink_period;
+		blinks_phase = time_since_began / (blinks_duration + m_arrow_wait_to_return);
+		if (blinks_phase >= 1.0f)
+		{
+			// the arrows rest, then blink again
+			begin_time_stamp = Time.time;
+			time_since_began = 0;
+		}
+		
+		// each blink of the period shows for m_arrow_blink_time, fading in and out
+		float alpha = 0;
+		blink_phase = Mathf.Repeat(time_since_began, m_arrow_blink_period);
+		if (time_since_began < blinks_duration && blink_phase < m_arrow_blink_time)
+			alpha = Mathf.Clamp01(Mathf.Min(blink_phase, m_arrow_blink_time - blink_phase) / m_arrow_blink_fade_time);
+		
+		foreach (GameObject arrow in m_arrows)
+		{
+			arrow.SetActive(alpha > 0);
+			arrow.GetComponent<SpriteBase>().SetColor(new Color(1.0f, 1.0f, 1.0f, alpha));
+		}
     }
 	
 	public void move_list_down()
 	{
+		move_list(1);
 	}
 	
 	public void move_list_up()
 	{
+		move_list(-1);
+	}
+	
+	private void move_list(int direction)
+	{
+		if (m_scroll_to_position_lerped_locked)
+			return;
+		
+		int current = 0;
+		for (int i = 1; i < m_scroll_locations.Length; ++i)
+			if (Mathf.Abs(m_scroll_locations[i] - transform.localPosition.y) < Mathf.Abs(m_scroll_locations[current] - transform.localPosition.y))
+				current = i;
+		
+		int next = Mathf.Clamp(current + direction, 0, m_scroll_locations.Length - 1);
+		StartCoroutine(lerp_list_to(m_scroll_locations[next]));
+	}
+	
+	private IEnumerator lerp_list_to(float location)
+	{
+		m_scroll_to_position_lerped_locked = true;
+		Vector3 target = new Vector3(transform.localPosition.x, location, transform.localPosition.z);
+		
+		while (Vector3.Distance(transform.localPosition, target) > 0.01f)
+		{
+			transform.localPosition = Vector3.Lerp(transform.localPosition, target, SCROLL_LERP_SPEED * Time.deltaTime);
+			yield return null;
+		}
+		
+		transform.localPosition = target;
+		m_scroll_to_position_lerped_locked = false;
 	}
 }

@@ -20,14 +20,30 @@ public class ShopHelp : MonoBehaviour
 	
 	public void init()
 	{
-				
+		m_textMesh = m_text_box.GetComponentInChildren<TextMesh>();
+		m_textMesh.text = m_help_text;
+		m_text_box.SetActive(false);
 	}
 	
 	public void showHelp() 
 	{
+		if (!m_canShow)
+			return;
+		
+		m_canShow = false;
+		m_showing = true;
+		m_text_box.SetActive(true);
+		Invoke("hideHelp", m_time_to_live);
 	}
 	
 	public void hideHelp() 
 	{
+		if (!m_showing)
+			return;
+		
+		CancelInvoke("hideHelp");
+		m_showing = false;
+		m_canShow = true;
+		m_text_box.SetActive(false);
 	}	
 }

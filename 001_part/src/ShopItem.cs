@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -87,47 +88,158 @@ public class ShopItem : MonoBehaviour
 
     public void init(bool unlocked, LevelManager level_manager)
     {
+		m_level_locked_text_mesh = m_level_locked_icon.GetComponentsInChildren<TextMesh>(true)[0];
+		m_level_locked_text_mesh.text = m_level_item_unlocks.ToString();
+		m_level_locked_icon.GetComponent<PackedSprite>().SetSprite(level_manager.get_arcade_sprite_name_for_level(m_level_item_unlocks));
+		
+		if (m_trade_in_level_item_unlocks > 0)
+		{
+			m_trade_in_level_locked = true;
+			m_level_locked_text_mesh.text = PRIZELINE_LOCKED_TEXT + " " + m_trade_in_level_item_unlocks;
+			m_collection_set_to_check_trade_in_level_of.register_trade_in_level_changed_handler(check_for_unlock_on_trade_in);
+		}
+		
+		m_cost_text_mesh.text = m_storekit_button ? "" : m_currency_cost.ToString();
+		m_description_text_mesh.text = string.Join("\n", m_item_description);
+		
+		if (m_should_shrink_on_tap)
+			m_buy_button_object.GetComponent<AutoSpriteControlBase>().AddInputDelegate(shrink_button_on_tap);
+		
+		ShopItemUnlocked unlocked_item = GetComponent<ShopItemUnlocked>();
+		if (unlocked_item != null)
+			unlocked_item.controlIsEnabled = unlocked;
+		m_purchased = unlocked;
+		if (unlocked_item != null)
+			unlocked_item.init(m_icons, m_render_depth_value);
+		OnEnable();
 	}
 	
 	private void check_for_unlock_on_trade_in(int current_trade_level)
 	{
+		m_trade_in_level_locked = current_trade_level < m_trade_in_level_item_unlocks;
+		OnEnable();
 	}
 
     public void set_item_purchased(bool purchased)
     {
+		m_purchased = purchased;
+		Player.get_instance().set_shop_item_unlocked(name, purchased);
+		
+		ShopItemUnlocked unlocked_item = GetComponent<ShopItemUnlocked>();
+		if (unlocked_item != null)
+			unlocked_item.controlIsEnabled = purchased;
 	}
 
     //Handles turning on / off of specific shop items based on if they have been purchased yet
     //only if they want to unlock only once
     public void shop_open_set_up(int player_level) 
 	{
+		m_level_locked = player_level < m_level_item_unlocks;
+		bool locked = m_level_locked || m_trade_in_level_locked;
+		
+		m_level_locked_icon.gameObject.SetActive(locked);
+		m_buy_button_object.SetActive(!locked);
+		if (locked && !m_locked_icon_fade_coroutine_running)
+			StartCoroutine(fade_locked_icon());
+		
+		if (m_purchased && m_unlocks_once)
+			SetActive(false);
+	}
+	
+	private IEnumerator fade_locked_icon()
+	{
+		m_locked_icon_fade_coroutine_running = true;
+		SpriteBase icon = m_level_locked_icon.GetComponent<SpriteBase>();
+		float start_time = Time.time;
+		
+		while (m_level_locked || m_trade_in_level_locked)
+		{
+			float alpha = Mathf.PingPong((Time.time - start_time) * LOCKED_ICON_FADE_HALF_PULSE_DURATION_INVERSE, 1.0f);
+			icon.SetColor(new Color(1.0f, 1.0f, 1.0f, 1.0f - alpha));
+			yield return null;
+		}
+		
+		icon.SetColor(Color.white);
+		m_locked_icon_fade_coroutine_running = false;
 	}
 
     public void set_level_item_unlocks(int new_level)
     {
+		m_level_item_unlocks = new_level;
+		m_level_locked_text_mesh.text = new_level.ToString();
+		OnEnable();
     }
 
     public void set_currency_cost(int new_cost)
     {
+		m_currency_cost = new_cost;
+		m_cost_text_mesh.text = new_cost.ToString();
     }
 	
 	public void invoke_method()
 	{
+		if (m_level_locked || m_trade_in_level_locked || (m_purchased && m_unlocks_once))
+			return;
+		
+		if (m_storekit_button)
+		{
+#if UNITY_IPHONE
+			IAPGeneric.purchaseProduct(m_product_id_string_iphone);
+#else
+			IAPGeneric.purchaseProduct(m_product_id_string_android);
+#endif
+			return;
+		}
+		
+		Player player = Player.get_instance();
+		if (player.get_currency() < m_currency_cost)
+		{
+			Debug.Log("Not enough coins for " + m_product_name);
+			return;
+		}
+		
+		player.add_currency(-(int)m_currency_cost, true);
+		set_item_purchased(true);
+		
+		ShopItemUnlocked unlocked_item = GetComponent<ShopItemUnlocked>();
+		if (unlocked_item != null)
+			unlocked_item.turn_on_off_item();
+		else
+			turn_on();
+		OnEnable();
 	}
 	
 	public void turn_on()
 	{
+		m_script_with_method_to_invoke.SendMessage(m_method_to_invoke, m_number_of_consumables_gained);
 	}
 	
 	public void OnEnable()
 	{
+		Player player = Player.get_instance();
+		shop_open_set_up(player.is_using_premium_machines() ? player.get_space_level() : player.get_arcade_level());
+	}
+
+	// the fade coroutine stops with the object
+	private void OnDisable()
+	{
+		m_locked_icon_fade_coroutine_running = false;
 	}
 
     public void SetActive(bool active)
     {
+		// an unlocked item stays to be chosen: only its buy button goes
+		if (GetComponent<ShopItemUnlocked>() != null)
+			m_buy_button_object.SetActive(active);
+		else
+			gameObject.SetActive(active);
     }
 	
 	private void shrink_button_on_tap(ref POINTER_INFO p_info)
 	{
+		if (p_info.evt == POINTER_INFO.INPUT_EVENT.PRESS)
+			m_buy_button_object.transform.localScale = Vector3.one * BUTTON_SHRINK_FACTOR;
+		else if (p_info.evt != POINTER_INFO.INPUT_EVENT.NO_CHANGE && p_info.evt != POINTER_INFO.INPUT_EVENT.DRAG)
+			m_buy_button_object.transform.localScale = Vector3.one;
 	}
 }
