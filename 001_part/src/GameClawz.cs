@@ -52,8 +52,13 @@ public class GameClawz : GameBase
         m_link_btn_mgr.check_for_new_priority();
         m_collection_set_mgr = FindObjectOfType<CollectionSetManager>();
         m_collection_set_mgr.init(FindObjectOfType<Spawner>(), this);
+        LevelManager level_mgr = FindObjectOfType<LevelManager>();
+        FindObjectOfType<PuzzleFrameManager>().load_instance_data(m_scene_number);
+        ShopItemGroup.empty_static_variables();
+        foreach (ShopItem item in FindObjectsOfType<ShopItem>()) item.init(m_player.is_shop_item_unlocked(item.name), level_mgr);
+        foreach (ShopHelp help in FindObjectsOfType<ShopHelp>()) help.init();
         m_game_ui_mgr = FindObjectOfType<GameUIManager>();
-        m_game_ui_mgr.init(this, m_player, FindObjectOfType<LevelManager>(), FindObjectOfType<PuzzleManager>(), quit_to_main);
+        m_game_ui_mgr.init(this, m_player, level_mgr, FindObjectOfType<PuzzleManager>(), quit_to_main);
         m_game_ui_mgr.load_instance_data(m_scene_number);
         m_collection_set_mgr.post_init();
         FindObjectOfType<AchievementSystem>().init();
@@ -95,6 +100,7 @@ public class GameClawz : GameBase
         m_link_btn_mgr.save_instance_data();
         m_game_ui_mgr.save_instance_data(m_scene_number);
         m_collection_set_mgr.save_instance_data(m_scene_number);
+        FindObjectOfType<PuzzleFrameManager>().save_instance_data(m_scene_number);
         m_player.SaveToDisk();
     }
 }

@@ -279,4 +279,10 @@ public class Player
     }
     public void SetLikeUsButtonUsed() { m_like_us_button_used = true; }
     public void SetRateUsButtonUsed() { m_rate_us_button_used = true; }
+    #region shop
+    private const string SHOP_ITEM_UNLOCKED_KEY = "player_shop_item_unlocked_";
+
+    public bool is_shop_item_unlocked(string item_name) { return get_bool(SHOP_ITEM_UNLOCKED_KEY + item_name, false); }
+    public void set_shop_item_unlocked(string item_name, bool unlocked) { set_bool(SHOP_ITEM_UNLOCKED_KEY + item_name, unlocked); }
+    #endregion
 }
