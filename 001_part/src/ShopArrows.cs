@@ -29,6 +29,7 @@ public class ShopArrows : MonoBehaviour
 	/// While set, the list is being lerped to a scroll location.
 	/// </summary>
 	private bool m_scroll_to_position_lerped_locked;
+	private int m_scroll_index;
 		
 	private const float SCROLL_LERP_SPEED = 8.0f;
 		
@@ -77,13 +78,8 @@ public class ShopArrows : MonoBehaviour
 		if (m_scroll_to_position_lerped_locked)
 			return;
 		
-		int current = 0;
-		for (int i = 1; i < m_scroll_locations.Length; ++i)
-			if (Mathf.Abs(m_scroll_locations[i] - transform.localPosition.y) < Mathf.Abs(m_scroll_locations[current] - transform.localPosition.y))
-				current = i;
-		
-		int next = Mathf.Clamp(current + direction, 0, m_scroll_locations.Length - 1);
-		StartCoroutine(lerp_list_to(m_scroll_locations[next]));
+		m_scroll_index = Mathf.Clamp(m_scroll_index + direction, 0, m_scroll_locations.Length - 1);
+		StartCoroutine(lerp_list_to(m_scroll_locations[m_scroll_index]));
 	}
 	
 	private IEnumerator lerp_list_to(float location)

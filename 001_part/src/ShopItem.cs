@@ -110,12 +110,13 @@ public class ShopItem : MonoBehaviour
 		if (m_should_shrink_on_tap)
 			m_buy_button_object.GetComponent<AutoSpriteControlBase>().AddInputDelegate(shrink_button_on_tap);
 		
+		m_purchased = unlocked;
 		ShopItemUnlocked unlocked_item = GetComponent<ShopItemUnlocked>();
 		if (unlocked_item != null)
+		{
 			unlocked_item.controlIsEnabled = unlocked;
-		m_purchased = unlocked;
-		if (unlocked_item != null)
 			unlocked_item.init(m_icons, m_render_depth_value);
+		}
 		OnEnable();
 	}
 	
@@ -144,7 +145,7 @@ public class ShopItem : MonoBehaviour
 		
 		m_level_locked_icon.gameObject.SetActive(locked);
 		m_buy_button_object.SetActive(!locked);
-		if (locked && !m_locked_icon_fade_coroutine_running)
+		if (locked && !m_locked_icon_fade_coroutine_running && gameObject.activeInHierarchy)
 			StartCoroutine(fade_locked_icon());
 		
 		if (m_purchased && m_unlocks_once)
@@ -214,6 +215,9 @@ public class ShopItem : MonoBehaviour
 		OnEnable();
 	}
 	
+	/// <summary>
+	/// The item's amount (plays gained, or the frame id of a frame item) goes with the call.
+	/// </summary>
 	public void turn_on()
 	{
 		m_script_with_method_to_invoke.SendMessage(m_method_to_invoke, m_number_of_consumables_gained);

@@ -268,14 +268,10 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerator invoke_later(MonoBehaviour b, string method, float delay, float rate)
+        internal static IEnumerator invoke_later(MonoBehaviour b, string method, float delay)
         {
             yield return new WaitForSeconds(delay);
-            do
-            {
-                send(b, method, null);
-                if (rate >= 0) yield return new WaitForSeconds(rate);
-            } while (rate >= 0);
+            send(b, method, null);
         }
 
         // ---- Instantiate ----

@@ -34,7 +34,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Engine.destroy(obj); }
         public static void Destroy(Object obj, float delay) { Engine.destroy_after(obj, delay); }
-        public static void DestroyImmediate(Object obj) { Engine.destroy(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -67,7 +66,6 @@ namespace UnityEngine
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum HideFlags { None, HideAndDontSave }
 
     public sealed class GameObject : Object
     {
@@ -75,9 +73,6 @@ namespace UnityEngine
         internal bool m_active_self = true;
         internal bool m_is_asset;
         private Transform m_transform;
-
-        public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -98,18 +93,11 @@ namespace UnityEngine
         {
             get { return m_active_self && (m_transform.parent == null || m_transform.parent.gameObject.activeInHierarchy); }
         }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {
             if (m_active_self == value) return;
             m_active_self = value;
-            Engine.refresh_hierarchy(this);
-        }
-        public void SetActiveRecursively(bool value)
-        {
-            m_active_self = value;
-            foreach (Transform child in m_transform) child.gameObject.SetActiveRecursively(value);
             Engine.refresh_hierarchy(this);
         }
 
@@ -129,12 +117,6 @@ namespace UnityEngine
         {
             foreach (Component c in m_components)
                 if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
-            return null;
-        }
-        public Component GetComponent(string type_name)
-        {
-            foreach (Component c in m_components)
-                if (c.GetType().Name == type_name && !c.m_destroyed) return c;
             return null;
         }
         public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
@@ -172,17 +154,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + method + " has no receiver on " + name);
         }
-        public void SendMessageUpwards(string method, object value, SendMessageOptions options)
-        {
-            for (Transform t = m_transform; t != null; t = t.parent) t.gameObject.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-        }
-        public void BroadcastMessage(string method, object value, SendMessageOptions options)
-        {
-            SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in m_transform) child.gameObject.BroadcastMessage(method, value, options);
-        }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         /// <summary>Finds an active object by name, or by a path of names from a root.</summary>
         public static GameObject Find(string name)
@@ -202,12 +173,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { GameObject[] all = FindGameObjectsWithTag(tag); return all.Length > 0 ? all[0] : null; }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.scene_objects().FindAll(go => go.activeInHierarchy && go.tag == tag).ToArray();
-        }
     }
 
     public class Component : Object
@@ -217,15 +182,9 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_game_object; } }
         public Transform transform { get { return m_game_object.transform; } }
         public override string name { get { return m_game_object.name; } set { m_game_object.name = value; } }
-        public string tag { get { return m_game_object.tag; } set { m_game_object.tag = value; } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
         public T GetComponent<T>() { return m_game_object.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_game_object.GetComponent(type); }
-        public Component GetComponent(string type_name) { return m_game_object.GetComponent(type_name); }
         public T[] GetComponents<T>() { return m_game_object.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_game_object.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return m_game_object.GetComponentsInChildren<T>(); }
@@ -234,8 +193,6 @@ namespace UnityEngine
         public void SendMessage(string method) { m_game_object.SendMessage(method); }
         public void SendMessage(string method, object value) { m_game_object.SendMessage(method, value); }
         public void SendMessage(string method, object value, SendMessageOptions options) { m_game_object.SendMessage(method, value, options); }
-        public void BroadcastMessage(string method, object value, SendMessageOptions options) { m_game_object.BroadcastMessage(method, value, options); }
-        public bool CompareTag(string t) { return m_game_object.tag == t; }
     }
 
     public class Behaviour : Component
@@ -250,7 +207,6 @@ namespace UnityEngine
             get { return m_enabled; }
             set { if (m_enabled == value) return; m_enabled = value; Engine.refresh(this); }
         }
-        public bool isActiveAndEnabled { get { return m_enabled && gameObject.activeInHierarchy; } }
     }
 
     public class Coroutine : YieldInstruction
@@ -268,35 +224,17 @@ namespace UnityEngine
     {
         internal List<Coroutine> m_coroutines = new List<Coroutine>();
 
-        public bool useGUILayout;
-
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.start_coroutine(this, routine); }
-        public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-        public Coroutine StartCoroutine(string method, object value)
-        {
-            MethodInfo m = Engine.find_method(GetType(), method);
-            IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            Coroutine c = StartCoroutine(routine);
-            c.m_method_name = method;
-            return c;
-        }
-        public void StopCoroutine(IEnumerator routine) { m_coroutines.ForEach(c => { if (c.m_routine == routine) c.m_done = true; }); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_done = true; }
-        public void StopCoroutine(string method) { m_coroutines.ForEach(c => { if (c.m_method_name == method) c.m_done = true; }); }
         public void StopAllCoroutines() { m_coroutines.ForEach(c => c.m_done = true); }
 
-        public void Invoke(string method, float delay) { StartCoroutine(Engine.invoke_later(this, method, delay, -1f)).m_invoke = method; }
-        public void InvokeRepeating(string method, float delay, float rate) { StartCoroutine(Engine.invoke_later(this, method, delay, rate)).m_invoke = method; }
+        public void Invoke(string method, float delay) { StartCoroutine(Engine.invoke_later(this, method, delay)).m_invoke = method; }
         public void CancelInvoke() { m_coroutines.ForEach(c => { if (c.m_invoke != null) c.m_done = true; }); }
         public void CancelInvoke(string method) { m_coroutines.ForEach(c => { if (c.m_invoke == method) c.m_done = true; }); }
-        public bool IsInvoking(string method) { return m_coroutines.Exists(c => c.m_invoke == method && !c.m_done); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction
     {
-        internal string m_method_name;
         internal string m_invoke;
     }
 
@@ -306,12 +244,8 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
     }
 
     public class TextAsset : Object
@@ -319,15 +253,9 @@ namespace UnityEngine
         private string m_text;
         public TextAsset(string text) { m_text = text; }
         public string text { get { return m_text; } }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_text); } }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string text) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 }

@@ -11,48 +11,29 @@ namespace UnityEngine
     {
         public static float time;
         public static float deltaTime;
-        public static float timeScale = 1f;
-        public static float realtimeSinceStartup { get { return time; } }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float fixedDeltaTime { get { return deltaTime; } }
     }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
-        public TouchPhase phase;
     }
-
-    public enum KeyCode { None, Escape, Menu, Home, Space, Return, Mouse0 }
 
     /// <summary>No finger and no key on the host: the console passes taps on as messages.</summary>
     public static class Input
     {
         public static int touchCount { get { return 0; } }
-        public static Touch[] touches { get { return new Touch[0]; } }
         public static Touch GetTouch(int index) { return new Touch(); }
         public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyDown(string key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
     }
 
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public static class Screen
     {
-        public static int width = 640;
         public static int height = 960;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
-        public static float dpi = 326;
     }
 
     public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
@@ -65,7 +46,6 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
-        public static string persistentDataPath { get { return AppContext.BaseDirectory; } }
 
         /// <summary>As Unity: the scene changes at the start of the next frame.</summary>
         public static void LoadLevel(string name) { Engine.request_level(name); }
@@ -88,7 +68,6 @@ namespace UnityEngine
     {
         public static string deviceUniqueIdentifier = "host-device";
         public static string deviceModel = "host";
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
     }
 
     public static class Debug
@@ -96,7 +75,6 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-        public static void LogException(Exception e) { LogError(e); }
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Transform: a hierarchy with position, rotation and scale
-// (world positions follow the parents' positions and scales; rotation does not move children).
+// (world positions follow the parents' positions and scales; rotations are not composed).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -32,12 +32,8 @@ namespace UnityEngine
         }
 
         public Transform root { get { return m_parent == null ? this : m_parent.root; } }
-        public int childCount { get { return m_children.Count; } }
-        public Transform GetChild(int index) { return m_children[index]; }
-        public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
-        public void DetachChildren() { foreach (Transform t in m_children.ToArray()) t.parent = null; }
         public bool IsChildOf(Transform other) { for (Transform t = this; t != null; t = t.m_parent) if (t == other) return true; return false; }
-        public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
+        public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 
         /// <summary>Finds a child by name, or by a path of names ("a/b/c"), inactive ones too.</summary>
         public Transform Find(string path)
@@ -53,7 +49,6 @@ namespace UnityEngine
             }
             return current;
         }
-        public Transform FindChild(string path) { return Find(path); }
 
         public Vector3 lossyScale
         {
@@ -64,16 +59,7 @@ namespace UnityEngine
             get { return m_parent == null ? localPosition : m_parent.TransformPoint(localPosition); }
             set { localPosition = m_parent == null ? value : m_parent.InverseTransformPoint(value); }
         }
-        public Quaternion rotation
-        {
-            get { return m_parent == null ? localRotation : m_parent.rotation * localRotation; }
-            set { localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
-        }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
+        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 
         public Vector3 TransformPoint(Vector3 local) { return position + Vector3.Scale(lossyScale, local); }
         public Vector3 InverseTransformPoint(Vector3 world)
@@ -81,12 +67,6 @@ namespace UnityEngine
             Vector3 s = lossyScale, d = world - position;
             return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
         }
-        public void Translate(Vector3 delta) { localPosition += delta; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Translate(Vector3 delta, Space space) { if (space == Space.World) position += delta; else localPosition += localRotation * delta; }
-        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
     }
 
-    public enum Space { World, Self }
 }
