@@ -1,7 +1,6 @@
 // The host: plays Unity's part. Loads the "Loading" scene, runs frames, then reads commands from
 // standard input and prints the screen after each one.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using UnityEngine;
@@ -27,7 +26,7 @@ public static class Program
         Engine.quit();
     }
 
-    /// <summary>One command: wait, pause, resume, quit, or a tap: object, method, arguments.</summary>
+    // One command: wait, pause, resume, quit, or a tap: object, method, arguments
     public static void run_command(string line)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -39,13 +38,11 @@ public static class Program
             case "quit": Engine.quit_requested = true; return;
         }
         if (words.Length < 2) { Console.WriteLine("usage: <object> <method> [arguments…]"); return; }
-        string[] args = new string[words.Length - 2];
-        Array.Copy(words, 2, args, 0, args.Length);
-        if (!tap(words[0], words[1], args)) Console.WriteLine("no " + words[0] + "." + words[1] + " here");
+        if (!tap(words[0], words[1], words[2..])) Console.WriteLine("no " + words[0] + "." + words[1] + " here");
         Engine.tick(FRAME);
     }
 
-    /// <summary>Calls the method by name on the named object's components, arguments converted to its parameters.</summary>
+    // Calls the method by name on the named object's components, arguments converted to its parameters
     public static bool tap(string object_name, string method, params string[] args)
     {
         GameObject go = GameObject.Find(object_name);
@@ -81,13 +78,13 @@ public static class Program
         if (typeof(Component).IsAssignableFrom(type)) return GameObject.Find(text)?.GetComponent(type);
         if (type == typeof(Vector3))
         {
-            string[] p = text.Split(',');
-            return new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture));
+            float[] p = Array.ConvertAll(text.Split(','), x => float.Parse(x, CultureInfo.InvariantCulture));
+            return new Vector3(p[0], p[1], p[2]);
         }
         return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>The scene's name and every active text mesh: object path and text.</summary>
+    // The scene's name and every active text mesh: object path and text
     public static void print_screen()
     {
         Console.WriteLine("[" + Application.loadedLevelName + "]");

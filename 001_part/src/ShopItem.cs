@@ -99,7 +99,7 @@ public class ShopItem : MonoBehaviour
 		
 		if (m_trade_in_level_item_unlocks > 0)
 		{
-			m_trade_in_level_locked = true;
+			m_trade_in_level_locked = m_collection_set_to_check_trade_in_level_of.get_trade_in_level() < m_trade_in_level_item_unlocks;
 			m_level_locked_text_mesh.text = PRIZELINE_LOCKED_TEXT + " " + m_trade_in_level_item_unlocks;
 			m_collection_set_to_check_trade_in_level_of.register_trade_in_level_changed_handler(check_for_unlock_on_trade_in);
 		}
@@ -206,6 +206,8 @@ public class ShopItem : MonoBehaviour
 		
 		player.add_currency(-(int)m_currency_cost, true);
 		set_item_purchased(true);
+		if (s_item_purchased_event != null)
+			s_item_purchased_event();
 		
 		ShopItemUnlocked unlocked_item = GetComponent<ShopItemUnlocked>();
 		if (unlocked_item != null)
