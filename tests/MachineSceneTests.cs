@@ -101,8 +101,9 @@ public class MachineSceneTests
         Assert.Null(GameObject.Find("like_us_button"));
         Engine.run(5.1f);
         Assert.Equal("Like us! +5 plays", Play.text("GameClawz/LinkBtnManager/like_us_button/text"));
+        int plays = Player.get_instance().get_consumables();
         Play.tap("like_us_button", "link_button_used");
-        Assert.True(Player.get_instance().get_consumables() >= 5);
+        Assert.Equal(plays + 5, Player.get_instance().get_consumables());
         Assert.Null(GameObject.Find("like_us_button"));
 
         Engine.quit();

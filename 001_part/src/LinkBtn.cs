@@ -63,8 +63,6 @@ public class LinkBtn : MonoBehaviour
         if (!Utilities.is_action_pressed(ptr))
             return;
 
-        Player.get_instance().increment_total_grabs(m_consumables_rewarded);
-
         go_to_URL();
 
         m_link_button_mgr.link_button_used(m_identifier);
