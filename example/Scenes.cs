@@ -200,7 +200,7 @@ public static class Scenes
 		GameObject go = inactive("BonusManager"), tradein = child(go, "tradein_bonuses");
 		Type tier = nested(typeof(BonusItemWithGenericReward), "BonusRewardTier");
 		BonusItem reward = set(add<BonusItemWithGenericReward>(tradein, "GenericReward"), "m_reward_tiers", array(tier,
-			make(tier, "m_currency_amount", 50, "m_consumable_amount", 5),
+			make(tier, "m_currency_amount", 50, "m_consumable_amount", 5, "m_spawn_item_type", ItemBase.ItemType.IT_PRIZE),
 			make(tier, "m_currency_amount", 100, "m_xp_amount", 20f, "m_energy_amount", 5),
 			make(tier, "m_max_energy_amount", 5, "m_max_consumable_amount", 1, "m_affected_by_double_bonus", false)));
 		BonusBomb bomb = set(add<BonusBomb>(go, "Bomb"), "m_time_until_explosion", 3f, "m_time_bomb_travels", 1f,
@@ -210,6 +210,7 @@ public static class Scenes
 		set(go.AddComponent<BonusManager>(), "m_tradein_bonus_parent", tradein,
 			"m_starting_energy", 10, "m_max_energy", 20, "m_x2_money_and_xp_duration", 30f);
 		go.SetActive(true);
+		set(new GameObject("Spawner").AddComponent<Spawner>(), "m_item_prefabs", new[] { Engine.prefab("Prize").AddComponent<ItemBase>() });
 		return reward;
 	}
 

@@ -23,6 +23,7 @@ public class BonusTests
         Play.tap("GenericReward", "activate_bonus", "0");
         Assert.Equal(coins + 50, player.get_currency());
         Assert.Equal(plays + 5, player.get_consumables());
+        Assert.NotNull(GameObject.Find("Prize(Clone)"));
         Play.tap("GenericReward", "activate_bonus", "1");
         Assert.Equal(coins + 150, player.get_currency());
         Assert.Equal(20f, player.get_experience());

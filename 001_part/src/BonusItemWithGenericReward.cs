@@ -162,6 +162,8 @@ public class BonusItemWithGenericReward : BonusItem {
 		player.increment_backstock_rank(reward.m_max_consumable_amount);
 		bonus_mgr.add_max_energy(reward.m_max_energy_amount);
 		bonus_mgr.add_energy(reward.m_energy_amount);
+		if (reward.m_spawn_item_type != ItemBase.ItemType.IT_NONE)
+			FindObjectOfType<Spawner>().spawn_item(reward.m_spawn_item_type);
 		bonus_mgr.on_bonus_used(BonusManager.BonusTypes.BONUS_GENERIC_REWARDS);
 
 		display_bonus_message(trade_in_tier);
