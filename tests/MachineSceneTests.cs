@@ -55,6 +55,7 @@ public class MachineSceneTests
         Engine.pause(true);
         Notification.toggle_notifications();
         Assert.Empty(CPNotifications.scheduledLocalNotifications);
+        Assert.False(PlayerPrefs.HasKey("notification_params_0fire_date"));
 
         Engine.quit();
         Play.restart();
@@ -81,6 +82,8 @@ public class MachineSceneTests
         Engine.run(1.1f);
         Assert.Null(GameObject.Find(MESSAGE));
         Assert.Equal(0, Play.field<int>(messages, "m_messages_showing"));
+        Play.tap("MessageManager", "display_message", "MSG_EXTRA_COINS", "");
+        Assert.Equal("EXTRA COINS!", Play.text(MESSAGE + "/text"));
 
         GameObject.Find("MainPanel").GetComponent<UIPanel>().Go("inactive");
         Play.tap("MessageManager", "display_message", "MSG_EXTRA_GRABS", "");

@@ -27,14 +27,17 @@ public class MessageItem : MonoBehaviour
         float animating_time = m_message_lifetime * m_percent_of_time_animating;
         transform.position = positions[(int)m_message_locations].position;
         gameObject.SetActive(true);
+        TextMesh text_mesh = GetComponentInChildren<TextMesh>();
+        string default_text = text_mesh.text;
         if (message_text.Length > 0)
-            GetComponentInChildren<TextMesh>().text = message_text;
+            text_mesh.text = message_text;
 
         for (float time = 0; time < m_message_lifetime; time += Time.deltaTime)
         {
             transform.localScale = Vector3.one * Mathf.Lerp(m_start_scale, m_max_scale, time / animating_time);
             yield return null;
         }
+        text_mesh.text = default_text;
         gameObject.SetActive(false);
     }
 }

@@ -218,7 +218,9 @@ public partial class Notification : MonoBehaviour {
 	
 	private void clear_local_notifications() {
 		CPNotifications.CancelAllLocalNotifications();
-		int notifications_count = PlayerPrefsGetInt(PREF_NOTIFICATIONS_COUNT, 0);
+		// Processing clears the count, so the entries this start scheduled are counted from the event lists.
+		int notifications_count = Math.Max(PlayerPrefsGetInt(PREF_NOTIFICATIONS_COUNT, 0),
+										   1 + m_next_day_event_info.Length + m_third_day_event_info.Length);
 		for (int i = 0; i < notifications_count; ++i) {
 			foreach (string prefs_key in PlayerPrefsGetString(PREF_NOTIFICATION_PARAMS + i).Split(char.Parse(","))) {
 				PlayerPrefsDeleteKey(PREF_NOTIFICATION_PARAMS + i + prefs_key);

@@ -44,6 +44,7 @@ namespace UnityEngine
             Time.time = 0;
             Time.deltaTime = 0;
             Application.s_loaded_level_name = "";
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
 
         internal static void register(GameObject go) { s_objects.Add(go); }

@@ -45,7 +45,7 @@ namespace UnityEngine
         public static string loadedLevelName { get { return s_loaded_level_name; } }
         public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
+        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         /// <summary>As Unity: the scene changes at the start of the next frame.</summary>
         public static void LoadLevel(string name) { Engine.request_level(name); }
