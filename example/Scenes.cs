@@ -96,9 +96,10 @@ public static class Scenes
 	{
 		GameObject root = inactive("GameClawz");
 		set(root.AddComponent<GameClawz>(), "m_machine", (MACHINE_TYPE)scene, "m_loading_scene", LOADING, "m_consumable_limit", 30);
+		PrizesScreen prizes = add_collection(add_bonuses());
 		PuzzleFrameManager frames = add_puzzles();
-		add_shop(frames);
-		add_game_managers(root, add_interface(add_collection(add_bonuses()), frames.GetComponent<PuzzleScreen>()));
+		add_shop(frames, UnityEngine.Object.FindObjectOfType<CollectionSet>());
+		add_game_managers(root, add_interface(prizes, frames.GetComponent<PuzzleScreen>()));
 		root.SetActive(true);
 		add_achievements();
 		add_iap_shop();
@@ -262,7 +263,9 @@ public static class Scenes
 			"m_top_message_location", top, "m_main_panel", main_panel, "m_display_messages", new[] {
 				message(messages, "MSG_EXTRA_COINS", "LOC_TOP", "EXTRA COINS!", false),
 				message(messages, "MSG_EXTRA_GRABS", "LOC_TOP", "EXTRA PLAYS!", false),
-				message(messages, "MSG_OUT_OF_GRABS", "LOC_CENTER", "OUT OF PLAYS", true) });
+				message(messages, "MSG_OUT_OF_GRABS", "LOC_CENTER", "OUT OF PLAYS", true) }.Concat(
+				Enum.GetNames(typeof(MessageManager.MessageTypes)).Skip(1).Where(n => n != "MSG_SIZE" && n != "MSG_EXTRA_COINS" && n != "MSG_EXTRA_GRABS" && n != "MSG_OUT_OF_GRABS")
+					.Select(n => message(messages, n, "LOC_TOP", n.Substring(4).Replace('_', ' '), true))).ToArray());
 
 		FXManager fx = add<FXManager>(root, "FXManager");
 		set(fx, typeof(FXManager).GetFields(FIELDS).Where(f => f.FieldType == typeof(GameObject) && f.Name.EndsWith("_fx")).SelectMany(f =>
@@ -323,11 +326,10 @@ public static class Scenes
 		set(set(achievement, fields), "m_name", name, "m_game_circle_id", "ach_" + name, "m_target_progress", target, "m_unlocked_description", unlocked);
 	}
 
-	private static void add_shop(PuzzleFrameManager frames)
+	private static void add_shop(PuzzleFrameManager frames, CollectionSet prize_line)
 	{
 		GameObject shop = inactive("Shop"), list = child(shop, "list");
 		set(add<LevelManager>(shop, "LevelManager"), "m_arcade_level_sprite_names", new[] { "level_1", "level_2", "level_3", "level_4", "level_5" });
-		CollectionSet prize_line = set(add<CollectionSet>(shop, "prize_line_set"));
 		frame_item(list, "classic_frame_item", 0, 0, true, frames, prize_line);
 		frame_item(list, "gold_frame_item", 1, 100, false, frames, prize_line);
 		shop_item(list, prize_line, "store_item", "25 plays", "m_storekit_button", true, "m_product_id_string_android", "grabs_25", "m_unlocks_once", false);

@@ -39,7 +39,8 @@ public class MissionTests
     public void completing_a_mission_gives_its_rewards_and_starts_the_next()
     {
         Play.fresh();
-        Play.load(Scenes.ARCADE, 0.5f);
+        Play.load(Scenes.ARCADE);
+        Play.load(Scenes.ARCADE, 0.5f); // a second visit: the first one's screens are gone
         Player player = Player.get_instance();
         int coins = player.get_currency(), plays = player.get_consumables();
         collect(5);

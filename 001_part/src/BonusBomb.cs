@@ -49,6 +49,7 @@ public class BonusBomb : MonoBehaviour {
 		// The arc peaks at half the distance travelled.
 		m_delta_y = Vector3.Distance(m_start_location, m_target_location) * 0.5f;
 		m_explosion_timer = m_time_until_explosion;
+		BonusManager.get_instance().on_bonus_used(BonusManager.BonusTypes.BONUS_BOMB);
 	}
 	
 	public void update()

@@ -16,6 +16,12 @@ public partial class MissionCompleteScreen : MonoBehaviour
 
     public System.Action m_ok_pressed_event;
 
+    // THE MISSION MANAGER OUTLIVES THE SCENE //
+    private void OnDestroy()
+    {
+        Player.get_instance().get_mission_manager().m_oncomplete_event -= mission_complete_callback;
+    }
+
     public void init(GameUIManager game_ui_manager)
     {
         MissionManager mission_manager = Player.get_instance().get_mission_manager();

@@ -17,6 +17,12 @@ public partial class MissionHUD : MonoBehaviour
     private float m_animation_total_duration;
     private float m_animation_scale_transition_duration;
 
+    // THE MISSION MANAGER OUTLIVES THE SCENE //
+    private void OnDestroy()
+    {
+        Player.get_instance().get_mission_manager().m_onprogress_event -= mission_updated;
+    }
+
     public void init(MissionInfoScreen mission_info_screen)
     {
         Player player = Player.get_instance();

@@ -44,6 +44,12 @@ public class MissionInfoScreen : MonoBehaviour
 	#endregion
 	
 	#region Functions
+		// The mission manager outlives the scene //
+		private void OnDestroy()
+		{
+			Player.get_instance().get_mission_manager().m_onprogress_event -= mission_updated;
+		}
+
 		public void init(MissionCompleteScreen mission_complete_screen)
 		{
 			m_mission_info_panel = GetComponentsInChildren<UIPanelBase>(true)[0];
