@@ -67,13 +67,14 @@ public static class Scenes
 		set(iab.AddComponent<ScalabilityManager>(), "m_editor_device_category", ScalabilityManager.DeviceCategories.DEVICE_MEDIUM, "m_device_mappings",
 			array(mapping, make(mapping, "iphone_gen", iPhoneGeneration.iPhone4, "device_category", ScalabilityManager.DeviceCategories.DEVICE_LOW)));
 
-		set(root.AddComponent<MainMenu>(), "m_play_arcade_button", play_arcade, "m_play_space_button", play_space,
+		GameObject to_space = control(arcade, "switch_to_space_button"), to_arcade = control(space, "switch_to_arcade_button");
+		MainMenu menu = set(root.AddComponent<MainMenu>(), "m_play_arcade_button", play_arcade, "m_play_space_button", play_space,
 			"m_loading_scene", LOADING, "m_scene_one", ARCADE, "m_scene_two", SPACE,
 			"m_default_grab_regen_max", 10, "m_min_swipe_distance", 50f, "m_quit_timeout_value", 2f,
 			"m_initial_black_screen", black, "m_arcade_panel", arcade, "m_space_panel", space,
 			"m_current_grabs_text_mesh_arcade", text(arcade, "current_grabs_text_mesh_arcade"),
 			"m_current_grabs_text_mesh_space", text(space, "current_grabs_text_mesh_space"),
-			"m_switch_to_space_button", control(arcade, "switch_to_space_button"), "m_switch_to_arcade_button", control(space, "switch_to_arcade_button"),
+			"m_switch_to_space_button", to_space, "m_switch_to_arcade_button", to_arcade,
 			"m_space_machine_purchase_popup", popup, "m_darkened_exit_screen", inactive("darkened_exit_screen", root),
 			"m_daily_bonus_manager", set(add<DailyBonusManager>(root, "DailyBonus"),
 				"m_daily_bonus_screen", screen, "m_daily_bonus_text_mesh", text(screen, "daily_bonus_text"),
@@ -84,6 +85,11 @@ public static class Scenes
 			"m_iab_prefab", iab, "m_kontagent_prefab", Engine.prefab("Kontagent").AddComponent<Kontagent>().gameObject,
 			"m_flurry_prefab", Engine.prefab("Flurry").AddComponent<Flurry>().gameObject, "m_tapjoy_prefab", Engine.prefab("Tapjoy"),
 			"m_interstitial_prefab", Engine.prefab("Interstitial").AddComponent<InterstitialManager>(), "m_crosspromo_prefab", Engine.prefab("Crosspromo"));
+		foreach (GameObject button in new[] { to_space, to_arcade })
+		{
+			button.GetComponent<AutoSpriteControlBase>().scriptWithMethodToInvoke = menu;
+			button.GetComponent<AutoSpriteControlBase>().methodToInvoke = "swipe_input_handler";
+		}
 		root.SetActive(true);
 	}
 

@@ -4,6 +4,9 @@ public delegate void EZInputDelegate(ref POINTER_INFO ptr);
 public class AutoSpriteControlBase : SpriteBase
 {
     public bool controlIsEnabled = true;
+    // On a tap the button sends methodToInvoke to scriptWithMethodToInvoke, as the scene wires it.
+    public UnityEngine.MonoBehaviour scriptWithMethodToInvoke;
+    public string methodToInvoke = "";
 
     private EZInputDelegate m_input_delegate;
 
@@ -23,5 +26,7 @@ public class AutoSpriteControlBase : SpriteBase
             return;
         if (m_input_delegate != null)
             m_input_delegate(ref ptr);
+        if (scriptWithMethodToInvoke != null && methodToInvoke.Length > 0 && ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
+            scriptWithMethodToInvoke.SendMessage(methodToInvoke);
     }
 }
