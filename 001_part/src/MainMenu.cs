@@ -553,7 +553,6 @@ public partial class MainMenu : MonoBehaviour
     private void remove_purchase_event_handlers()
     {
         GCProductManager.purchaseFinishedEvent -= purchase_complete_validation;
-        GCProductManager.purchaseFailedEvent -= purchase_failed;
         IAPGeneric.receiptValidationEvent -= purchase_complete_validation;
         IAPGeneric.purchaseFailedEvent -= purchase_failed;
     }
@@ -562,7 +561,6 @@ public partial class MainMenu : MonoBehaviour
     {
         remove_purchase_event_handlers();   // NEVER TWICE: INIT RUNS AGAIN ON RESUME //
         GCProductManager.purchaseFinishedEvent += purchase_complete_validation;
-        GCProductManager.purchaseFailedEvent += purchase_failed;
         IAPGeneric.receiptValidationEvent += purchase_complete_validation;
         IAPGeneric.purchaseFailedEvent += purchase_failed;
     }

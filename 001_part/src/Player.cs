@@ -11,9 +11,6 @@ public class Player
     private const int DAY_BUFFER_HOURS = 12;          // the main menu counts days from now + 12 hours
     private const float DEFAULT_CLAW_COOLDOWN_UPGRADE = 60.0f;  // seconds per play while playing
 
-    // Set on creation and cleared by PlayerPrefs.DeleteAll, which makes the next get_instance reload.
-    private const string LOADED_KEY = "player_loaded";
-
     private const string FIRST_TIME_LOGIN_KEY = "player_first_time_login";
     private const string FIRST_TIME_ARCADE_LOAD_MAIN_MENU_KEY = "player_first_time_arcade_load_main_menu";
     private const string START_TIME_KEY = "player_start_time";
@@ -68,7 +65,7 @@ public class Player
 
     public static Player get_instance()
     {
-        if (s_instance == null || !PlayerPrefs.HasKey(LOADED_KEY))
+        if (s_instance == null)
             s_instance = new Player();
 
         return s_instance;
@@ -105,8 +102,6 @@ public class Player
         m_keep_trying_link_buttons = get_bool(KEEP_TRYING_LINK_BUTTONS_KEY, false);
         m_ignore_ad_wait_time = get_bool(IGNORE_AD_WAIT_TIME_KEY, false);
         m_mission_manager = new MissionManager();
-
-        PlayerPrefs.SetInt(LOADED_KEY, 1);
     }
 
     public void SaveToDisk()
@@ -206,6 +201,13 @@ public class Player
     public int get_arcade_level() { return m_arcade_level; }
     public int get_space_level() { return m_space_level; }
 
+    /// <summary>
+    /// Level of the machine in use.
+    /// </summary>
+    public int get_current_level() { return m_using_premium_machines ? m_space_level : m_arcade_level; }
+
+    public int get_currency() { return m_currency; }
+
     public void add_currency(int amount, bool save_now)
     {
         m_currency += amount;
@@ -234,11 +236,24 @@ public class Player
     public int get_energy_regen_rank_space() { return m_energy_regen_rank_space; }
     public int get_backstock_rank() { return m_backstock_rank; }
     public int get_backstock_rank_space() { return m_backstock_rank_space; }
+
+    /// <summary>
+    /// Raises the backstock rank (the cap on plays regenerated offline) of the machine in use.
+    /// </summary>
+    public void increment_backstock_rank(int amount)
+    {
+        if (m_using_premium_machines)
+            m_backstock_rank_space += amount;
+        else
+            m_backstock_rank += amount;
+    }
     #endregion
 
     #region link buttons and ads
     public bool GetLikeUsButtonUsed() { return m_like_us_button_used; }
     public bool GetRateUsButtonUsed() { return m_rate_us_button_used; }
+    public void SetLikeUsButtonUsed() { m_like_us_button_used = true; }
+    public void SetRateUsButtonUsed() { m_rate_us_button_used = true; }
     public bool keep_trying_link_buttons() { return m_keep_trying_link_buttons; }
     public bool ignore_ad_wait_time() { return m_ignore_ad_wait_time; }
     #endregion
@@ -261,24 +276,7 @@ public class Player
     public float get_experience() { return PlayerPrefs.GetFloat(EXPERIENCE_KEY, 0f); }
     public void add_experience(float amount) { PlayerPrefs.SetFloat(EXPERIENCE_KEY, get_experience() + amount); }
     #endregion
-    public int get_currency() { return m_currency; }
-    /// <summary>
-    /// Level of the machine in use.
-    /// </summary>
-    public int get_current_level() { return m_using_premium_machines ? m_space_level : m_arcade_level; }
 
-    /// <summary>
-    /// Raises the backstock rank (the cap on plays regenerated offline) of the machine in use.
-    /// </summary>
-    public void increment_backstock_rank(int amount)
-    {
-        if (m_using_premium_machines)
-            m_backstock_rank_space += amount;
-        else
-            m_backstock_rank += amount;
-    }
-    public void SetLikeUsButtonUsed() { m_like_us_button_used = true; }
-    public void SetRateUsButtonUsed() { m_rate_us_button_used = true; }
     #region shop
     private const string SHOP_ITEM_UNLOCKED_KEY = "player_shop_item_unlocked_";
 

@@ -11,7 +11,6 @@ public static class StoreKitBinding
 
     private static List<StoreKitProduct> s_catalogue = new List<StoreKitProduct>();
     internal static HashSet<string> s_paid = new HashSet<string>();
-    private static int s_transactions;
 
     public static void add_product(StoreKitProduct product)
     {
@@ -50,16 +49,7 @@ public static class StoreKitBinding
             send("purchaseFailed", product_id);
             return;
         }
-        send("purchaseSucceeded", transaction(product_id, quantity));
-    }
-
-    internal static StoreKitTransaction transaction(string product_id, int quantity)
-    {
-        StoreKitTransaction bought = new StoreKitTransaction();
-        bought.productIdentifier = product_id;
-        bought.transactionIdentifier = (++s_transactions).ToString();
-        bought.quantity = quantity;
-        return bought;
+        send("purchaseSucceeded", new StoreKitTransaction { productIdentifier = product_id });
     }
 
     /// <summary>The stand-in store keeps no purchase history, so there is nothing to restore.</summary>

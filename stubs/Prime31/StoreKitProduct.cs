@@ -2,10 +2,6 @@
 public class StoreKitProduct
 {
     public string productIdentifier;
-    public string title;
-    public string description;
     public float price;
-    public string currencySymbol;
-    public string currencyCode;
     public string formattedPrice;
 }

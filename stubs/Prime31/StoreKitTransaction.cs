@@ -2,7 +2,4 @@
 public class StoreKitTransaction
 {
     public string productIdentifier;
-    public string transactionIdentifier;
-    public string base64EncodedTransactionReceipt;
-    public int quantity;
 }
