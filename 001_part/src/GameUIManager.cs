@@ -104,7 +104,7 @@ public partial class GameUIManager : UIPanelManager
         init_options_screen();
         m_out_of_consumables_screen.init();
         m_timer_system.init();
-        m_level_up_hud.init(0f, player.is_using_premium_machines() ? player.get_space_level() : player.get_arcade_level(), level_manager);
+        m_level_up_hud.init(0f, player.get_current_level(), level_manager);
         if (m_prizes_screen != null)
             m_prizes_screen.init(this, puzzle_manager, player);
         if (m_puzzle_screen != null)

@@ -8,7 +8,7 @@ using UnityEngine;
 public class Player
 {
     private const string DATE_FORMAT = "MM/dd/yyyy HH:mm:ss";
-    private const int DAY_BUFFER_HOURS = 12;          // the main menu counts days from now + 12 hours
+    private const int DAY_BUFFER_HOURS = 12;          // the main menu counts time from now + 12 hours
     private const float DEFAULT_CLAW_COOLDOWN_UPGRADE = 60.0f;  // seconds per play while playing
 
     private const string FIRST_TIME_LOGIN_KEY = "player_first_time_login";
@@ -73,8 +73,8 @@ public class Player
 
     private Player()
     {
-        // A fresh player's cooldown is today as the main menu counts it, so no plays are regenerated yet.
-        string today = DateTime.Now.AddHours(DAY_BUFFER_HOURS).Date.ToString(DATE_FORMAT);
+        // A fresh player's cooldown is now, on the main menu's clock (12 hours ahead), so nothing is regenerated yet.
+        string now = DateTime.Now.AddHours(DAY_BUFFER_HOURS).ToString(DATE_FORMAT);
 
         m_first_time_login = get_bool(FIRST_TIME_LOGIN_KEY, true);
         m_first_time_arcade_load_main_menu = get_bool(FIRST_TIME_ARCADE_LOAD_MAIN_MENU_KEY, true);
@@ -89,8 +89,8 @@ public class Player
         m_arcade_level = PlayerPrefs.GetInt(ARCADE_LEVEL_KEY, 1);
         m_space_level = PlayerPrefs.GetInt(SPACE_LEVEL_KEY, 1);
         m_currency = PlayerPrefs.GetInt(CURRENCY_KEY, 0);
-        m_claw_cooldown = PlayerPrefs.GetString(CLAW_COOLDOWN_KEY, today);
-        m_claw_cooldown_space = PlayerPrefs.GetString(CLAW_COOLDOWN_SPACE_KEY, today);
+        m_claw_cooldown = PlayerPrefs.GetString(CLAW_COOLDOWN_KEY, now);
+        m_claw_cooldown_space = PlayerPrefs.GetString(CLAW_COOLDOWN_SPACE_KEY, now);
         m_claw_cooldown_upgrade = PlayerPrefs.GetFloat(CLAW_COOLDOWN_UPGRADE_KEY, DEFAULT_CLAW_COOLDOWN_UPGRADE);
         m_claw_cooldown_upgrade_space = PlayerPrefs.GetFloat(CLAW_COOLDOWN_UPGRADE_SPACE_KEY, DEFAULT_CLAW_COOLDOWN_UPGRADE);
         m_energy_regen_rank = PlayerPrefs.GetInt(ENERGY_REGEN_RANK_KEY, 0);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// An on-screen notice with a title and message that closes when confirmed or, if asked, after its
-/// time runs out; the callback then hears whether it was confirmed.
+/// An on-screen notice with a title and message that, if asked, closes after its time runs out; the
+/// callback then hears that it was not confirmed.
 /// </summary>
 public class NotificationTimer : MonoBehaviour
 {
@@ -35,11 +35,6 @@ public class NotificationTimer : MonoBehaviour
         timer.m_closes_on_time = closes_on_time;
     }
 
-    public void confirm()
-    {
-        close(true);
-    }
-
     private void Update()
     {
         if (!m_closes_on_time)
@@ -48,15 +43,12 @@ public class NotificationTimer : MonoBehaviour
         m_time_left -= Time.deltaTime;
 
         if (m_time_left <= 0.0f)
-            close(false);
-    }
+        {
+            m_closes_on_time = false;
+            Destroy(gameObject);
 
-    private void close(bool confirmed)
-    {
-        m_closes_on_time = false;
-        Destroy(gameObject);
-
-        if (m_on_close != null)
-            m_on_close(confirmed);
+            if (m_on_close != null)
+                m_on_close(false);
+        }
     }
 }
