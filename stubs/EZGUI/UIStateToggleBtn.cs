@@ -15,15 +15,10 @@ public class UIStateToggleBtn : AutoSpriteControlBase
         m_state = state % STATE_COUNT;
     }
 
-    public void ToggleState()
-    {
-        SetToggleState(m_state + 1);
-    }
-
     public override void OnInput(ref POINTER_INFO ptr)
     {
         base.OnInput(ref ptr);
         if (controlIsEnabled && ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
-            ToggleState();
+            SetToggleState(m_state + 1);
     }
 }

@@ -114,7 +114,7 @@ namespace UnityEngine
         // ---- Messages ----
         private static Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
 
-        public static MethodInfo find_method(Type type, string name)
+        internal static MethodInfo find_method(Type type, string name)
         {
             string key = type.FullName + ":" + name;
             if (!s_methods.TryGetValue(key, out MethodInfo found))

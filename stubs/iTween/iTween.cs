@@ -1,4 +1,4 @@
-// Stand-in for iTween: moves or scales an object linearly over "time" seconds (after "delay"),
+// Stand-in for iTween: scales an object linearly over "time" seconds (after "delay"),
 // then sends "oncomplete" (with "oncompleteparams") to "oncompletetarget" or the object itself;
 // "looptype" "pingPong" goes back and forth until stopped.
 using System.Collections;
@@ -7,7 +7,6 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     private Hashtable m_args;
-    private bool m_scale;
     private Vector3 m_from;
     private Vector3 m_to;
     private float m_time;
@@ -22,51 +21,20 @@ public class iTween : MonoBehaviour
         return hash;
     }
 
-    public static void ScaleTo(GameObject target, Vector3 scale, float time)
-    {
-        ScaleTo(target, Hash("scale", scale, "time", time));
-    }
-
     public static void ScaleTo(GameObject target, Hashtable args)
     {
-        launch(target, args, true, (Vector3)args["scale"]);
-    }
-
-    public static void MoveTo(GameObject target, Vector3 position, float time)
-    {
-        MoveTo(target, Hash("position", position, "time", time));
-    }
-
-    public static void MoveTo(GameObject target, Hashtable args)
-    {
-        launch(target, args, false, (Vector3)args["position"]);
+        iTween tween = target.AddComponent<iTween>();
+        tween.m_args = args;
+        tween.m_to = (Vector3)args["scale"];
+        tween.m_time = args.ContainsKey("time") ? System.Convert.ToSingle(args["time"]) : 1f;
+        tween.m_delay = args.ContainsKey("delay") ? System.Convert.ToSingle(args["delay"]) : 0f;
+        tween.m_from = target.transform.localScale;
     }
 
     public static void Stop(GameObject target)
     {
         foreach (iTween tween in target.GetComponents<iTween>())
             Destroy(tween);
-    }
-
-    private static void launch(GameObject target, Hashtable args, bool scale, Vector3 to)
-    {
-        iTween tween = target.AddComponent<iTween>();
-        tween.m_args = args;
-        tween.m_scale = scale;
-        tween.m_to = to;
-        tween.m_time = args.ContainsKey("time") ? System.Convert.ToSingle(args["time"]) : 1f;
-        tween.m_delay = args.ContainsKey("delay") ? System.Convert.ToSingle(args["delay"]) : 0f;
-        tween.m_from = scale ? target.transform.localScale : tween.current_position();
-    }
-
-    private Vector3 current_position()
-    {
-        return is_local() ? transform.localPosition : transform.position;
-    }
-
-    private bool is_local()
-    {
-        return m_args.ContainsKey("islocal") && (bool)m_args["islocal"];
     }
 
     private void Update()
@@ -77,12 +45,7 @@ public class iTween : MonoBehaviour
 
         float ratio = m_time > 0f ? Mathf.Clamp01((m_elapsed - m_delay) / m_time) : 1f;
         Vector3 value = Vector3.Lerp(m_from, m_to, ratio);
-        if (m_scale)
-            transform.localScale = value;
-        else if (is_local())
-            transform.localPosition = value;
-        else
-            transform.position = value;
+        transform.localScale = value;
 
         if (ratio < 1f)
             return;
