@@ -20,7 +20,7 @@ public static class Program
         {
             if (line.Trim().Length == 0) continue;
             Console.WriteLine("> " + line);
-            try { run_command(line); } catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) { Console.WriteLine("bad argument: " + e.Message); }
+            try { run_command(line); } catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is IndexOutOfRangeException) { Console.WriteLine("bad argument: " + e.Message); }
             print_screen();
         }
         Engine.quit();

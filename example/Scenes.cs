@@ -83,7 +83,8 @@ public static class Scenes
 			"m_puzzle_descriptions", array(puzzle, new[] { arcade, space }.Select((panel, i) => make(puzzle, "m_puzzle_id", i,
 				"m_puzzle_pieces_collected_text_mesh", text(panel, "puzzle_pieces_text"))).ToArray()),
 			"m_iab_prefab", iab, "m_kontagent_prefab", Engine.prefab("Kontagent").AddComponent<Kontagent>().gameObject,
-			"m_flurry_prefab", Engine.prefab("Flurry").AddComponent<Flurry>().gameObject, "m_tapjoy_prefab", Engine.prefab("Tapjoy"),
+			"m_flurry_prefab", Engine.prefab("Flurry").AddComponent<Flurry>().gameObject, "m_tapjoy_prefab",
+			set(Engine.prefab("Tapjoy").AddComponent<TapJoyManager>(), "m_prize_collected_action_id", "prize_collected").gameObject,
 			"m_interstitial_prefab", Engine.prefab("Interstitial").AddComponent<InterstitialManager>(), "m_crosspromo_prefab", Engine.prefab("Crosspromo"));
 		foreach (GameObject button in new[] { to_space, to_arcade })
 		{
@@ -339,8 +340,11 @@ public static class Scenes
 		frame_item(list, "classic_frame_item", 0, 0, true, frames, prize_line);
 		frame_item(list, "gold_frame_item", 1, 100, false, frames, prize_line);
 		shop_item(list, prize_line, "store_item", "25 plays", "m_storekit_button", true, "m_product_id_string_android", "grabs_25", "m_unlocks_once", false);
-		shop_item(list, prize_line, "level_item", "Strong claw", "m_level_item_unlocks", 5, "m_currency_cost", 500f);
-		shop_item(list, prize_line, "trade_in_item", "Magnet claw", "m_trade_in_level_item_unlocks", 2, "m_currency_cost", 300f);
+		BonusManager bonuses = UnityEngine.Object.FindObjectOfType<BonusManager>();
+		shop_item(list, prize_line, "level_item", "10 energy", "m_level_item_unlocks", 5, "m_currency_cost", 500f,
+			"m_script_with_method_to_invoke", bonuses, "m_method_to_invoke", "add_energy", "m_number_of_consumables_gained", 10);
+		shop_item(list, prize_line, "trade_in_item", "5 more max energy", "m_trade_in_level_item_unlocks", 2, "m_currency_cost", 300f,
+			"m_script_with_method_to_invoke", bonuses, "m_method_to_invoke", "add_max_energy", "m_number_of_consumables_gained", 5);
 		ItemInfo claw_info = set(add<ItemInfo>(list, "claw_info")), regen_info = set(add<ItemInfo>(list, "regen_info"));
 		set(claw_info.gameObject.AddComponent<SetShopItemInfo>(), "m_is_claw_item", true, "m_strength_rank", 3, "m_stability_rank", 2, "m_accuracy_rank", 1);
 		set(regen_info.gameObject.AddComponent<SetShopItemInfo>());

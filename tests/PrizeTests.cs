@@ -44,11 +44,33 @@ public class PrizeTests
         Assert.Equal("LEVEL 3", Play.text("PrizesScreen/main_panel/set1/level_locked_text_mesh"));
         Assert.Null(GameObject.Find(SET0 + "level_locked_text_mesh"));
         Engine.quit();
+        Assert.Equal(1, PlayerPrefs.GetInt("prizes_screen_traded_in_0"));
         Play.restart();
         Play.load(Scenes.ARCADE);
+        Assert.True(Play.field<bool>(Object.FindObjectOfType<PrizesScreen>(), "m_traded_in_for_first_time"));
         Assert.Equal("1", Play.text(SET0 + "count1"));
         Assert.Equal("LEVEL 2", Play.text(SET0 + "trade_in_level_text_mesh"));
         Assert.Equal("BRONZE 50%", Play.text(SET0 + "trade_in_rank_text_mesh"));
+        Play.no_errors();
+    }
+
+    [Fact]
+    public void the_prizes_panel_shows_the_chosen_set_and_follows_drags()
+    {
+        Play.fresh();
+        Play.load(Scenes.ARCADE);
+        Transform list = GameObject.Find("PrizesScreen/main_panel").transform;
+        Play.tap("PrizesScreen", "set_show_collection_set", "1");
+        Play.tap("GameUIManager", "activate_panel_change_delegate", "PRIZES_PANEL");
+        Engine.run(1f);
+        Assert.Equal(4.3f, list.localPosition.y, 2);
+        POINTER_INFO drag = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.DRAG, inputDelta = new Vector3(0, -1, 0) };
+        GameObject.Find(SET0 + "trade_button").GetComponent<AutoSpriteControlBase>().OnInput(ref drag);
+        Assert.Equal(3.3f, list.localPosition.y, 2);
+        Play.tap("GameUIManager", "activate_panel_change_delegate", "MAIN_PANEL");
+        drag.inputDelta = new Vector3(0, -2, 0);
+        GameObject.Find(SET0 + "trade_button").GetComponent<AutoSpriteControlBase>().OnInput(ref drag);
+        Assert.Equal(3.3f, list.localPosition.y, 2);
         Play.no_errors();
     }
 

@@ -49,6 +49,8 @@ public class PurchaseTests
             Assert.Equal((int)DepthManager.DepthValues.POPUP,
                 GameObject.Find("MainMenu/space_machine_purchase_popup/popup_text").GetComponent<Renderer>().sortingOrder);
 
+            Play.load(Scenes.ARCADE);
+            Play.tap("CollectionSetManager", "increment_prize", "0", "COMMON", "1");
             Program.run_command("pause");
             Program.run_command("resume");
             Engine.quit();
@@ -60,6 +62,7 @@ public class PurchaseTests
         }
         string[] sessions = Array.FindAll(output.ToString().Split('\n'), l => l.StartsWith("Kontagent"));
         Assert.Equal(new[] { "start", "stop", "start", "stop" }, Array.ConvertAll(sessions, l => l.Split(' ')[1]));
+        Assert.Contains("Tapjoy: actionComplete prize_collected", output.ToString());
         Play.no_errors();
     }
 

@@ -30,13 +30,18 @@ public class ShopTests
     }
 
     [Fact]
-    public void store_item_stays_unbought_when_billing_is_unpaid()
+    public void store_item_grants_its_plays_only_when_billing_is_paid()
     {
         Play.fresh();
+        Play.load(Scenes.LOADING, 3f);
         Play.load(Scenes.ARCADE);
         Play.tap("store_item", "invoke_method");
         Assert.NotNull(find("store_item/buy_button"));
         Assert.False(Player.get_instance().is_shop_item_unlocked("store_item"));
+        Assert.Equal("20", Play.text("GameUIManager/plays"));
+        StoreKitBinding.mark_paid("grabs_25");
+        Play.tap("store_item", "invoke_method");
+        Assert.Equal("45", Play.text("GameUIManager/plays"));
         Play.no_errors();
     }
 
@@ -63,6 +68,8 @@ public class ShopTests
         Assert.Null(find("trade_in_item/locked_icon"));
         Play.tap("trade_in_item", "invoke_method");
         Assert.Equal(700, player.get_currency());
+        Play.tap("BonusManager", "add_energy", "100");
+        Assert.Equal("25", Play.text("GameUIManager/energy_text_mesh"));
         Play.no_errors();
     }
 

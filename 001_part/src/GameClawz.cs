@@ -62,6 +62,7 @@ public class GameClawz : GameBase
         m_game_ui_mgr.load_instance_data(m_scene_number);
         m_collection_set_mgr.post_init();
         FindObjectOfType<AchievementSystem>().init();
+        IAPGeneric.receiptValidationEvent += purchase_complete_validation;
 
         check_versioning();
     }
@@ -88,6 +89,16 @@ public class GameClawz : GameBase
         FindObjectOfType<AchievementSystem>().quit_to_main();
         save();
         Application.LoadLevel(m_loading_scene);
+    }
+
+    private void purchase_complete_validation(StoreKitTransaction product)
+    {
+        GameIap.go(product.productIdentifier);
+    }
+
+    private void OnDestroy()
+    {
+        IAPGeneric.receiptValidationEvent -= purchase_complete_validation;
     }
 
     private void OnApplicationQuit()

@@ -450,6 +450,8 @@ public partial class GameUIManager : UIPanelManager
     public void save_instance_data(int scene)
     {
         PlayerPrefs.SetInt(SHOP_PANEL_KEY + scene, (int)m_shop_panel_to_go_to);
+        if (m_prizes_screen != null)
+            m_prizes_screen.save_instance_data(scene);
     }
 
     private void register_enable_ad_events()
@@ -466,6 +468,8 @@ public partial class GameUIManager : UIPanelManager
     public void load_instance_data(int scene)
     {
         m_shop_panel_to_go_to = (ShopItemUnlocked.UnlockTypes)PlayerPrefs.GetInt(SHOP_PANEL_KEY + scene, 0);
+        if (m_prizes_screen != null)
+            m_prizes_screen.load_instance_data(scene);
     }
 
     /// <summary>

@@ -114,6 +114,10 @@ public class PrizesScreen : MonoBehaviour
 		for (int i = 0; i < count; ++i)
 			add_collection_set(m_collection_sets[i], i, player);
 		check_level_locked_objects(player.get_current_level());
+		foreach (AutoSpriteControlBase control in GetComponentsInChildren<AutoSpriteControlBase>(true))
+			control.AddInputDelegate(on_input);
+		guipm.register_panel_change_delegate(on_bring_in, PanelChange.PRIZES_PANEL);
+		guipm.register_panel_change_delegate(on_dismiss, PanelChange.MAIN_PANEL);
 	}
 	
 	/// <summary>
