@@ -284,10 +284,12 @@ public static class Scenes
 			return new object[] { f.Name, emitter.gameObject.AddComponent<FXItem>().gameObject };
 		}).ToArray());
 
-		LinkBtnManager links = add<LinkBtnManager>(root, "LinkBtnManager");
+		// top-level, so that the manager can keep itself across scene loads
+		LinkBtnManager links = inactive("LinkBtnManager").AddComponent<LinkBtnManager>();
 		set(links, "m_link_buttons", new[] {
 			link(links, "like_us_button", TEXT_CONSTANTS.LIKE_US_BTN, 2, LinkBtn.LinkBtnBehavior.LIKE_US, "Like us! +5 plays"),
 			link(links, "rate_us_button", TEXT_CONSTANTS.RATE_US_BTN, 1, LinkBtn.LinkBtnBehavior.RATE_US, "Rate us! +5 plays") });
+		links.gameObject.SetActive(true);
 	}
 
 	private static MessageItem message(GameObject parent, string type, string location, string value, bool outside_main)

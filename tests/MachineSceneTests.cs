@@ -66,6 +66,29 @@ public class MachineSceneTests
     }
 
     [Fact]
+    public void alerts_fired_between_two_starts_are_paid_at_the_next_machine_start()
+    {
+        Play.fresh();
+        Play.load(Scenes.LOADING);
+        Play.load(Scenes.ARCADE);
+        Engine.quit();
+        Play.restart();
+        GameClawz.s_game = null;    // a new process has run no machine scene yet
+        for (int i = 0; i < PlayerPrefs.GetInt("notifications_count"); ++i)
+            if (PlayerPrefs.HasKey("notification_params_" + i + "fire_date"))
+                PlayerPrefs.SetString("notification_params_" + i + "fire_date", System.DateTime.Now.AddDays(-1).ToString());
+        Play.load(Scenes.LOADING, 3f);
+        Engine.pause(true);
+        Engine.pause(false);
+        int menu_coins = coins();
+        Play.load(Scenes.ARCADE);
+        // this start's next day and the earlier third day; the log-on alert pays nothing
+        Assert.Equal(menu_coins + 75, coins());
+        Assert.False(PlayerPrefs.HasKey("notification_params_1event_name"));
+        Play.no_errors();
+    }
+
+    [Fact]
     public void a_message_grows_at_its_location_with_its_text_and_is_gone_after_its_lifetime()
     {
         Play.fresh();
@@ -79,11 +102,14 @@ public class MachineSceneTests
         Assert.Equal(1, Play.field<int>(messages, "m_messages_showing"));
         Engine.run(1f);
         Assert.Equal(1f, message.localScale.x);
+        // asked for while one shows: it waits its turn
+        Play.tap("MessageManager", "display_message", "MSG_EXTRA_COINS", "");
+        Assert.Equal("+50", Play.text(MESSAGE + "/text"));
         Engine.run(1.1f);
+        Assert.Equal("EXTRA COINS!", Play.text(MESSAGE + "/text"));
+        Engine.run(2.1f);
         Assert.Null(GameObject.Find(MESSAGE));
         Assert.Equal(0, Play.field<int>(messages, "m_messages_showing"));
-        Play.tap("MessageManager", "display_message", "MSG_EXTRA_COINS", "");
-        Assert.Equal("EXTRA COINS!", Play.text(MESSAGE + "/text"));
 
         GameObject.Find("MainPanel").GetComponent<UIPanel>().Go("inactive");
         Play.tap("MessageManager", "display_message", "MSG_EXTRA_GRABS", "");
@@ -100,14 +126,17 @@ public class MachineSceneTests
         PlayerPrefs.SetInt("player_arcade_level", 3);
         Play.load(Scenes.ARCADE);
         Assert.Null(GameObject.Find("rate_us_button"));
-        Play.tap("LinkBtnManager", "quit_to_main");
+        Play.tap("GameClawz", "quit_to_main");
         Assert.Null(GameObject.Find("like_us_button"));
-        Engine.run(5.1f);
-        Assert.Equal("Like us! +5 plays", Play.text("GameClawz/LinkBtnManager/like_us_button/text"));
+        Engine.run(7f);
+        Assert.Equal(Scenes.MAIN_MENU, Application.loadedLevelName);
+        Assert.Equal("Like us! +5 plays", Play.text("LinkBtnManager/like_us_button/text"));
         int plays = Player.get_instance().get_consumables();
         Play.tap("like_us_button", "link_button_used");
         Assert.Equal(plays + 5, Player.get_instance().get_consumables());
         Assert.Null(GameObject.Find("like_us_button"));
+        Play.load(Scenes.ARCADE);
+        Assert.Single(Object.FindObjectsOfType<LinkBtnManager>());
 
         Engine.quit();
         Play.restart();

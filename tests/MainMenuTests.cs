@@ -24,13 +24,17 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void loading_screen_animates_dots_then_loads_the_main_menu()
+    public void loading_screen_animates_dots_then_a_start_loads_the_main_menu()
     {
         Play.fresh();
+        // a run that ended while loading left its scene choice; this start is the process's first
+        PlayerPrefs.SetString(TEXT_CONSTANTS.SCENE_TO_LOAD, Scenes.ARCADE);
+        typeof(LoadingScreen).GetField("s_has_started", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Play.load(Scenes.LOADING, 0.6f);
         Assert.Equal(".", Play.text("LoadingScreen/dotdotdot"));
         Engine.run(2f);
         Assert.Equal(Scenes.MAIN_MENU, Application.loadedLevelName);
+        Assert.False(PlayerPrefs.HasKey(TEXT_CONSTANTS.SCENE_TO_LOAD));
         Play.no_errors();
     }
 

@@ -26,9 +26,16 @@ public class LinkBtnManager : MonoBehaviour
 
     private static LinkBtnManager s_instance = null;
 
+    // One manager, kept across scenes so its buttons can come back at the main menu; a later copy removes itself //
     private void Awake()
     {
+        if (s_instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         s_instance = this;
+        DontDestroyOnLoad(gameObject);
         m_link_button_descriptions = new LinkButtonDescriptions[m_link_buttons.Length];
         for (int i = 0; i < m_link_buttons.Length; ++i)
         {
@@ -187,6 +194,7 @@ public class LinkBtnManager : MonoBehaviour
                 player.SetRateUsButtonUsed();
             else
                 player.SetLikeUsButtonUsed();
+            save_instance_data();
             player.SaveToDisk();
         }
 

@@ -58,10 +58,10 @@ public class LoadingScreen : MonoBehaviour
             return;
         }
 
-        // DOTS DONE: LOAD THE SCENE THE MENU CHOSE, ELSE THE FIRST OR DEFAULT ONE //
+        // DOTS DONE: LOAD THE SCENE THE MENU CHOSE, ELSE THE FIRST OR DEFAULT ONE; A START ALWAYS OPENS THE FIRST //
         string scene = PlayerPrefs.GetString(TEXT_CONSTANTS.SCENE_TO_LOAD, "");
         PlayerPrefs.DeleteKey(TEXT_CONSTANTS.SCENE_TO_LOAD);
-        if (scene.Length == 0)
+        if (scene.Length == 0 || !s_has_started)
             scene = s_has_started ? m_default_scene_to_load : m_initial_scene_to_load;
         s_has_started = true;
         enabled = false;

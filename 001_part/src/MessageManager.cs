@@ -134,9 +134,12 @@ public partial class MessageManager : MonoBehaviour
         StartCoroutine(process_message(message_type, message_text));
     }
 
-    // Shows the message of that type; filled by the messages job //
+    // Shows the message of that type once no other message is playing //
     private System.Collections.IEnumerator process_message(MessageManager.MessageTypes message_type, string message_text)
     {
+        while (m_messages_showing > 0)
+            yield return null;
+
         foreach (MessageItem item in m_messages)
         {
             if (item.get_message_type() != message_type)

@@ -180,6 +180,7 @@ public partial class Notification : MonoBehaviour {
 	/// </summary>
 	private void process_local_notifications() {
 		int notifications_count = Notification.s_instance.PlayerPrefsGetInt(PREF_NOTIFICATIONS_COUNT, 0);
+		bool entry_waiting = false;
 		
 		for (int i = 0; i < notifications_count; ++i) {
 			string notification_key = PREF_NOTIFICATION_PARAMS + i;
@@ -208,19 +209,21 @@ public partial class Notification : MonoBehaviour {
 					foreach (string prefs_key in new_params) {
 						Notification.s_instance.PlayerPrefsDeleteKey(PREF_NOTIFICATION_PARAMS + i + prefs_key);
 					}
+				} else {
+					entry_waiting = true;
 				}
 			}
 		}
-		// The count is always cleared, so the next scheduled alert reuses index 0 and overwrites
-		// old entries.
-		Notification.s_instance.PlayerPrefsDeleteKey(PREF_NOTIFICATIONS_COUNT);
+		// The count is kept while an entry waits, so new alerts are appended after it; once none
+		// waits, the next scheduled alert starts again at index 0.
+		if (!entry_waiting) {
+			Notification.s_instance.PlayerPrefsDeleteKey(PREF_NOTIFICATIONS_COUNT);
+		}
 	}
 	
 	private void clear_local_notifications() {
 		CPNotifications.CancelAllLocalNotifications();
-		// Processing clears the count, so the entries this start scheduled are counted from the event lists.
-		int notifications_count = Math.Max(PlayerPrefsGetInt(PREF_NOTIFICATIONS_COUNT, 0),
-										   1 + m_next_day_event_info.Length + m_third_day_event_info.Length);
+		int notifications_count = PlayerPrefsGetInt(PREF_NOTIFICATIONS_COUNT, 0);
 		for (int i = 0; i < notifications_count; ++i) {
 			foreach (string prefs_key in PlayerPrefsGetString(PREF_NOTIFICATION_PARAMS + i).Split(char.Parse(","))) {
 				PlayerPrefsDeleteKey(PREF_NOTIFICATION_PARAMS + i + prefs_key);
@@ -286,7 +289,10 @@ public partial class Notification : MonoBehaviour {
 	private void OnApplicationPause(bool paused) {
 		if (paused == true) {
 			if (s_notifications_on) {
-				process_local_notifications();
+				// Rewards go to a machine scene's game: until one has started, entries wait
+				if (GameClawz.s_game != null) {
+					process_local_notifications();
+				}
 			} else {
 				clear_local_notifications();
 			}
