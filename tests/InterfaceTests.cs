@@ -137,6 +137,9 @@ public class InterfaceTests
     public void ads_turned_off_for_good_stay_off_after_a_restart()
     {
         start(5);
+        Assert.NotNull(GameObject.Find("GameUIManager/offer_wall_button/badge"));
+        Play.tap("GameUIManager", "show_tapjoy");
+        Assert.Null(GameObject.Find("GameUIManager/offer_wall_button/badge"));
         Play.tap("GameUIManager", "show_play_haven_interstitial");
         Play.tap("GameUIManager", "set_ads_disabled", "true");
         Assert.Null(GameObject.Find("playhaven_button"));

@@ -56,12 +56,28 @@ public class MissionTests
         collect(1);
         Assert.Equal("3 / 3", Play.text(HUD + "progress_text_mesh"));
         Play.tap("MissionCompleteScreen", "ok_pressed_logic");
+        Assert.Equal("WIN 3 PRIZES", Play.text(HUD + "mission_text_mesh"));
         Engine.run(1.5f);
         Assert.Null(GameObject.Find(COMPLETE + "reward_currency_amount_text_mesh"));
         Assert.Equal("WIN 10 PRIZES", Play.text(HUD + "mission_text_mesh"));
         Assert.Equal("0 / 10", Play.text(HUD + "progress_text_mesh"));
         Assert.Equal("250", Play.text(INFO + "rewards/reward_currency_amount_text_mesh"));
         Assert.Equal(coins + 100, player.get_currency());
+        Play.no_errors();
+    }
+
+    [Fact]
+    public void a_mission_finished_before_leaving_brings_its_screen_at_the_next_visit()
+    {
+        Play.fresh();
+        Play.load(Scenes.ARCADE, 0.5f);
+        collect(3);
+        Play.tap("GameClawz", "quit_to_main");
+        Play.load(Scenes.ARCADE, 2.5f);
+        Assert.Equal("100", Play.text(COMPLETE + "reward_currency_amount_text_mesh"));
+        Play.tap("MissionCompleteScreen", "ok_pressed_logic");
+        Engine.run(1.5f);
+        Assert.Equal("0 / 10", Play.text(HUD + "progress_text_mesh"));
         Play.no_errors();
     }
 

@@ -126,7 +126,7 @@ public partial class GameUIManager : UIPanelManager
     {
         // The offer wall needs the network
         button_transform.gameObject.SetActive(Application.internetReachability != NetworkReachability.NotReachable);
-        show_offer_wall_notification(false);
+        show_offer_wall_notification(true);
     }
 
     public void initialize_mission_screens()
@@ -151,7 +151,6 @@ public partial class GameUIManager : UIPanelManager
 
         m_timer_system.update();
         m_out_of_consumables_screen.update();
-        m_mission_hud.update();
         if (m_prizes_screen != null)
             m_prizes_screen.update();
         if (m_puzzle_screen != null)
@@ -565,7 +564,10 @@ public partial class GameUIManager : UIPanelManager
     {
         check_for_internet_connection();
         if (Application.internetReachability != NetworkReachability.NotReachable)
+        {
             TapjoyPlugin.showOffers();
+            show_offer_wall_notification(false);
+        }
     }
 
     public void show_playhaven()

@@ -30,6 +30,10 @@ public partial class MissionCompleteScreen : MonoBehaviour
         m_current_rewards_group.init();
         mission_manager.m_oncomplete_event += mission_complete_callback;
         m_ok_pressed_event += mission_manager.start_next_mission;
+
+        // A mission completed on an earlier visit still waits for this screen //
+        if (mission_manager.mission_progress_ratio() >= 1.0f)
+            mission_complete_callback();
     }
 
     private void mission_complete_callback()
