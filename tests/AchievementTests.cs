@@ -33,8 +33,7 @@ public class AchievementTests
     {
         Play.fresh();
         Engine.load_level(Scenes.ARCADE);
-        // the bonus scene objects come with the bonuses; a bare manager until then
-        BonusManager bonus = Object.FindObjectOfType<BonusManager>() ?? new GameObject("BonusManager").AddComponent<BonusManager>();
+        BonusManager bonus = Object.FindObjectOfType<BonusManager>();
         Engine.run(0.5f);
         bonus.on_bonus_used(BonusManager.BonusTypes.BONUS_STRONG_CLAW);
         for (int i = 0; i < 3; ++i) bonus.on_bonus_used(BonusManager.BonusTypes.BONUS_BOMB);

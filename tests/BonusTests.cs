@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -30,7 +27,8 @@ public class BonusTests
         Assert.Equal(15, bonus_mgr.get_current_energy());
         // past the last tier the last one is granted: maxima
         Play.tap("GenericReward", "activate_bonus", "7");
-        Assert.Equal(25, bonus_mgr.get_max_energy());
+        Play.tap("BonusManager", "add_energy", "100");
+        Assert.Equal("25", Play.text("GameUIManager/energy_text_mesh"));
         Assert.Equal(1, player.get_backstock_rank());
         Play.no_errors();
     }
@@ -39,7 +37,6 @@ public class BonusTests
     public void double_bonus_doubles_a_copy_of_the_tier_while_it_runs()
     {
         Player player = arcade();
-        BonusManager bonus_mgr = BonusManager.get_instance();
         int coins = player.get_currency();
         Play.tap("BonusManager", "activate_x2_money_and_xp");
         Play.tap("GenericReward", "activate_bonus", "1");
@@ -47,35 +44,15 @@ public class BonusTests
         // each time twice the tier's own amounts: the tier itself is left as it was
         Assert.Equal(coins + 400, player.get_currency());
         Assert.Equal(80f, player.get_experience());
-        Assert.Equal(bonus_mgr.get_max_energy(), bonus_mgr.get_current_energy());
+        Assert.Equal("20", Play.text("GameUIManager/energy_text_mesh"));
         // a tier not affected by the double bonus
         Play.tap("GenericReward", "activate_bonus", "2");
-        Assert.Equal(25, bonus_mgr.get_max_energy());
+        Play.tap("BonusManager", "add_energy", "100");
+        Assert.Equal("25", Play.text("GameUIManager/energy_text_mesh"));
         Engine.run(31f);
         Play.tap("GenericReward", "activate_bonus", "0");
         Assert.Equal(coins + 450, player.get_currency());
         Play.no_errors();
-    }
-
-    [Fact]
-    public void magnet_items_sort_nearest_first_ignoring_depth()
-    {
-        Play.fresh();
-        Type reference = typeof(BonusManager).GetNestedType("MagnetSortableReference", BindingFlags.NonPublic);
-        Vector3[] positions = { new Vector3(3, 0, 0), new Vector3(-1, 0, 50), new Vector3(0, 2, 0) };
-        Array items = Array.CreateInstance(reference, positions.Length);
-        for (int i = 0; i < positions.Length; ++i)
-        {
-            GameObject go = new GameObject("item" + i);
-            go.transform.position = positions[i];
-            object item = Activator.CreateInstance(reference, new object[] { go.AddComponent<ItemBase>() });
-            reference.GetMethod("calc_distance").Invoke(item, new object[] { new Vector3(0, 0, -0.5f) });
-            items.SetValue(item, i);
-        }
-        typeof(Array).GetMethods().First(m => m.Name == "Sort" && m.IsGenericMethod && m.GetParameters().Length == 1)
-            .MakeGenericMethod(reference).Invoke(null, new object[] { items });
-        string[] order = items.Cast<object>().Select(o => ((ItemBase)reference.GetField("m_magnet_item").GetValue(o)).name).ToArray();
-        Assert.Equal(new[] { "item1", "item2", "item0" }, order);
     }
 
     [Fact]

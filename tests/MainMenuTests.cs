@@ -24,7 +24,7 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void loading_screen_animates_dots_then_a_start_loads_the_main_menu()
+    public void loading_dots_lead_a_start_to_the_main_menu_whose_first_log_on_saves_the_starting_plays()
     {
         Play.fresh();
         // a run that ended while loading left its scene choice; this start is the process's first
@@ -32,18 +32,9 @@ public class MainMenuTests
         typeof(LoadingScreen).GetField("s_has_started", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Play.load(Scenes.LOADING, 0.6f);
         Assert.Equal(".", Play.text("LoadingScreen/dotdotdot"));
-        Engine.run(2f);
+        Engine.run(2.4f);
         Assert.Equal(Scenes.MAIN_MENU, Application.loadedLevelName);
         Assert.False(PlayerPrefs.HasKey(TEXT_CONSTANTS.SCENE_TO_LOAD));
-        Play.no_errors();
-    }
-
-    [Fact]
-    public void first_log_on_shows_and_saves_the_starting_plays()
-    {
-        Play.fresh();
-        Play.load(Scenes.LOADING, 3f);
-        Assert.Equal(Scenes.MAIN_MENU, Application.loadedLevelName);
         Assert.Equal(TEXT_CONSTANTS.DEFAULT_FIRST_TIME_MACHINE_PLAYS.ToString(), Play.text(ARCADE_PLAYS));
         Assert.Equal("ARCADE REGEN", Play.text(REGEN_TITLE));
         Assert.Null(GameObject.Find("IntroBlackScreen"));

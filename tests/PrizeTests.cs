@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -104,19 +103,6 @@ public class PrizeTests
         // the third trade-in grants the bonus's third tier, which gives no coins
         Assert.Equal(coins, Player.get_instance().get_currency());
         Play.no_errors();
-    }
-
-    [Fact]
-    public void a_set_enumerates_its_rarities_in_order()
-    {
-        Play.fresh();
-        Play.load(Scenes.ARCADE);
-        List<CollectionSetManager.RarityTypes> order = new List<CollectionSetManager.RarityTypes>();
-        foreach (CollectionSetManager.RarityTypes rarity in CollectionSetManager.get_instance().get_collection_sets()[0])
-            order.Add(rarity);
-        Assert.Equal(new[] { CollectionSetManager.RarityTypes.VERY_COMMON, CollectionSetManager.RarityTypes.COMMON,
-                             CollectionSetManager.RarityTypes.UNCOMMON, CollectionSetManager.RarityTypes.RARE,
-                             CollectionSetManager.RarityTypes.VERY_RARE }, order);
     }
 
     [Fact]

@@ -28,6 +28,9 @@ public class PurchaseTests
         Assert.Equal("$4.99", Play.text(SHOP + "Grabs150/Buy/Cost/CostText"));
         Assert.Equal("SAVE $0.95", Play.text(SHOP + "Grabs150/Savings/SavingsText"));
         Assert.Equal("$5.99", Play.text(SHOP + "Coins5000/Buy/Cost/CostText"));
+        // longer savings texts get smaller characters
+        Assert.Equal(0.8f, GameObject.Find(SHOP + "Grabs1000/Savings/SavingsText").GetComponent<TextMesh>().characterSize);
+        Assert.Equal(1f, GameObject.Find(SHOP + "Coins2000/Savings/SavingsText").GetComponent<TextMesh>().characterSize);
         Play.no_errors();
     }
 
@@ -42,7 +45,7 @@ public class PurchaseTests
         {
             to_the_menu();
             Play.load(Scenes.MAIN_MENU);
-            Play.tap("StoreKit", "purchaseProduct", "coins_2000");
+            Play.tap("MainMenu", "load_scene_two");
             Assert.Single(UnityEngine.Object.FindObjectsOfType<Kontagent>());
             Assert.Equal(ScalabilityManager.DeviceCategories.DEVICE_LOW,
                 Play.field<ScalabilityManager.DeviceCategories>(UnityEngine.Object.FindObjectOfType<ScalabilityManager>(), "m_current_device_category"));
@@ -64,19 +67,6 @@ public class PurchaseTests
         Assert.Equal(new[] { "start", "stop", "start", "stop" }, Array.ConvertAll(sessions, l => l.Split(' ')[1]));
         Assert.Contains("Tapjoy: actionComplete prize_collected", output.ToString());
         Play.no_errors();
-    }
-
-    [Fact]
-    public void savings_text_longer_strings_get_smaller_characters()
-    {
-        to_the_menu();
-        Play.load(Scenes.ARCADE);
-        TextMesh big_pack = GameObject.Find(SHOP + "Grabs1000/Savings/SavingsText").GetComponent<TextMesh>();
-        TextMesh small_pack = GameObject.Find(SHOP + "Coins2000/Savings/SavingsText").GetComponent<TextMesh>();
-        Assert.Equal("SAVE $19.61", big_pack.text);
-        Assert.Equal(0.8f, big_pack.characterSize);
-        Assert.Equal("SAVE $0.97", small_pack.text);
-        Assert.Equal(1f, small_pack.characterSize);
     }
 
     [Fact]

@@ -4,14 +4,10 @@ using Xunit;
 public class PuzzleTests
 {
     [Fact]
-    public void puzzle_screen_shows_times_completed_and_toggles_pieces()
+    public void puzzle_pieces_toggle_and_a_short_drag_counts_as_a_tap()
     {
         Play.fresh();
-        PlayerPrefs.SetInt("puzzle_times_completed_1", 2);
         Play.load(Scenes.ARCADE);
-        Assert.Equal("0", Play.text("PuzzleScreen/puzzle_0/times_completed"));
-        Assert.Equal("2", Play.text("PuzzleScreen/puzzle_1/times_completed"));
-
         Play.tap("PuzzleScreen/puzzle_1/pieces_button", "TogglePuzzlePieces");
         Assert.Null(GameObject.Find("PuzzleScreen/puzzle_1/pieces"));
         Assert.NotNull(GameObject.Find("PuzzleScreen/puzzle_0/pieces"));

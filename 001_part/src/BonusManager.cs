@@ -267,7 +267,6 @@ public partial class BonusManager : MonoBehaviour
     }
 
     public int get_current_energy() { return m_current_energy; }
-    public int get_max_energy() { return m_max_energy; }
 
     // Energy never goes past the maximum.
     public void add_energy(int amount)

@@ -45,12 +45,4 @@ public static class GameIap
 
         player.SaveToDisk();
     }
-
-    /// <summary>
-    /// Asks the store for the shop's products.
-    /// </summary>
-    public static void loadStore()
-    {
-        StoreKitBinding.requestProductData(InAppPurchaseInfo.all_product_IDs_array);
-    }
 }

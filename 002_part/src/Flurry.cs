@@ -40,10 +40,6 @@ public class Flurry : MonoBehaviour
     
     private void Start()
 	{
-#if !UNITY_IPHONE
-		// Sessions are recorded on the iPhone only; FlurryGeneric records nothing elsewhere
-		Debug.Log("[Flurry] started without a session on this platform");
-#endif
     }
 	
     void OnApplicationPause(bool paused)

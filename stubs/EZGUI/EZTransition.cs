@@ -1,10 +1,4 @@
-// Stand-in for EZ GUI's EZTransition: the transition a panel has just finished, by name.
+// Stand-in for EZ GUI's EZTransition: the transition a panel has just finished.
 public class EZTransition
 {
-    public string name;
-
-    public EZTransition(string name)
-    {
-        this.name = name;
-    }
 }

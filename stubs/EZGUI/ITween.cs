@@ -1,4 +1,4 @@
-// Stand-in for EZ GUI's ITween: plays a named transition on its object; once it has run
+// Stand-in for EZ GUI's ITween: runs a transition on its object; once it has run
 // (duration seconds), the object is left active or not as ObjectSetActive says.
 using System.Collections;
 using UnityEngine;
@@ -9,8 +9,6 @@ public class ITween : MonoBehaviour
     public bool ObjectSetActive = true;
     public bool CacheValues;
 
-    private string m_transition;
-
     public void GoA(string transition)
     {
         StartTransition(transition);
@@ -18,7 +16,6 @@ public class ITween : MonoBehaviour
 
     public void StartTransition(string transition)
     {
-        m_transition = transition;
         StopAllCoroutines();
         StartCoroutine(run_transition());
     }
@@ -26,7 +23,6 @@ public class ITween : MonoBehaviour
     private IEnumerator run_transition()
     {
         yield return new WaitForSeconds(duration);
-        m_transition = null;
         gameObject.SetActive(ObjectSetActive);
     }
 }

@@ -3,6 +3,5 @@ public enum MENU_DIRECTION
 {
     Forwards,
     Backwards,
-    Auto,
-    None
+    Auto
 }

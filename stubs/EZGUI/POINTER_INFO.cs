@@ -10,8 +10,6 @@ public struct POINTER_INFO
         PRESS,
         RELEASE,
         RELEASE_OFF,
-        MOVE,
-        MOVE_OFF,
         DRAG
     }
 

@@ -1,8 +1,7 @@
-// Stand-in for EZ GUI's PackedSprite: a sprite that keeps its current frame name and animation.
+// Stand-in for EZ GUI's PackedSprite: a sprite that keeps its current frame name.
 public class PackedSprite : SpriteBase
 {
     private string m_sprite_name = "";
-    private string m_animation = "";
 
     public string Name
     {
@@ -14,9 +13,9 @@ public class PackedSprite : SpriteBase
         m_sprite_name = sprite_name;
     }
 
+    /// <summary>Nothing is drawn, so there is no animation to play.</summary>
     public void SetAnimation(string animation)
     {
-        m_animation = animation;
     }
 
     public void ResizeWidth(float w)

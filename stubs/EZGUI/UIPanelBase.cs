@@ -43,7 +43,7 @@ public class UIPanelBase : MonoBehaviour
         if (!show)
             gameObject.SetActive(false);
 
-        EZTransition transition = new EZTransition(show ? "Bring In Forward" : "Dismiss Forward");
+        EZTransition transition = new EZTransition();
         TransitionCompleteDelegate[] temp = m_temp_transition_delegates.ToArray();
         m_temp_transition_delegates.Clear();
         foreach (TransitionCompleteDelegate del in temp)

@@ -30,11 +30,6 @@ public static class StoreKitBinding
         s_paid.Clear();
     }
 
-    public static bool canMakePayments()
-    {
-        return true;
-    }
-
     public static void requestProductData(string[] product_ids)
     {
         List<StoreKitProduct> found = s_catalogue.FindAll(p => System.Array.IndexOf(product_ids, p.productIdentifier) >= 0);

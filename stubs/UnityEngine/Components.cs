@@ -38,7 +38,6 @@ namespace UnityEngine
     {
         public string text = "";
         public float characterSize = 1f;
-        public Color color = Color.white;
     }
 
     public enum ForceMode { Force, VelocityChange }

@@ -226,7 +226,7 @@ namespace UnityEngine
         // ---- Coroutines ----
         internal static Coroutine start_coroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { m_routine = routine, m_owner = owner };
+            Coroutine c = new Coroutine();
             c.m_stack.Push(routine);
             owner.m_coroutines.Add(c);
             step(c);

@@ -28,7 +28,6 @@ namespace UnityEngine
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static Object Instantiate(Object original) { return Engine.instantiate(original, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.instantiate(original, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.instantiate(original, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.instantiate(original, position, rotation); }
 
@@ -74,7 +73,6 @@ namespace UnityEngine
         internal bool m_is_asset;
         private Transform m_transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -84,7 +82,6 @@ namespace UnityEngine
             Engine.register(this);
             foreach (Type t in components) AddComponent(t);
         }
-        internal GameObject(bool bare) { }
 
         public Transform transform { get { return m_transform; } }
         public GameObject gameObject { get { return this; } }
@@ -127,7 +124,6 @@ namespace UnityEngine
             Component[] all = GetComponentsInChildren(type, false);
             return all.Length > 0 ? all[0] : null;
         }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool include_inactive) { return Array.ConvertAll(GetComponentsInChildren(typeof(T), include_inactive), c => (T)(object)c); }
         public Component[] GetComponentsInChildren(Type type, bool include_inactive)
         {
@@ -144,7 +140,6 @@ namespace UnityEngine
 
         public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
         public void SendMessage(string method, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -184,15 +179,10 @@ namespace UnityEngine
         public override string name { get { return m_game_object.name; } set { m_game_object.name = value; } }
 
         public T GetComponent<T>() { return m_game_object.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_game_object.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_game_object.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_game_object.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return m_game_object.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool include_inactive) { return m_game_object.GetComponentsInChildren<T>(include_inactive); }
-        public Component[] GetComponentsInChildren(Type type, bool include_inactive) { return m_game_object.GetComponentsInChildren(type, include_inactive); }
         public void SendMessage(string method) { m_game_object.SendMessage(method); }
         public void SendMessage(string method, object value) { m_game_object.SendMessage(method, value); }
-        public void SendMessage(string method, object value, SendMessageOptions options) { m_game_object.SendMessage(method, value, options); }
     }
 
     public class Behaviour : Component
@@ -211,8 +201,6 @@ namespace UnityEngine
 
     public class Coroutine : YieldInstruction
     {
-        internal IEnumerator m_routine;
-        internal MonoBehaviour m_owner;
         internal bool m_done;
         internal Coroutine m_waiting_on;
         internal float m_resume_time;
@@ -228,7 +216,6 @@ namespace UnityEngine
         public void StopAllCoroutines() { m_coroutines.ForEach(c => c.m_done = true); }
 
         public void Invoke(string method, float delay) { StartCoroutine(Engine.invoke_later(this, method, delay)).m_invoke = method; }
-        public void CancelInvoke() { m_coroutines.ForEach(c => { if (c.m_invoke != null) c.m_done = true; }); }
         public void CancelInvoke(string method) { m_coroutines.ForEach(c => { if (c.m_invoke == method) c.m_done = true; }); }
 
     }

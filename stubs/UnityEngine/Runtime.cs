@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's runtime services: Time, Input, Screen, Application, PlayerPrefs,
-// Debug, SystemInfo and the device enums.
+// Stand-in for the Unity engine's runtime services: Time, Input, Screen, Application, Resources,
+// PlayerPrefs, Debug, SystemInfo and the device enums.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -36,8 +36,18 @@ namespace UnityEngine
         public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
 
-    public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum RuntimePlatform { IPhonePlayer, Android }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
+
+    /// <summary>Reads the Resources folder next to the program; a text file comes back as a TextAsset.</summary>
+    public static class Resources
+    {
+        public static Object Load(string path)
+        {
+            string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path);
+            return System.IO.File.Exists(file) ? new TextAsset(System.IO.File.ReadAllText(file)) : null;
+        }
+    }
 
     public static class Application
     {
@@ -55,8 +65,7 @@ namespace UnityEngine
 
     public enum iPhoneGeneration
     {
-        Unknown, iPhone, iPhone3G, iPhone3GS, iPodTouch1Gen, iPodTouch2Gen, iPodTouch3Gen, iPad1Gen,
-        iPhone4, iPodTouch4Gen, iPad2Gen, iPhone4S, iPad3Gen, iPhone5, iPodTouch5Gen, iPadMini1Gen, iPad4Gen,
+        Unknown, iPhone4,
     }
 
     public static class iPhone

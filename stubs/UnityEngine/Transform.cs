@@ -20,7 +20,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform new_parent) { SetParent(new_parent, true); }
         public void SetParent(Transform new_parent, bool world_position_stays)
         {
             Vector3 world = position;

@@ -1,5 +1,5 @@
-// Stand-in for iTween: scales an object linearly over "time" seconds (after "delay"),
-// then sends "oncomplete" (with "oncompleteparams") to "oncompletetarget" or the object itself;
+// Stand-in for iTween: scales an object linearly over "time" seconds, then sends "oncomplete"
+// to "oncompletetarget";
 // "looptype" "pingPong" goes back and forth until stopped.
 using System.Collections;
 using UnityEngine;
@@ -10,7 +10,6 @@ public class iTween : MonoBehaviour
     private Vector3 m_from;
     private Vector3 m_to;
     private float m_time;
-    private float m_delay;
     private float m_elapsed;
 
     public static Hashtable Hash(params object[] args)
@@ -27,7 +26,6 @@ public class iTween : MonoBehaviour
         tween.m_args = args;
         tween.m_to = (Vector3)args["scale"];
         tween.m_time = args.ContainsKey("time") ? System.Convert.ToSingle(args["time"]) : 1f;
-        tween.m_delay = args.ContainsKey("delay") ? System.Convert.ToSingle(args["delay"]) : 0f;
         tween.m_from = target.transform.localScale;
     }
 
@@ -40,10 +38,7 @@ public class iTween : MonoBehaviour
     private void Update()
     {
         m_elapsed += Time.deltaTime;
-        if (m_elapsed < m_delay)
-            return;
-
-        float ratio = m_time > 0f ? Mathf.Clamp01((m_elapsed - m_delay) / m_time) : 1f;
+        float ratio = m_time > 0f ? Mathf.Clamp01(m_elapsed / m_time) : 1f;
         Vector3 value = Vector3.Lerp(m_from, m_to, ratio);
         transform.localScale = value;
 
@@ -54,15 +49,12 @@ public class iTween : MonoBehaviour
         {
             m_to = m_from;
             m_from = value;
-            m_elapsed = m_delay;
+            m_elapsed = 0f;
             return;
         }
 
         Destroy(this);
         if (m_args.ContainsKey("oncomplete"))
-        {
-            GameObject complete_target = m_args.ContainsKey("oncompletetarget") ? (GameObject)m_args["oncompletetarget"] : gameObject;
-            complete_target.SendMessage((string)m_args["oncomplete"], m_args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
-        }
+            ((GameObject)m_args["oncompletetarget"]).SendMessage((string)m_args["oncomplete"], null, SendMessageOptions.DontRequireReceiver);
     }
 }
