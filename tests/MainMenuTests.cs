@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -19,7 +20,7 @@ public class MainMenuTests
     static void move_back(Func<Player, string> get, Action<Player, string> set, int hours)
     {
         Player p = Player.get_instance();
-        set(p, DateTime.Parse(get(p)).AddHours(-hours).ToString("MM/dd/yyyy HH:mm:ss"));
+        set(p, DateTime.Parse(get(p), CultureInfo.InvariantCulture).AddHours(-hours).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
         p.SaveToDisk();
     }
 
@@ -56,6 +57,28 @@ public class MainMenuTests
         Assert.Equal("35", Play.text(ARCADE_PLAYS));
         Assert.Equal("10 MAX", Play.text("MainMenu/grab_regen_max_amount_text"));
         Play.no_errors();
+    }
+
+    [Fact]
+    public void a_day_first_phone_reads_the_saved_month_first_dates()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo day_first = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        day_first.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
+        CultureInfo.CurrentCulture = day_first;
+        try
+        {
+            Play.fresh();
+            Play.load(Scenes.MAIN_MENU, 1f);
+            move_back(p => p.get_claw_cooldown(), (p, t) => p.set_claw_cooldown(t), 5);
+            restart_menu();
+            Assert.Equal("25", Play.text(ARCADE_PLAYS));
+            Play.no_errors();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -74,6 +74,8 @@ public class PurchaseTests
     {
         to_the_menu();
         int grabs = Player.get_instance().get_total_grabs()[(int)MACHINE_TYPE.ARCADE];
+        Engine.pause(true);
+        Engine.pause(false);
         StoreKitBinding.mark_paid("grabs_150");
         Play.tap("StoreKit", "purchaseProduct", "grabs_150");
         Engine.quit();

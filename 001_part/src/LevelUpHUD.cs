@@ -148,7 +148,7 @@ public class LevelUpHUD : MonoBehaviour
         if (ui_render[0].alpha >= 1f)
             ++ui_render[0].alpha;
 
-        while (ui_render[0].alpha != 1f)
+        while (ui_render[0].alpha < 1f)
             yield return null;
 
         m_number_of_wait_to_waits_waiting--;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 
 public partial class MainMenu : MonoBehaviour
@@ -162,7 +163,8 @@ public partial class MainMenu : MonoBehaviour
         swipe.m_directions = SwipeGestureRecognizer.Direction.Horizontal;
         swipe.Minimum = m_min_swipe_distance;
         swipe.onGesture += swipe_input_handler;
-        gameObject.AddComponent<SwipeGestureRecognizer>();
+        if (GetComponent<SwipeGestureRecognizer>() == null)   // INIT RUNS AGAIN ON RESUME //
+            gameObject.AddComponent<SwipeGestureRecognizer>();
 
         gameObject.transform.Find("IntroBlackScreen/black").Find("CandLogo").Find("Text").Find("Text").GetComponent<Renderer>().material.color = Color.white;
 
@@ -235,7 +237,7 @@ public partial class MainMenu : MonoBehaviour
             log_viewed_machine_event("SPACE");
 
 #endif
-            m_arcade_panel.Reset();
+            m_space_panel.Reset();
             m_arcade_panel.Go("INACTIVE");
             m_space_panel.Go();
         }
@@ -484,7 +486,7 @@ public partial class MainMenu : MonoBehaviour
         player.set_first_time_login(false);
 
         DateTime current_date = DateTime.Now.AddHours(BUFFER_HOURS);
-        player.set_start_time(current_date.ToString("MM/dd/yyyy HH:mm:ss"));
+        player.set_start_time(current_date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
         player.set_claw_cooldown(player.get_start_time());  // NOTHING REGENERATED BEFORE THE FIRST LOG-ON //
         player.set_claw_cooldown_space(player.get_start_time());
         TapjoyPlugin.actionComplete(ResourceLoader.load<TextAsset>("titletext/first_time_user").text);
@@ -505,7 +507,7 @@ public partial class MainMenu : MonoBehaviour
         Player player = Player.get_instance();
 
         // WHOLE DAYS SINCE THE FIRST LOG-ON; A NEW ONE CONTINUES OR RESTARTS THE DAYS IN A ROW //
-        TimeSpan time_since_start = DateTime.Now.AddHours(BUFFER_HOURS).Subtract(DateTime.Parse(player.get_start_time()));
+        TimeSpan time_since_start = DateTime.Now.AddHours(BUFFER_HOURS).Subtract(DateTime.Parse(player.get_start_time(), CultureInfo.InvariantCulture));
         int days = (int)(time_since_start.TotalSeconds / SECONDS_PER_DAY);
         int last_days = player.get_days_since_first_log_on();
 
@@ -608,7 +610,7 @@ public partial class MainMenu : MonoBehaviour
         DateTime time_now = DateTime.Now.AddHours(BUFFER_HOURS);
 
         // GET PLAYER CLAW COOLDOWN TIMES AND CALCULATE GRABS EARNED DURING THAT TIME //
-        DateTime modified_time = DateTime.Parse(player.get_claw_cooldown());
+        DateTime modified_time = DateTime.Parse(player.get_claw_cooldown(), CultureInfo.InvariantCulture);
         TimeSpan time_difference = time_now.Subtract(modified_time);
 
         int num_of_hours = ((player.get_energy_regen_rank() + 1) * (int)time_difference.TotalHours);
@@ -647,7 +649,7 @@ public partial class MainMenu : MonoBehaviour
         m_max_grab_regen[0] = m_default_grab_regen_max;
 
         // FOR SPACE //
-        DateTime modified_time_space = DateTime.Parse(player.get_claw_cooldown_space());
+        DateTime modified_time_space = DateTime.Parse(player.get_claw_cooldown_space(), CultureInfo.InvariantCulture);
         TimeSpan time_difference_space = time_now.Subtract(modified_time_space);
 
         int num_of_hours_space = ((player.get_energy_regen_rank_space() + 1) *
@@ -695,8 +697,8 @@ public partial class MainMenu : MonoBehaviour
         update_regen_max_text();
 
         // STORE CURRENT DATE //
-        player.set_claw_cooldown(time_now.ToString("MM/dd/yyyy HH:mm:ss"));
-        player.set_claw_cooldown_space(time_now.ToString("MM/dd/yyyy HH:mm:ss"));
+        player.set_claw_cooldown(time_now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
+        player.set_claw_cooldown_space(time_now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
 
         // STORE CURRENT PREMIUM GRABS //
         ////// IPHONE LOGIC (STORE KIT)

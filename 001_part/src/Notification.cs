@@ -284,10 +284,11 @@ public partial class Notification : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs only when the app goes into the background, not when it comes back.
+	/// Runs only when the app goes into the background, not when it comes back, and not while
+	/// set_ignore_pause(true) holds.
 	/// </summary>
 	private void OnApplicationPause(bool paused) {
-		if (paused == true) {
+		if (paused == true && !s_ignore_pause) {
 			if (s_notifications_on) {
 				// Rewards go to a machine scene's game: until one has started, entries wait
 				if (GameClawz.s_game != null) {

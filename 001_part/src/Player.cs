@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -74,7 +75,7 @@ public class Player
     private Player()
     {
         // A fresh player's cooldown is now, on the main menu's clock (12 hours ahead), so nothing is regenerated yet.
-        string now = DateTime.Now.AddHours(DAY_BUFFER_HOURS).ToString(DATE_FORMAT);
+        string now = DateTime.Now.AddHours(DAY_BUFFER_HOURS).ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
 
         m_first_time_login = get_bool(FIRST_TIME_LOGIN_KEY, true);
         m_first_time_arcade_load_main_menu = get_bool(FIRST_TIME_ARCADE_LOAD_MAIN_MENU_KEY, true);

@@ -42,6 +42,12 @@ public class SwipeGestureRecognizer : MonoBehaviour
             s_instance = this;
     }
 
+    // Lets go of the handlers, so a destroyed scene's objects are not kept by the static instance
+    private void OnDestroy()
+    {
+        onGesture = null;
+    }
+
     private void Update()
     {
         if (s_instance != this)

@@ -1,4 +1,4 @@
-// Stand-in for EZ GUI's UIRenderer: the alpha of a UI object's drawn layer (clamped to 0..1);
+// Stand-in for EZ GUI's UIRenderer: the alpha of a UI object's drawn layer;
 // a UIPanel sets it to 1 when it comes in and to 0 when it goes out.
 using UnityEngine;
 
@@ -11,7 +11,7 @@ public class UIRenderer : MonoBehaviour
         public float alpha
         {
             get { return m_alpha; }
-            set { m_alpha = Mathf.Clamp01(value); }
+            set { m_alpha = value; }
         }
     }
 
