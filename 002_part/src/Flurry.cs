@@ -51,7 +51,7 @@ public class Flurry : MonoBehaviour
 		if(paused)
         {
             end_flurry();
-			flurry_sent = false;
+			flurry_sent = true;
         }
         else
         {
