@@ -61,7 +61,7 @@ public class CollectionSetManager : MonoBehaviour {
 	/// <summary>
 	/// Static, so it is shared by every instance and lives across scene loads.
 	/// </summary>
-	static int[] m_prize_percent_chance = null;
+	static int[] s_prize_percent_chance = null;
 
 	[SerializeField]
 	PrizesScreen m_prizes_screen;

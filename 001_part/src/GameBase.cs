@@ -13,9 +13,9 @@ public abstract class GameBase : MonoBehaviour
         /// Units for consumable regeneration time. The online time is stored in these units; the
         /// offline time is always stored in seconds.
         /// </summary>
-        second = 0x0,
-        minute = 0x1,
-        hour = 0x2,
+        second = 0,
+        minute = 1,
+        hour = 2,
     }
 
     [SerializeField]
@@ -34,7 +34,7 @@ public abstract class GameBase : MonoBehaviour
     [SerializeField]
     protected int m_consumable_start;
     private static float s_play_haven_interstitial_time;
-    public static bool m_is_quitting_to_main;
+    public static bool s_is_quitting_to_main;
     protected static float s_version;
     protected Camera m_main_camera; // the camera used to render the in-game objects
     protected float m_consumable_timer;
@@ -68,7 +68,7 @@ public abstract class GameBase : MonoBehaviour
     {
         Player player = Player.get_instance();
         m_scene_number = scene_number;
-        m_is_quitting_to_main = false;
+        s_is_quitting_to_main = false;
         m_main_camera = Camera.main;
         s_online_time_per_consumable = scene_number == (int)MACHINE_TYPE.SPACE ? player.get_claw_cooldown_upgrade_space() : player.get_claw_cooldown_upgrade();
         // seconds, minutes or hours to seconds //

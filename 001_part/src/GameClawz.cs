@@ -84,7 +84,7 @@ public class GameClawz : GameBase
 
     public void quit_to_main()
     {
-        m_is_quitting_to_main = true;
+        s_is_quitting_to_main = true;
         m_link_btn_mgr.quit_to_main();
         FindObjectOfType<AchievementSystem>().quit_to_main();
         save();

@@ -22,8 +22,8 @@ public class LevelUpHUD : MonoBehaviour
     private float[] m_progress_bar_target_value;
     private PackedSprite m_next_sprite;
 
-    // Track how many wait to wait there are
-    private int m_number_of_wait_to_waits_waiting;
+    // Track how many level-up transforms are still running
+    private int m_level_up_transforms_running;
 
     /// <summary>
     /// Raised when the bar fills and a level is gained.
@@ -43,7 +43,7 @@ public class LevelUpHUD : MonoBehaviour
         }
 
         m_progress_bar_waiting_to_level = false;
-        m_number_of_wait_to_waits_waiting = 0;
+        m_level_up_transforms_running = 0;
     }
 
     /// <summary>
@@ -73,12 +73,12 @@ public class LevelUpHUD : MonoBehaviour
             while (m_progress_bar[i].value < 1f)
                 yield return null;
 
-        ++m_number_of_wait_to_waits_waiting;
+        ++m_level_up_transforms_running;
         set_up_level_up(level_mgr, cur_level);
         if (m_level_using_panel)
             initiate_level_up_transform();
 
-        while (m_number_of_wait_to_waits_waiting > 0)
+        while (m_level_up_transforms_running > 0)
             yield return null;
 
         m_level_icon_text_mesh.text = (cur_level + 1).ToString();
@@ -102,7 +102,7 @@ public class LevelUpHUD : MonoBehaviour
             set_up_sprite(m_level_icon_sprite);
             if (level_mgr != null)
                 m_level_icon_sprite.SetSprite(level_mgr.get_arcade_sprite_name_for_level(cur_level + 1));
-            iTween.ScaleTo(m_level_icon.gameObject,
+            iTween.ScaleTo(m_level_icon,
                             iTween.Hash("scale", Vector3.one, "time", m_level_icon_transition_time,
                                         "oncompletetarget", gameObject, "oncomplete", "level_up"));
         }
@@ -117,13 +117,11 @@ public class LevelUpHUD : MonoBehaviour
         {
             if (m_progress_bar[i].value < new_value)
             {
-                SimpleProgressBarAnimation sim = m_progress_bar[i].gameObject.GetComponent<SimpleProgressBarAnimation>();
-                sim.animate(m_progress_bar[i].value, new_value, m_progress_update_speed[i]);
+                m_progress_bar[i].gameObject.GetComponent<SimpleProgressBarAnimation>().animate(m_progress_bar[i].value, new_value, m_progress_update_speed[i]);
             }
             else if (m_progress_bar[i].value > new_value)
             {
-                SimpleProgressBarAnimation sim = m_progress_bar[i].gameObject.GetComponent<SimpleProgressBarAnimation>();
-                sim.animate(m_progress_bar[i].value, new_value, m_progress_update_speed[i]);
+                m_progress_bar[i].gameObject.GetComponent<SimpleProgressBarAnimation>().animate(m_progress_bar[i].value, new_value, m_progress_update_speed[i]);
             }
         }
     }
@@ -151,7 +149,7 @@ public class LevelUpHUD : MonoBehaviour
         while (ui_render[0].alpha < 1f)
             yield return null;
 
-        m_number_of_wait_to_waits_waiting--;
+        m_level_up_transforms_running--;
 
         yield break;
     }

@@ -47,10 +47,10 @@ public class LinkBtn : MonoBehaviour
     {
         if (m_behavior == LinkBtnBehavior.RATE_US)
         {
-            GCAppRating gcAppRating = new GCAppRating();
-            gcAppRating.AlwaysLink = false;
-            gcAppRating.AlwaysLaunchRating = false;
-            gcAppRating.launchRateUs();
+            GCAppRating app_rating = new GCAppRating();
+            app_rating.AlwaysLink = false;
+            app_rating.AlwaysLaunchRating = false;
+            app_rating.launchRateUs();
         }
         else
         {

@@ -77,9 +77,9 @@ public class LinkBtnManager : MonoBehaviour
             enable(TEXT_CONSTANTS.RATE_US_BTN);
         }
 
-        bool no_trigger = player.get_consumables() == 0;
+        bool out_of_consumables = player.get_consumables() == 0;
 
-        if (no_trigger || player.keep_trying_link_buttons())
+        if (out_of_consumables || player.keep_trying_link_buttons())
             set_can_show_link_buttons(true);
         else
             set_can_show_link_buttons(false);

@@ -129,7 +129,7 @@ public partial class MainSubHUDManager : UIPanelManager
     public override void Dismiss(MENU_DIRECTION dir)
     {
         stop_waiting_for_hud_hide();
-        stop_an_arrow_on_hideable_hud();
+        stop_arrows_on_hideable_hud();
         base.Dismiss(dir);
         m_game_ui_manager.switched_to_sub_panel(null);
     }
@@ -182,7 +182,7 @@ public partial class MainSubHUDManager : UIPanelManager
     /// <summary>
     /// Arrows on the hiding part go out with it but stay pending, to come back with it.
     /// </summary>
-    private void stop_an_arrow_on_hideable_hud()
+    private void stop_arrows_on_hideable_hud()
     {
         foreach (ArrowInstanceData arrow in m_arrows)
         {

@@ -56,10 +56,9 @@ public partial class Notification : MonoBehaviour {
 	private const string PARAM_SENT_VALUE = "sent_value";
 	private const string PARAM_SUCCESS_VALUE = "success_value";
 	/// <summary>
-	/// This key holds the coin amount, not the reward kind; the kind is stored under
-	/// PARAM_REWARD_GIVEN.
+	/// The reward kind is stored under PARAM_REWARD_GIVEN.
 	/// </summary>
-	private const string PARAM_REWARD_TYPE = "reward_type";
+	private const string PARAM_REWARD_AMOUNT = "reward_type";
 	private const string PARAM_REWARD_GIVEN = "reward_given";
 	private const string PARAM_FIRE_DATE = "fire_date";
 	/// <summary>
@@ -86,7 +85,7 @@ public partial class Notification : MonoBehaviour {
 	static private bool s_notifications_on = true;
 	static private bool s_ignore_pause = false;
 	
-	private bool m_is_already_saved = false;
+	private bool m_should_save_log_on_hour = false;
 
 	static private Notification s_instance;
 
@@ -188,7 +187,7 @@ public partial class Notification : MonoBehaviour {
 			string notification_params_string = Notification.s_instance.PlayerPrefsGetString(notification_key);
 			// An empty or absent parameter list means the entry is skipped.
 			if (notification_params_string.Length > 0) {
-				string[] new_params = notification_params_string.Split(char.Parse(","));
+				string[] param_suffixes = notification_params_string.Split(char.Parse(","));
 				// The date was saved with DateTime.ToString, so it parses only under the same
 				// culture format.
 				DateTime fire_date = Convert.ToDateTime(
@@ -199,14 +198,14 @@ public partial class Notification : MonoBehaviour {
 					NotificationReward reward_given = (NotificationReward)Enum.Parse(typeof(NotificationReward),
 																				Notification.s_instance.PlayerPrefsGetString(PREF_NOTIFICATION_PARAMS + i + PARAM_REWARD_GIVEN));
 					if (reward_given == NotificationReward.Coins) {
-						GameClawz.s_game.m_player.add_currency(Notification.s_instance.PlayerPrefsGetInt(PREF_NOTIFICATION_PARAMS + i + PARAM_REWARD_TYPE, 0), true);
+						GameClawz.s_game.m_player.add_currency(Notification.s_instance.PlayerPrefsGetInt(PREF_NOTIFICATION_PARAMS + i + PARAM_REWARD_AMOUNT, 0), true);
 					}
 					GameClawz.s_game.m_report_mgr.log_milestone_event(Notification.s_instance.PlayerPrefsGetString(PREF_NOTIFICATION_PARAMS + i + PARAM_EVENT_NAME),
 																		Notification.s_instance.PlayerPrefsGetString(PREF_NOTIFICATION_PARAMS + i + PARAM_PARAMETER_NAME),
 																		Notification.s_instance.PlayerPrefsGetString(PREF_NOTIFICATION_PARAMS + i + PARAM_SENT_VALUE),
 																		Notification.s_instance.PlayerPrefsGetString(PREF_NOTIFICATION_PARAMS + i + PARAM_SUCCESS_VALUE));
 					
-					foreach (string prefs_key in new_params) {
+					foreach (string prefs_key in param_suffixes) {
 						Notification.s_instance.PlayerPrefsDeleteKey(PREF_NOTIFICATION_PARAMS + i + prefs_key);
 					}
 				} else {
@@ -263,8 +262,8 @@ public partial class Notification : MonoBehaviour {
 		s_consumable_regen_rate[scene] = rate;
 		// Setting the rate marks the instance, which lets OnApplicationQuit record the log-on
 		// hour.
-		if (s_instance != null && s_instance.m_is_already_saved == false) {
-			s_instance.m_is_already_saved = true;
+		if (s_instance != null && s_instance.m_should_save_log_on_hour == false) {
+			s_instance.m_should_save_log_on_hour = true;
 		}
 	}
 	
@@ -273,14 +272,14 @@ public partial class Notification : MonoBehaviour {
 	/// </summary>
 	public static void toggle_notifications() {
 		if (s_notifications_on == true) {
-			Notification.s_notifications_on = false;
+			s_notifications_on = false;
 		} else {
-			Notification.s_notifications_on = true;
+			s_notifications_on = true;
 		}
 	}
 	
 	public static void set_ignore_pause(bool ignore) {
-		Notification.s_ignore_pause = ignore;
+		s_ignore_pause = ignore;
 	}
 	
 	/// <summary>
@@ -375,11 +374,11 @@ public partial class Notification : MonoBehaviour {
 			PlayerPrefsSetString(PREF_NOTIFICATION_PARAMS + notifications_count + PARAM_SENT_VALUE, notification_info.sent_value);
 			PlayerPrefsSetString(PREF_NOTIFICATION_PARAMS + notifications_count + PARAM_SUCCESS_VALUE, notification_info.success_value);
 			PlayerPrefsSetString(PREF_NOTIFICATION_PARAMS + notifications_count + PARAM_REWARD_GIVEN, notification_info.reward_given.ToString());
-			PlayerPrefsSetInt(PREF_NOTIFICATION_PARAMS + notifications_count + PARAM_REWARD_TYPE, notification_info.reward_amount);
+			PlayerPrefsSetInt(PREF_NOTIFICATION_PARAMS + notifications_count + PARAM_REWARD_AMOUNT, notification_info.reward_amount);
 			PlayerPrefsSetString(PREF_NOTIFICATION_PARAMS + notifications_count + PARAM_FIRE_DATE, notification_info.notification_time.ToString());
 			// The key suffixes to delete once handled; the leading empty one is this list's own key.
 			PlayerPrefsSetString(PREF_NOTIFICATION_PARAMS + notifications_count, String.Join(",", "", PARAM_EVENT_NAME, PARAM_PARAMETER_NAME,
-								PARAM_SENT_VALUE, PARAM_SUCCESS_VALUE, PARAM_REWARD_GIVEN, PARAM_REWARD_TYPE, PARAM_FIRE_DATE));
+								PARAM_SENT_VALUE, PARAM_SUCCESS_VALUE, PARAM_REWARD_GIVEN, PARAM_REWARD_AMOUNT, PARAM_FIRE_DATE));
 			
 			notifications_count++;
 			
@@ -392,7 +391,7 @@ public partial class Notification : MonoBehaviour {
 	/// marked the instance.
 	/// </summary>
 	private void OnApplicationQuit() {
-		if (m_is_already_saved == true) {
+		if (m_should_save_log_on_hour == true) {
 			PlayerPrefs.SetFloat(WEEKDAY_LOG_ON_STRING, DateTime.Now.Hour);
 			PlayerPrefs.SetFloat(SATURDAY_LOG_ON_STRING, DateTime.Now.Hour);
 			PlayerPrefs.SetFloat(SUNDAY_LOG_ON_STRING, DateTime.Now.Hour);

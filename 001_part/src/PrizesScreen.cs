@@ -35,11 +35,7 @@ public class PrizesScreen : MonoBehaviour
 	private const float SET_BACKGROUND_HEIGHT = 4.3f;
 	private const float PULSE_MAX_SIZE = 1.1f;
 	private const float TRADE_BUTTON_SCALE_OVER_TIME_DURATION = 0.4f;
-	/// <summary>
-	/// Must stay equal to 1 / TRADE_BUTTON_SCALE_OVER_TIME_DURATION (1 / 0.4 = 2.5); change both
-	/// together.
-	/// </summary>
-	private const float TRADE_BUTTON_SCALE_OVER_TIME_DURATION_INVERSE = 2.5f;
+	private const float TRADE_BUTTON_SCALE_OVER_TIME_DURATION_INVERSE = 1.0f / TRADE_BUTTON_SCALE_OVER_TIME_DURATION;
 	
 	[SerializeField] private Camera m_gui_camera;
 	[SerializeField] private TextMesh m_prize_count_text_prefab;
@@ -97,7 +93,7 @@ public class PrizesScreen : MonoBehaviour
 	private float m_scroll_target;
 	private CollectionSetTemplate[] m_templates;
 	
-	public void init(GameUIManager guipm, PuzzleManager puzzle_manager, Player player)
+	public void init(GameUIManager gui_mgr, PuzzleManager puzzle_manager, Player player)
 	{
 		m_panel = GetComponent<UIPanel>();
 		check_for_cheat_build();
@@ -116,16 +112,13 @@ public class PrizesScreen : MonoBehaviour
 		check_level_locked_objects(player.get_current_level());
 		foreach (AutoSpriteControlBase control in GetComponentsInChildren<AutoSpriteControlBase>(true))
 			control.AddInputDelegate(on_input);
-		guipm.register_panel_change_delegate(on_bring_in, PanelChange.PRIZES_PANEL);
-		guipm.register_panel_change_delegate(on_dismiss, PanelChange.MAIN_PANEL);
+		gui_mgr.register_panel_change_delegate(on_bring_in, PanelChange.PRIZES_PANEL);
+		gui_mgr.register_panel_change_delegate(on_dismiss, PanelChange.MAIN_PANEL);
 	}
 	
-	/// <summary>
-	/// The parameter name is as given; check callers to see which value enables scrolling.
-	/// </summary>
-	public void set_scrolling_enabled(bool locked)
+	public void set_scrolling_enabled(bool scrolling_enabled)
 	{
-		m_scrolling_enabled = locked;
+		m_scrolling_enabled = scrolling_enabled;
 	}
 	
 	public void update()
@@ -146,7 +139,7 @@ public class PrizesScreen : MonoBehaviour
 		m_back_button.SetActive(pos.y > m_back_button_appears_scroll_position);
 		
 		if (m_show_tip_wait_time > 0.0f && (m_show_tip_wait_time -= Time.deltaTime) <= 0.0f)
-			pulstate_current_trade_button();
+			pulsate_current_trade_button();
 		if (m_pulsating_current_trade_button)
 			current_trade_button().localScale = Vector3.one * Mathf.Lerp(1.0f, PULSE_MAX_SIZE, Mathf.PingPong(Time.time * TRADE_BUTTON_SCALE_OVER_TIME_DURATION_INVERSE, 1.0f));
 	}
@@ -339,7 +332,7 @@ public class PrizesScreen : MonoBehaviour
 		m_can_jump = can_jump;
 	}
 	
-	public void pulstate_current_trade_button()
+	public void pulsate_current_trade_button()
 	{
 		m_pulsating_current_trade_button = true;
 	}
