@@ -97,10 +97,10 @@ public partial class MainMenu : MonoBehaviour
     {
         // INIT //
         m_panel_transition_delegate = complete_panel_transition;
-        m_current_machine_panel = 0;
-        m_current_grabs = new int[2];
-        m_max_grab_regen = new int[2];
-        m_pending_grab_regeneration = new int[2];
+        m_current_machine_panel = ARCADE_SCENE_ID;
+        m_current_grabs = new int[TOTAL_SCENES];
+        m_max_grab_regen = new int[TOTAL_SCENES];
+        m_pending_grab_regeneration = new int[TOTAL_SCENES];
         m_space_machine_unlocked = false;
         m_previous_product_id = "";
 
@@ -264,10 +264,10 @@ public partial class MainMenu : MonoBehaviour
 
     private void dismiss_black_screen()
     {
-        StartCoroutine(black_screen_darken());
+        StartCoroutine(black_screen_fade_out());
     }
 
-    IEnumerator black_screen_darken()
+    IEnumerator black_screen_fade_out()
     {
         UIRenderer ui_renderer = m_initial_black_screen.GetComponent<UIRenderer>();
 
@@ -428,8 +428,6 @@ public partial class MainMenu : MonoBehaviour
 
         if (!first_time_unlocked)
             return;
-
-        user_action data = Utilities.get_touch_on_screen();
 
         if (m_arcade_panel.th == PanelShowHideType.Pos_slidetop)
         {
@@ -613,86 +611,86 @@ public partial class MainMenu : MonoBehaviour
         DateTime modified_time = DateTime.Parse(player.get_claw_cooldown(), CultureInfo.InvariantCulture);
         TimeSpan time_difference = time_now.Subtract(modified_time);
 
-        int num_of_hours = ((player.get_energy_regen_rank() + 1) * (int)time_difference.TotalHours);
+        int regen_grabs = ((player.get_energy_regen_rank() + 1) * (int)time_difference.TotalHours);
 
         // ~*EITHER*~ STORE DEFAULT UPPER LIMIT OR UPGRADED UPPER LIMIT
         if (player.get_backstock_rank() == 0)
-            num_of_hours = ((num_of_hours < m_default_grab_regen_max) ?
-                                                                num_of_hours :
+            regen_grabs = ((regen_grabs < m_default_grab_regen_max) ?
+                                                                regen_grabs :
                                                                     m_default_grab_regen_max);
         else if (player.get_backstock_rank() == 1)
-            num_of_hours = ((num_of_hours < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_2) ?
-                                                                num_of_hours :
+            regen_grabs = ((regen_grabs < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_2) ?
+                                                                regen_grabs :
                                                                     TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_2);
         else if (player.get_backstock_rank() == 2)
-            num_of_hours = ((num_of_hours < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_3) ?
-                                                                num_of_hours :
+            regen_grabs = ((regen_grabs < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_3) ?
+                                                                regen_grabs :
                                                                     TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_3);
         else if (player.get_backstock_rank() == 3)
-            num_of_hours = ((num_of_hours < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_4) ?
-                                                                num_of_hours :
+            regen_grabs = ((regen_grabs < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_4) ?
+                                                                regen_grabs :
                                                                     TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_4);
         else if (player.get_backstock_rank() == 4)
-            num_of_hours = ((num_of_hours < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_5) ?
-                                                                num_of_hours :
+            regen_grabs = ((regen_grabs < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_5) ?
+                                                                regen_grabs :
                                                                     TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_5);
         else    // MAX //
-            num_of_hours = ((num_of_hours < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_6) ?
-                                                                num_of_hours :
+            regen_grabs = ((regen_grabs < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_6) ?
+                                                                regen_grabs :
                                                                     TEXT_CONSTANTS.DEFAULT_REGEN_MAX_ARCADE_6);
 
         // STORE OFFLINE GRAB REGENERATION VALUES //
-        m_pending_grab_regeneration[0] = num_of_hours;
-        num_of_hours = ((num_of_hours < m_default_grab_regen_max) ?
-                                                        num_of_hours :
+        m_pending_grab_regeneration[ARCADE_SCENE_ID] = regen_grabs;
+        regen_grabs = ((regen_grabs < m_default_grab_regen_max) ?
+                                                        regen_grabs :
                                                             m_default_grab_regen_max);
-        m_max_grab_regen[0] = m_default_grab_regen_max;
+        m_max_grab_regen[ARCADE_SCENE_ID] = m_default_grab_regen_max;
 
         // FOR SPACE //
         DateTime modified_time_space = DateTime.Parse(player.get_claw_cooldown_space(), CultureInfo.InvariantCulture);
         TimeSpan time_difference_space = time_now.Subtract(modified_time_space);
 
-        int num_of_hours_space = ((player.get_energy_regen_rank_space() + 1) *
+        int regen_grabs_space = ((player.get_energy_regen_rank_space() + 1) *
                                                                         (int)time_difference_space.TotalHours);
 
         if (player.get_backstock_rank_space() == 0)
-            num_of_hours_space = ((num_of_hours_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_1) ?
-                                                                        num_of_hours_space :
+            regen_grabs_space = ((regen_grabs_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_1) ?
+                                                                        regen_grabs_space :
                                                                             TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_1);
         else if (player.get_backstock_rank_space() == 1)
-            num_of_hours_space = ((num_of_hours_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_2) ?
-                                                                        num_of_hours_space :
+            regen_grabs_space = ((regen_grabs_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_2) ?
+                                                                        regen_grabs_space :
                                                                             TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_2);
         else if (player.get_backstock_rank_space() == 2)
-            num_of_hours_space = ((num_of_hours_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_3) ?
-                                                                        num_of_hours_space :
+            regen_grabs_space = ((regen_grabs_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_3) ?
+                                                                        regen_grabs_space :
                                                                             TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_3);
         else if (player.get_backstock_rank_space() == 3)
-            num_of_hours_space = ((num_of_hours_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_4) ?
-                                                                        num_of_hours_space :
+            regen_grabs_space = ((regen_grabs_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_4) ?
+                                                                        regen_grabs_space :
                                                                             TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_4);
         else if (player.get_backstock_rank_space() == 4)
-            num_of_hours_space = ((num_of_hours_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_5) ?
-                                                                        num_of_hours_space :
+            regen_grabs_space = ((regen_grabs_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_5) ?
+                                                                        regen_grabs_space :
                                                                             TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_5);
         else    // MAX //
-            num_of_hours_space = ((num_of_hours_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_6) ?
-                                                                        num_of_hours_space :
+            regen_grabs_space = ((regen_grabs_space < TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_6) ?
+                                                                        regen_grabs_space :
                                                                             TEXT_CONSTANTS.DEFAULT_REGEN_MAX_SPACE_6);
 
         // STORE OFFLINE GRAB REGENERATION VALUES //
-        m_pending_grab_regeneration[1] = num_of_hours_space;
-        num_of_hours_space = ((num_of_hours_space < m_default_grab_regen_max) ?
-                                                            num_of_hours_space :
+        m_pending_grab_regeneration[SPACE_SCENE_ID] = regen_grabs_space;
+        regen_grabs_space = ((regen_grabs_space < m_default_grab_regen_max) ?
+                                                            regen_grabs_space :
                                                                 m_default_grab_regen_max);
-        m_max_grab_regen[1] = m_default_grab_regen_max;
+        m_max_grab_regen[SPACE_SCENE_ID] = m_default_grab_regen_max;
 
         // DISPLAY SUM OF PREMIUM GRABS AND REGENERATED GRABS //
-        m_current_grabs_text_mesh_arcade.text = (arcade_grabs + num_of_hours).ToString();
-        m_current_grabs[0] = arcade_grabs + num_of_hours;
+        m_current_grabs_text_mesh_arcade.text = (arcade_grabs + regen_grabs).ToString();
+        m_current_grabs[ARCADE_SCENE_ID] = arcade_grabs + regen_grabs;
 
-        m_current_grabs_text_mesh_space.text = (space_grabs + num_of_hours_space).ToString();
-        m_current_grabs[1] = space_grabs + num_of_hours_space;
+        m_current_grabs_text_mesh_space.text = (space_grabs + regen_grabs_space).ToString();
+        m_current_grabs[SPACE_SCENE_ID] = space_grabs + regen_grabs_space;
 
         update_regen_max_text();
 
@@ -708,15 +706,15 @@ public partial class MainMenu : MonoBehaviour
         // HAS PLAYER ADDED NEW MACHINE //
         if (!player.has_new_machine_been_added())
         {
-            player.set_total_grabs(m_current_grabs[0], m_current_grabs[1]);
+            player.set_total_grabs(m_current_grabs[ARCADE_SCENE_ID], m_current_grabs[SPACE_SCENE_ID]);
             player.SaveToDisk();
         }
         else
             player.set_new_machine_added(false);    // RESETTING VALUES IS EXPENSIVE, DON'T RESET IF NEW MACHINE //
 #else
         player.set_total_grabs(arcade_grabs, space_grabs);
-        m_current_grabs[(int)MACHINE_TYPE.ARCADE] = num_of_hours;
-        m_current_grabs[(int)MACHINE_TYPE.SPACE] = num_of_hours_space;
+        m_current_grabs[(int)MACHINE_TYPE.ARCADE] = regen_grabs;
+        m_current_grabs[(int)MACHINE_TYPE.SPACE] = regen_grabs_space;
         player.SaveToDisk();
 #endif
     }
@@ -735,15 +733,13 @@ public partial class MainMenu : MonoBehaviour
         Player player = Player.get_instance();
 
         // CALCULATE AMOUNT OF GRABS EARNED PER HOUR POSSIBLE GIVEN PLAYER PROGRESS //
-        float grabs_earned_offline_arc = player.get_energy_regen_rank() + 1.0f;
+        int grabs_earned_offline_arc = player.get_energy_regen_rank() + 1;
 
         float claw_cooldown = m_space_machine_unlocked ?
                                         player.get_claw_cooldown_upgrade_space() :
                                             player.get_claw_cooldown_upgrade();
 
-        int arc_int = (int)grabs_earned_offline_arc;
-
-        m_grab_regen_rate_offline_text.text = arc_int + " PER HOUR";
+        m_grab_regen_rate_offline_text.text = grabs_earned_offline_arc + " PER HOUR";
         m_grab_regen_rate_online_text.text = "1 / " + claw_cooldown + " SEC";
     }
 
@@ -779,7 +775,7 @@ public partial class MainMenu : MonoBehaviour
         AdmAction.MAIN_MENU.EVENT_CALL("VIEWED_MACHINE", event_name);
     }
 
-    private void hide_banner_ads()
+    private void collect_first_visit_tapjoy_rewards()
     {
         if (Player.get_instance().get_first_time_arcade_load_main_menu())
         {
