@@ -61,7 +61,7 @@ public class BonusItemWithGenericReward : BonusItem {
 		/// Starts at the player-info undefined marker rather than 0, so an unset amount is told
 		/// apart from a zero amount.
 		/// </summary>
-		[SerializeField] public int m_consumable_amount = (int)(PlayerInfo.kUNDEFINED_PLAYER_INFO_INT);
+		[SerializeField] public int m_consumable_amount = PlayerInfo.kUNDEFINED_PLAYER_INFO_INT;
 		/// <summary>
 		/// Experience is a float, unlike the other integer amounts.
 		/// </summary>

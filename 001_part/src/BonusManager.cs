@@ -41,7 +41,7 @@ public partial class BonusManager : MonoBehaviour
 
     private delegate void bonus_logic_delegate();
     private delegate IEnumerator WaitForInputCoroutineDelegate(GameObject target);
-    public delegate void BonusCallback(BonusManager.BonusTypes bonus_types);
+    public delegate void BonusCallback(BonusTypes bonus_type);
     private const float TRACTOR_BEAM_TIME_DURATION = 2.0f;
     private const string DOUBLE_ENERGY_REGEN_TIMER_TEXT = "x2 Energy";
     /// <summary>
@@ -86,7 +86,7 @@ public partial class BonusManager : MonoBehaviour
     /// <summary>
     /// Indexed by BonusTypes, so it must stay aligned with the enum order.
     /// </summary>
-    BonusManager.bonus_logic_delegate[] m_bonus_logic;
+    bonus_logic_delegate[] m_bonus_logic;
     Dictionary<BonusTypes, System.Action<int>> m_on_bonus_used_event;
 
     /// <summary>
@@ -122,8 +122,8 @@ public partial class BonusManager : MonoBehaviour
     float m_change_energy_delta_value;
     bool m_changing_energy;
     int m_energy_to_spend;
-    private event BonusManager.BonusCallback m_bonus_used;
-    private event BonusManager.BonusCallback m_bonus_finished_using;
+    private event BonusCallback m_bonus_used;
+    private event BonusCallback m_bonus_finished_using;
 
     // Strong Claw Bonus
     ParticleEmitter m_strong_claw_fx;

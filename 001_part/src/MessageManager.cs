@@ -104,7 +104,7 @@ public partial class MessageManager : MonoBehaviour
     }
 
     // Use this when we just want to display a status message //
-    static public void display_message_static(MessageManager.MessageTypes message_type)
+    static public void display_message_static(MessageTypes message_type)
     {
         if (s_instance == null)
         {
@@ -116,7 +116,7 @@ public partial class MessageManager : MonoBehaviour
 
     // Use this when we have some message we want to display //
     // Basically only for boosts / powerups //
-    static public void display_message_static(MessageManager.MessageTypes message_type, string message_text)
+    static public void display_message_static(MessageTypes message_type, string message_text)
     {
         if (s_instance == null)
         {
@@ -126,7 +126,7 @@ public partial class MessageManager : MonoBehaviour
         s_instance.display_message(message_type, message_text);
     }
 
-    public void display_message(MessageManager.MessageTypes message_type, string message_text)
+    public void display_message(MessageTypes message_type, string message_text)
     {
         if (message_type < 0 || message_type >= MessageTypes.MSG_SIZE)
             return;     // This is bad //
@@ -135,7 +135,7 @@ public partial class MessageManager : MonoBehaviour
     }
 
     // Shows the message of that type once no other message is playing //
-    private System.Collections.IEnumerator process_message(MessageManager.MessageTypes message_type, string message_text)
+    private System.Collections.IEnumerator process_message(MessageTypes message_type, string message_text)
     {
         while (m_messages_showing > 0)
             yield return null;

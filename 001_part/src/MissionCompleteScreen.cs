@@ -79,9 +79,8 @@ public partial class MissionCompleteScreen : MonoBehaviour
         m_mission_complete_panel.Go();
         m_waiting_for_dismiss = true;
 
-        InputDelegate input_delegate = on_input;
-        Transform transform = m_current_rewards_group.gameObject.transform.Find("BG");
-        TouchStateTracker.register_button_with_input_delegate(transform.GetInstanceID(), input_delegate);
+        Transform bg_transform = m_current_rewards_group.gameObject.transform.Find("BG");
+        TouchStateTracker.register_button_with_input_delegate(bg_transform.GetInstanceID(), on_input);
 
         SwipeGestureRecognizer swipe_recognizer = SwipeGestureRecognizer.Instance;
         swipe_recognizer.m_directions = SwipeGestureRecognizer.Direction.Horizontal;

@@ -80,7 +80,7 @@ public class Player
         m_first_time_login = get_bool(FIRST_TIME_LOGIN_KEY, true);
         m_first_time_arcade_load_main_menu = get_bool(FIRST_TIME_ARCADE_LOAD_MAIN_MENU_KEY, true);
         m_start_time = PlayerPrefs.GetString(START_TIME_KEY, "");
-        m_total_grabs = new int[2];
+        m_total_grabs = new int[GameClawz.NUMBER_OF_GAME_MODES];
         m_total_grabs[(int)MACHINE_TYPE.ARCADE] = PlayerPrefs.GetInt(TOTAL_GRABS_ARCADE_KEY, 0);
         m_total_grabs[(int)MACHINE_TYPE.SPACE] = PlayerPrefs.GetInt(TOTAL_GRABS_SPACE_KEY, 0);
         m_consumables_inbox = PlayerPrefs.GetInt(CONSUMABLES_INBOX_KEY, 0);

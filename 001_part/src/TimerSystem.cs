@@ -46,7 +46,7 @@ public class TimerSystem : MonoBehaviour
         create_timer(title).init_float(time, title);
     }
 
-    public void add_timer(TimerSystem.GetTimeDelegate get_time_delegate, string title)
+    public void add_timer(GetTimeDelegate get_time_delegate, string title)
     {
         create_timer(title).init_delegate(get_time_delegate, title);
     }
