@@ -1,5 +1,5 @@
 // The host's scenes, built in code as Unity's scene files would: every object a component's
-// serialized reference needs is a blank placeholder; numbers, texts and lists a job needs are set here.
+// serialized reference needs is a blank placeholder; numbers, texts and lists the game needs are set here.
 using System;
 using System.Collections;
 using System.Linq;

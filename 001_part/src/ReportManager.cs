@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using FlurryV4UnityBridge;
 
 /// <summary>
-/// Sends the game's milestone events to analytics; the host prints them.
+/// Sends the game's milestone events to analytics.
 /// </summary>
 public class ReportManager
 {
